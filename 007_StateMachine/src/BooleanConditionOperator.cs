@@ -1,0 +1,11 @@
+namespace StateMachine
+{
+    /// <summary>
+    /// The numeric values are explicit and must stay stable.
+    /// </summary>
+    public enum BooleanConditionOperator
+    {
+        OR = 0,
+        AND = 1,
+    }
+}

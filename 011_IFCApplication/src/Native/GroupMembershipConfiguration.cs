@@ -1,0 +1,8 @@
+namespace IFCApplication.Native
+{
+	public class GroupMembershipConfiguration
+	{
+		public GroupMembershipConfiguration()
+		{}
+	}
+}

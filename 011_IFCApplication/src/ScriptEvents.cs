@@ -1,0 +1,8 @@
+namespace IFCApplication
+{
+	public class ScriptEvents
+	{
+		public ScriptEvents()
+		{}
+	}
+}

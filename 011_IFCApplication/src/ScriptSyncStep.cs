@@ -1,0 +1,8 @@
+namespace IFCApplication
+{
+	public class ScriptSyncStep
+	{
+		public ScriptSyncStep()
+		{}
+	}
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using System.CodeDom;
+namespace IFCApplication
+{
+	public class ShutdownScreen: FullScreenControl
+	{
+		public ShutdownScreen()
+		{}
+		protected override void Dispose(bool disposing)
+		{}
+	}
+}

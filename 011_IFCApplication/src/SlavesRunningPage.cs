@@ -1,0 +1,18 @@
+using System.CodeDom;
+using System.Windows.Forms;
+namespace IFCApplication
+{
+	/// <summary>
+	/// Group-mode page that overrides only the forced-update path.
+	/// </summary>
+	public class SlavesRunningPage: MasterModePage
+	{
+		public SlavesRunningPage(): base()
+		{}
+		
+		public override void  UpdateScreen(bool forceUpdate)
+		{}
+		protected override void Dispose(bool disposing)
+		{}
+	}
+}

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using System.CodeDom;
+namespace IFCApplication
+{
+	public class UserManagement
+	{
+		public UserManagement()
+		{}
+	}
+}

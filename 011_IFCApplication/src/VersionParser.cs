@@ -1,0 +1,7 @@
+using GroupCommunication;
+namespace IFCApplication
+{
+	public class VersionParser
+	{
+	}
+}

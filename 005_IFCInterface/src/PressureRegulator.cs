@@ -9,6 +9,7 @@ namespace IFCInterface
 	/// Represents a single IFC instance
 	/// </summary>
 	[Serializable]
+	[XmlInclude(typeof(CDKPressureRegulator))]
 	public class PressureRegulator : CalibratedIFCObject
 	{
 

@@ -2,11 +2,6 @@ using System.Collections.Generic;
 
 namespace StateMachine
 {
-	public enum BooleanConditionOperator
-	{
-		AND,
-		OR
-	}
 	/// <summary>
 	/// A boolean condition works like a boolean operator: it can invert the condition
 	/// and aggregate different state machine conditions according to the operator.

@@ -2,12 +2,6 @@ using System;
 
 namespace StateMachine
 {
-	public enum InputOutputDirection
-	{
-		ReadOnly,
-		WriteOnly,
-		ReadWrite
-	}
 	/// <summary>
 	/// A base class for all inputs and outputs for the statemachine visitor.  
 	/// Each input/output has a direction, name and can take a value.  

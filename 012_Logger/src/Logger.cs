@@ -24,7 +24,7 @@ namespace Logger
 		{
 			// Builds a pattern for tags written as %%name%% or %%name:format%%; group 1 captures
 			// the inner text, which may not contain angle brackets.
-			tagRegex = new Regex(String.Format( "{0}\\s*([^<>]+)\\s*{1}", tagDelimiters[0], tagDelimiters[1]), RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
+			tagRegex = new Regex(String.Format( "{0}\\s*([^<>]+?)\\s*{1}", tagDelimiters[0], tagDelimiters[1]), RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
 		}
 
 		/// <summary>

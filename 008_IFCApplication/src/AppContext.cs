@@ -15,7 +15,6 @@ using Automation;
 using AutomationInterface;
 using StateMachine;
 using Logger;
-using OpenNETCF.Net;
 using System.Drawing;
 using System.Drawing.Imaging;
 
@@ -920,7 +919,7 @@ namespace IFCApplication
             if(command == "HELLO")
             {
                 DispatchEvent("YO");
-                return ExecuteResult.OK;
+                return ExecuteResult.Success;
             }
             else if (command == "ADDSCRIPT" )
             {
@@ -946,7 +945,7 @@ namespace IFCApplication
                     ScriptManager.UpdateScript(s);
 
                     DispatchEvent("ADDSCRIPT_DONE");
-                    return ExecuteResult.OK;
+                    return ExecuteResult.Success;
                 }
                 catch
                 {
@@ -967,7 +966,7 @@ namespace IFCApplication
                     data = stream.ToArray();
 
                     DispatchEvent("SNAPSHOT_TAKEN", data);
-                    return ExecuteResult.OK;
+                    return ExecuteResult.Success;
                 }
                 catch
                 {
@@ -977,17 +976,17 @@ namespace IFCApplication
             else if (command == "CONFIRM_RUN_SCRIPT")
             {
                 Executor.QueueEvent(GUIEvents.LoadScript);
-                return ExecuteResult.OK;
+                return ExecuteResult.Success;
             }
             else if (command == "LOAD")
             {
                 Executor.QueueEvent(IFCEvents.Load);
-                return ExecuteResult.OK;
+                return ExecuteResult.Success;
             }
             else if (command == "EJECT")
             {
                 Executor.QueueEvent(IFCEvents.Eject);
-                return ExecuteResult.OK;
+                return ExecuteResult.Success;
             }
             else if (command == "RUN_SCRIPT")
             {
@@ -1000,14 +999,14 @@ namespace IFCApplication
                         CurrentScript = script;
 
                         Executor.QueueEvent(GUIEvents.ScriptSelected);
-                        return ExecuteResult.OK;
+                        return ExecuteResult.Success;
                     }
                 }
                 
                 return ExecuteResult.Error;
             }
             else
-                return ExecuteResult.NotImplemented;
+                return ExecuteResult.InvalidCommand;
         }
 
         private static bool IsPlainFileName(string name)

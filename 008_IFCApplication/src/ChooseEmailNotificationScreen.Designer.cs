@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using IFCInterface;
-using IFCInterface.Logger;
 using MobileUI;
 
 

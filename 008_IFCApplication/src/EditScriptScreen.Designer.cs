@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MobileUI;
 using StateMachine;
-using CSharpAPI;
 
 
 namespace IFCApplication

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MobileUI;
+using IFCApplication.Native;
 
 namespace IFCApplication
 {
@@ -10,7 +11,7 @@ namespace IFCApplication
 	/// Reusable confirm dialog; ShowScreen(...) sets text, button labels and the events queued on
 	/// each button.
 	/// </summary>
-	public class GenericConfirmScreen : MobileUI.HalfScreenControl
+	public class GenericConfirmScreen : HalfScreenControl
 	{
 		private System.ComponentModel.IContainer components;
 

@@ -13,7 +13,7 @@ namespace IFCApplication
 	/// "SlaveMember", "MasterMember" and "SlaveList" and only applied to context.GroupMembership on
 	/// save.
 	/// </summary>
-	public class GroupModeConfigurationScreen : MobileUI.FullScreenControl
+	public class GroupModeConfigurationScreen : FullScreenControl
 	{
 		private System.ComponentModel.IContainer components;
 

@@ -6,17 +6,9 @@ namespace IFCApplication {
     using System.Drawing;
     using System.Collections.Generic;
     using MobileUI;
-    using MobileApplication;
-    using CompactLogger;
     using StateMachine;
     using ScriptEngine;
-    using CommonInterfaceDefinition;
     using AutomationInterface;
-    using MailBee.Mime;
-    using MailBee.Imap;
-    using MailBee.SmtpMail;
-    using OpenNETCF.Net;
-    using OpenNETCF.Net.NetworkInformation;
 
 
     public class SynchronizationStepScreen : HalfScreenControl {

@@ -11,7 +11,6 @@ using ScriptEngine;
 using StateMachine;
 using AutomationInterface;
 using IFCInterface;
-using Logger = CompactLogger.Logger;
 
 namespace IFCApplication
 {
@@ -619,7 +618,7 @@ namespace IFCApplication
                                                   e.Message);
                 else
                     context.LastError = e.Message;
-                CompactLogger.Logger.Log.AppendError("Error while loading script - " + context.LastError);
+                Logger.Log.AppendError("Error while loading script - " + context.LastError);
                 AppendEvent(GUIEvents.ScriptLoadError);
                 return;
             }
@@ -636,7 +635,7 @@ namespace IFCApplication
             // The run count goes up only once compile, start and estimate have all succeeded, so
             // scripts that fail to load are not counted.
             context.IncrementScriptRunCount();
-            Logger.Log.Append(Logger.LogEventLevel.Info, String.Format("Running script {0} on chip {1}",
+            Logger.Log.Append(Logger.LogEventLevel.Information, String.Format("Running script {0} on chip {1}",
                                                          context.CurrentScript.Name,
                                                          context.CurrentBarcode));
 
@@ -759,13 +758,13 @@ namespace IFCApplication
         {
             if (File.Exists(PathManager.SoftwareConfigurationFile))
             {
-                CompactLogger.Logger.Log.Append("Software configuration file found on hard drive");
+                Logger.Log.Append("Software configuration file found on hard drive");
                 context.SoftwareConfiguration = (SoftwareConfiguration)IFCInterface.Storage.LoadXml(
                     typeof(SoftwareConfiguration), PathManager.SoftwareConfigurationFile);
             }
             else
             {
-                CompactLogger.Logger.Log.AppendError("Software configuration file missing - using default");
+                Logger.Log.AppendError("Software configuration file missing - using default");
                 context.SoftwareConfiguration = SoftwareConfiguration.CreateDefaultConfiguration();
                 SaveSoftwareConfiguration();
             }
@@ -775,13 +774,13 @@ namespace IFCApplication
         {
             if (File.Exists(PathManager.NetworkConfigurationFile))
             {
-                CompactLogger.Logger.Log.Append("Network configuration file found on hard drive");
+                Logger.Log.Append("Network configuration file found on hard drive");
                 context.NetworkConfiguration = (NetworkConfiguration)IFCInterface.Storage.LoadXml(
                     typeof(NetworkConfiguration), PathManager.NetworkConfigurationFile);
             }
             else
             {
-                CompactLogger.Logger.Log.AppendError("Network configuration file missing - using default");
+                Logger.Log.AppendError("Network configuration file missing - using default");
                 context.NetworkConfiguration = NetworkConfiguration.CreateDefaultConfiguration();
                 SaveNetworkConfiguration();
             }

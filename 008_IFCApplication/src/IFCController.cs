@@ -33,8 +33,8 @@ namespace IFCApplication
         private bool isHeaterEnabled = false;
 
         List<decimal> TankPressures = new List<decimal>();
-        IFCInterface.PumpState CurrentPumpState=IFCInterface.PumpState.IDLE;
-        IFCInterface.PumpState LastPumpState=IFCInterface.PumpState.IDLE;
+        IFCInterface.PumpState CurrentPumpState=IFCInterface.PumpState.Off;
+        IFCInterface.PumpState LastPumpState=IFCInterface.PumpState.Off;
         bool leak_detected = false;
         static bool ignoreBoardCalibration;
 
@@ -53,7 +53,7 @@ namespace IFCApplication
             // This blocks the calling thread until the pump leaves RUNNING. If Monitor stops
             // running, this loop never ends. The warning flag is checked again afterwards because
             // a pump_timeout_wn or timeout_preach message can arrive while waiting.
-            while (CurrentPumpState == IFCInterface.PumpState.RUNNING)
+            while (CurrentPumpState == IFCInterface.PumpState.On)
                 Thread.Sleep(1000);
 
             if (hasPumpTimeoutWarning)
@@ -380,7 +380,7 @@ namespace IFCApplication
                     AppendEvent(IFCEvents.BootDone);
 
 
-                Logger.Log.Append(Logger.LogEventLevel.Debug, "System boot done");
+                Logger.Log.Append(Logger.LogEventLevel.VeryVerbose, "System boot done");
             }
             catch (Exception ex)
             {
@@ -1115,7 +1115,7 @@ namespace IFCApplication
             CurrentPumpState = board.GetPumpState();
             // While purging, or when the executor disallows the check, the window and the leak
             // flag are cleared, so detection restarts from scratch afterwards.
-            if (CurrentPumpState == IFCInterface.PumpState.PURGING || context.Executor.AllowForTankLeakCheck == false)
+            if (CurrentPumpState == IFCInterface.PumpState.Purge || context.Executor.AllowForTankLeakCheck == false)
             {
                 TankPressures.Clear();
                 leak_detected = false;
@@ -1135,7 +1135,7 @@ namespace IFCApplication
             // than LeakMonitorWindowWidth readings. Samples are only added while the pump is IDLE.
             if (TankPressures.Count >= n)
                 TankPressures.RemoveAt(0);
-            if (CurrentPumpState == IFCInterface.PumpState.IDLE)
+            if (CurrentPumpState == IFCInterface.PumpState.Off)
             {
                 decimal p = ReadSensor(config.MainTank.Sensor);
                 TankPressures.Add(p);

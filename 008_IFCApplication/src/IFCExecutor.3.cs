@@ -1,7 +1,4 @@
 using ScriptEngine;
-using CompactUI;
-using CompactLogger;
-using MailBee.SmtpMail;
 using IFCInterface;
 
 

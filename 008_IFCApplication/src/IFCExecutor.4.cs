@@ -874,7 +874,7 @@ namespace IFCApplication
         QueueEvent(IFCEvents.SaveIFCState);
         context.CurrentScriptRunCountSincePurging = 0;
         RootForm.SaveRegistry();
-        Log.Append(LogEventLevel.Info, "System cleaned");
+        Log.Append(LogEventLevel.Information, "System cleaned");
       })));
 
       closingForPurgingScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Close", delegate()

@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GalleVan.Workstation.Auto.Core.DataLogger.Data;
-using GalleVan.Workstation.Device.Assets.IFC;
-using GalleVan.Workstation.Device.Assets.IFC.Hardware;
-using GalleVan.Workstation.Device.Assets.IFC.Software;
-using GalleVan.Workstation.Device.Assets.IFC.Software.Interfaces;
 using System.Threading;
 using System.Text;
 
 using StateMachine;
-using Gallevan.IFC.GUI;
 using System.Data.SqlClient;
-using Gallevan.IFC.Alarms;
-using OpenNETCF.Net;
 using System.Net.Sockets;
 
 namespace IFCApplication

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using OpenNETCF.WindowsCE.Forms;
-using OpenNETCF.WindowsCE.Forms;
 
 using MobileUI;
 

@@ -7,11 +7,7 @@ namespace IFCApplication
     using IFCInterface;
     using MobileUI;
     using Logger;
-    using SlaveCommunication;
     using Automation;
-    using Wash;
-    using CommonTypes;
-    using PlateAutomation;
     using StateMachine;
 
 

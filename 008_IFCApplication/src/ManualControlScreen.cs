@@ -204,7 +204,7 @@ namespace IFCApplication
                             // Every valve, pin and isolator control starts as Closed. No hardware
                             // state is read in, so the display can differ from the real valve
                             // until it is toggled.
-                            svc.State = ValveStates.Closed;
+                            svc.State = ValveStates.Off;
                             svc.Valve = valve;
                             svc.ValveName = valve.Name;
                             svc.StateChanged += new EventHandler(vc_StateChanged);
@@ -219,7 +219,7 @@ namespace IFCApplication
                                 svc = new SingleValveControl(context);
                                 svc.ValveName = valve.Actuator.Name;
                                 svc.Valve = valve.Actuator;
-                                svc.State = ValveStates.Closed;
+                                svc.State = ValveStates.Off;
                                 svc.StateChanged += new EventHandler(vc_StateChanged);
 
                                 valveControls.Add(svc);
@@ -234,7 +234,7 @@ namespace IFCApplication
                             SingleValveControl svc = new SingleValveControl(context);
                             svc.ValveName = isolator.Name;
                             svc.Valve = isolator;
-                            svc.State = ValveStates.Closed;
+                            svc.State = ValveStates.Off;
                             svc.StateChanged += new EventHandler(vc_StateChanged);
 
                             valveControls.Add(svc);
@@ -245,7 +245,7 @@ namespace IFCApplication
                             {
                                 // create control
                                 svc = new SingleValveControl(context);
-                                svc.State = ValveStates.Closed;
+                                svc.State = ValveStates.Off;
                                 svc.Valve = valve;
                                 svc.ValveName = valve.Name;
                                 svc.StateChanged += new EventHandler(vc_StateChanged);
@@ -259,7 +259,7 @@ namespace IFCApplication
                                     svc = new SingleValveControl(context);
                                     svc.ValveName = valve.Actuator.Name;
                                     svc.Valve = valve.Actuator;
-                                    svc.State = ValveStates.Closed;
+                                    svc.State = ValveStates.Off;
                                     svc.StateChanged += new EventHandler(vc_StateChanged);
 
                                     valveControls.Add(svc);
@@ -287,7 +287,7 @@ namespace IFCApplication
                                 SingleValveControl svc2 = new SingleValveControl(context);
                                 svc2.ValveName = isolator2.Name;
                                 svc2.Valve = isolator2;
-                                svc2.State = ValveStates.Closed;
+                                svc2.State = ValveStates.Off;
                                 svc2.StateChanged += new EventHandler(vc_StateChanged);
 
                                 valveControls.Add(svc2);
@@ -298,7 +298,7 @@ namespace IFCApplication
                                 {
                                     // create control
                                     svc = new SingleValveControl(context);
-                                    svc.State = ValveStates.Closed;
+                                    svc.State = ValveStates.Off;
                                     svc.Valve = valve;
                                     svc.ValveName = valve.Name;
                                     svc.StateChanged += new EventHandler(vc_StateChanged);
@@ -313,7 +313,7 @@ namespace IFCApplication
                                         svc = new SingleValveControl(context);
                                         svc.ValveName = valve.Actuator.Name;
                                         svc.Valve = valve.Actuator;
-                                        svc.State = ValveStates.Closed;
+                                        svc.State = ValveStates.Off;
                                         svc.StateChanged += new EventHandler(vc_StateChanged);
 
                                         valveControls.Add(svc);
@@ -500,15 +500,15 @@ namespace IFCApplication
                 {
                     if (svc.Valve is IFCInterface.Valve)
                     {
-                        cifc.WriteValve(svc.Valve as Valve, svc.State == ValveStates.Open);
+                        cifc.WriteValve(svc.Valve as Valve, svc.State == ValveStates.On);
                     }
                     else if (svc.Valve is IFCInterface.Isolator)
                     {
-                        cifc.WriteIsolator(svc.Valve as Isolator, svc.State == ValveStates.Open);
+                        cifc.WriteIsolator(svc.Valve as Isolator, svc.State == ValveStates.On);
                     }
                     else if (svc.Valve is IFCInterface.PinActuator)
                     {
-                        cifc.MovePin(svc.Valve as PinActuator, svc.State == ValveStates.Open);
+                        cifc.MovePin(svc.Valve as PinActuator, svc.State == ValveStates.On);
                     }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using MobileUI;
 using StateMachine;
-using CompactLogger;
 
 
 namespace IFCApplication

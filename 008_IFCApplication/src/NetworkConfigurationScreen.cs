@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Net;
 using MobileUI;
+using IFCApplication.Native;
 
 namespace IFCApplication
 {

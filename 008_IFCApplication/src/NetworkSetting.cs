@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using Microsoft.Win32;
+using IFCApplication.Native;
 
 namespace IFCApplication
 {

@@ -768,7 +768,7 @@ namespace IFCApplication
                 // this is a slave and you want to leave slave mode
                 if (context.GroupMembership is SlaveIFC)
                 {
-                    if (context.CurrentGroupMode == GroupMode.Normal)
+                    if (context.CurrentGroupMode == GroupMode.Single)
                     {
                         context.Executor.QueueEvent(GUIEvents.EnterSlaveMode);
                     }
@@ -779,7 +779,7 @@ namespace IFCApplication
                 }
                 else if (context.GroupMembership is GroupMaster)
                 {
-                    if (context.CurrentGroupMode == GroupMode.Normal)
+                    if (context.CurrentGroupMode == GroupMode.Single)
                     {
                         // a user must be logged in to go into master mode, so prompt for a user since we aren't logged in
                         if (context.IsLoggedIn)

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Automation.BDaq;
-using Automation.BDaq.Design;
 using System.Windows.Forms;
 using Automation;
-using CompactLogger;
-using CompactStateMachine;
 using StateMachine;
-using ScriptEngine3;
 
 namespace IFCApplication
 {

@@ -186,10 +186,10 @@ namespace IFCApplication
 			// script, or checks for pause or abort before the next step.
 			Transitions.Add(new Transition(State.DefaultState, idle));
 			Transitions.Add(new Transition(idle, stepping, ScriptEvents.StepNext));
-			stepping.AddEntryCommandAction(env, "Script Stepping", delegate { env.Step(); });
+			stepping.AddEntryCommandAction(env, "Script Stepping", delegate() { env.Step(); });
 			working.Transitions.Add(new Transition(stepping, idle, ScriptEvents.ScriptDone));
 			working.Transitions.Add(new Transition(stepping, stepDone, ScriptEvents.StepDone));
-			stepDone.AddEntryCommandAction(env, "Check Pause/Abort", delegate { env.CheckPause(); });
+			stepDone.AddEntryCommandAction(env, "Check Pause/Abort", delegate() { env.CheckPause(); });
 			working.Transitions.Add(new Transition(stepDone, stepping, ScriptEvents.StepNext));
 			working.Transitions.Add(new Transition(stepDone, idle, ScriptEvents.StopStepping));
 

@@ -1,12 +1,7 @@
 using System;
-using Automation.BDaq;
-using Automation.BDaq.Design;
 using System.Windows.Forms;
 using Automation;
-using CompactLogger;
-using CompactStateMachine;
 using StateMachine;
-using ScriptEngine3;
 
 namespace IFCApplication
 {

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OpenNETCF.WindowsCE.Forms;
-using OpenNETCF.WindowsCE.Forms;
 
 using MobileUI;
 

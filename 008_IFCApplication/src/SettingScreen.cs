@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using OpenNETCF.Windows.Forms;
 
 using MobileUI;
 using Logger;
-using IFCApplication.Helpers.Fields;
-using OpenNETCF.Net.NetworkInformation;
 using System.Collections.Generic;
 
 namespace IFCApplication
@@ -59,9 +56,9 @@ namespace IFCApplication
             if ( this.radioButtonEnableFullLogging.IsChecked == true )
             {
                 // Each writer has its own level, so the log and every writer are both raised.
-                Log.ActiveLog.Level = LogEventLevel.Debug;
+                Log.ActiveLog.Level = LogEventLevel.VeryVerbose;
                 foreach ( LogWriter writer in Log.ActiveLog.Writers )
-                    writer.Level = LogEventLevel.Debug;
+                    writer.Level = LogEventLevel.VeryVerbose;
 
                 this.fullLoggingEnabled = true;
             }

@@ -62,8 +62,8 @@ namespace IFCApplication
             this.radioButtonOff.Group = group;
             // Each button carries the ValveStates it selects, so group.Value is the valve state
             // itself.
-            this.radioButtonOff.Value = ValveStates.Closed;
-            this.radioButtonOn.Value = ValveStates.Open;
+            this.radioButtonOff.Value = ValveStates.Off;
+            this.radioButtonOn.Value = ValveStates.On;
         }
 
         /// <summary>

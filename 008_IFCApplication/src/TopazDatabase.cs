@@ -98,7 +98,7 @@ namespace IFCApplication
                         thisProfile.Name = reader.GetString(reader.GetOrdinal("Name"));
                         thisProfile.Password = reader.GetString(reader.GetOrdinal("Password"));
                         thisProfile.EmailNotification = reader.GetString(reader.GetOrdinal("EmailAddress"));
-                        thisProfile.Type = (reader.GetInt16(reader.GetOrdinal("AccessLevel")) == 1 ? UserType.Admninistrator : UserType.Operator);
+                        thisProfile.Type = (reader.GetInt16(reader.GetOrdinal("AccessLevel")) == 1 ? UserType.Administrator : UserType.Normal);
                         thisProfile.ID = reader.GetInt32(reader.GetOrdinal("UserID"));
                         users.Add(thisProfile);
                     }

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Text;
 
-using IFCInterface.Config;
 using System.Xml.Serialization;
 
 namespace IFCApplication

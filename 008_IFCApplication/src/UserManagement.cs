@@ -1,7 +1,6 @@
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 
-using IFCInterface.Config;
 
 namespace IFCApplication
 {

@@ -7,10 +7,15 @@ namespace IFCApplication
   /// <summary>
   /// Validates the password entered at login.
   /// </summary>
-  public class LoginPasswordValidator
+  public class LoginPasswordValidator : IKeyboardValidator
   {
     public LoginPasswordValidator(AppContext ctx)
     {
+    }
+
+    public bool Validate(string text, out string errorString, out string warningString)
+    {
+      throw new NotImplementedException();
     }
   }
 }

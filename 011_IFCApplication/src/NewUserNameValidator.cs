@@ -7,10 +7,15 @@ namespace IFCApplication
   /// <summary>
   /// Validates a name for a user being created.
   /// </summary>
-  public class NewUserNameValidator
+  public class NewUserNameValidator : IKeyboardValidator
   {
     public NewUserNameValidator(AppContext ctx)
     {
+    }
+
+    public bool Validate(string text, out string errorString, out string warningString)
+    {
+      throw new NotImplementedException();
     }
   }
 }

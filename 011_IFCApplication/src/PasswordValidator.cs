@@ -7,10 +7,15 @@ namespace IFCApplication
   /// <summary>
   /// Validates a new password for a user.
   /// </summary>
-  public class PasswordValidator
+  public class PasswordValidator : IKeyboardValidator
   {
     public PasswordValidator(AppContext ctx)
     {
+    }
+
+    public bool Validate(string text, out string errorString, out string warningString)
+    {
+      throw new NotImplementedException();
     }
   }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace IFCApplication
@@ -13,7 +14,8 @@ namespace IFCApplication
     }
 
     public List<Script> Scripts { get {return default(System.Collections.Generic.List<IFCApplication.Script>);} }
-    public bool WasUpdated { set {} }
+    bool wasUpdated;
+    public bool WasUpdated { get { return wasUpdated; } set { wasUpdated = value; } }
 
     public void Load()
     {
@@ -49,6 +51,31 @@ namespace IFCApplication
 
     public void CopyScriptOnThumbdrive(Script script)
     {
+    }
+
+    public bool SearchOnlyForThumbdrive()
+    {
+      throw new NotImplementedException();
+    }
+
+    public bool SearchForThumbdrive()
+    {
+      throw new NotImplementedException();
+    }
+
+    public List<Script> SearchForScriptsOnThumbdrive()
+    {
+      throw new NotImplementedException();
+    }
+
+    public bool WillOverwrite(Script script)
+    {
+      throw new NotImplementedException();
+    }
+
+    public bool WillOverwriteOnThumbdrive(Script script)
+    {
+      throw new NotImplementedException();
     }
   }
 }

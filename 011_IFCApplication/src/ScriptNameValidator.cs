@@ -7,10 +7,15 @@ namespace IFCApplication
   /// <summary>
   /// Validates script names entered on the keyboard.
   /// </summary>
-  public class ScriptNameValidator
+  public class ScriptNameValidator : IKeyboardValidator
   {
     public ScriptNameValidator(AppContext ctx)
     {
+    }
+
+    public bool Validate(string text, out string errorString, out string warningString)
+    {
+      throw new NotImplementedException();
     }
   }
 }

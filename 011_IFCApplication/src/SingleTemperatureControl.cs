@@ -6,13 +6,19 @@ namespace IFCApplication
 {
 	public class SingleTemperatureControl: System.Windows.Forms.UserControl
 	{
+		string temperatureName;
+		TemperatureSensor sensor;
 		public string TemperatureName
-		{set
-			{}
+		{get
+			{ return temperatureName; }
+		set
+			{ temperatureName = value; }
 		}
 		public TemperatureSensor Sensor
-		{set
-			{}
+		{get
+			{ return sensor; }
+		set
+			{ sensor = value; }
 		}
 		public decimal Temprature
 		{set

@@ -7,10 +7,15 @@ namespace IFCApplication
   /// <summary>
   /// Validates an existing user name.
   /// </summary>
-  public class UserNameValidator
+  public class UserNameValidator : IKeyboardValidator
   {
     public UserNameValidator(AppContext ctx)
     {
+    }
+
+    public bool Validate(string text, out string errorString, out string warningString)
+    {
+      throw new NotImplementedException();
     }
   }
 }

@@ -7,6 +7,14 @@ namespace IFCApplication.Native
 		public GDI32()
 		{}
 	}
+	[StructLayout(LayoutKind.Sequential)]
+	public struct RECT
+	{
+		public int left;
+		public int top;
+		public int right;
+		public int bottom;
+	}
 	public partial class User32
 	{
 		/// <summary>
@@ -27,7 +35,24 @@ namespace IFCApplication.Native
 		{}
 		public static void Rebind()
 		{}
+		[DllImport("coredll.dll")]
+		static extern bool KernelIoControl(int IoControlCode, IntPtr InputBuffer, int InputBufferSize, byte[] OutputBuffer, int OutputBufferSize, ref int BytesReturned);
+		[DllImport("coredll.dll", SetLastError = true)]
+		static extern uint RegFlushKey(uint hKey);
+		/// <summary>
+		/// IOCTL_HAL_REBOOT: CTL_CODE(FILE_DEVICE_HAL 0x101, function 15, METHOD_BUFFERED, FILE_ANY_ACCESS).
+		/// </summary>
 		public static void Reboot()
-		{}
+		{
+			int bytesReturned = 0;
+			KernelIoControl((0x101 << 16) | (15 << 2), IntPtr.Zero, 0, null, 0, ref bytesReturned);
+		}
+		/// <summary>
+		/// Flushes HKEY_LOCAL_MACHINE; true on success.
+		/// </summary>
+		public static bool SaveRegistry()
+		{
+			return RegFlushKey(unchecked((uint)0x80000002)) == 0;
+		}
 	}
 }

@@ -1,7 +1,7 @@
-using System; using System.Security.Cryptography; using System.Text; using System.Net; using System.Collections; using System.Collections.Generic; using System.Threading; using System.Diagnostics; using System.Net.Sockets; using AsGoodAsItGets.System.Runtime.Remoting;
+using System; using System.Security.Cryptography; using System.Text; using System.Net; using System.Collections; using System.Collections.Generic; using System.Threading; using System.Diagnostics; using System.Net.Sockets; using System.Runtime.Remoting;
 using AutomationInterface;
-using AsGoodAsItGets.System.Runtime.Remoting.Channels.Tcp;
-using AsGoodAsItGets.System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Channels;
 namespace Automation
 {
 	public delegate void ConnectionEventHandler(object sender, ConnectionEventArgs args);
@@ -45,7 +45,9 @@ namespace Automation
 			AutomationServer.port = port;
 			AutomationServer.implementer = implementer;
 			
-			TcpServerChannel channel = new TcpServerChannel(port);
+			BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
+			serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+			TcpServerChannel channel = new TcpServerChannel("tcp", port, serverProvider);
 			ChannelServices.RegisterChannel(channel, false);
 
 			Hashtable clientProps = new Hashtable();
@@ -57,8 +59,8 @@ namespace Automation
 			TcpClientChannel clientChannel = new TcpClientChannel(clientProps, new BinaryClientFormatterSinkProvider() );
 			ChannelServices.RegisterChannel(clientChannel, false);
 
-			AsGoodAsItGets.System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownServiceType(typeof(AutomationServer), relativeAddress, AsGoodAsItGets.System.Runtime.Remoting.WellKnownObjectMode.Singleton);
-			AsGoodAsItGets.System.Runtime.Remoting.RemotingConfiguration.ApplicationName = "Compact Automation Server";
+			RemotingConfiguration.RegisterWellKnownServiceType(typeof(AutomationServer), relativeAddress, WellKnownObjectMode.Singleton);
+			RemotingConfiguration.ApplicationName = "Compact Automation Server";
 			AsGoodAsItGets.System.Runtime.Remoting.Lifetime.LifetimeServices.InitializeLifetimeService += new AsGoodAsItGets.System.Runtime.Remoting.Lifetime.InitializeLifetimeServiceEventHandler(LifetimeServices_InitializeLifetimeService);
 		}
 
@@ -69,6 +71,11 @@ namespace Automation
 				instance = e.ObjectInstance as AutomationServer;
 			}
 			e.Lease.SponsorshipTimeout = e.Lease.InitialLeaseTime = TimeSpan.MaxValue;
+		}
+
+		public override object InitializeLifetimeService()
+		{
+			return AsGoodAsItGets.System.Runtime.Remoting.Lifetime.LifetimeServices.Initialize(this, base.InitializeLifetimeService());
 		}
 
 		private static AutomationServer instance;
@@ -326,7 +333,7 @@ namespace Automation
 
 		public virtual ExecuteResult Execute(string address, string guid, string command, Object[] arguments)
 		{
-			if (implementer == null) return ExecuteResult.NoAccess;
+			if (implementer == null) return ExecuteResult.CannotExecute;
 			if (address != null && guid != null && lockingClientKey != null)
 			{
 				if (lockingClientKey.Address == address && lockingClientKey.GUID == guid)
@@ -334,7 +341,7 @@ namespace Automation
 					return implementer.Execute(address, guid, command, arguments);
 				}
 			}
-			return ExecuteResult.NoAccess;
+			return ExecuteResult.CannotExecute;
 		}
 
 		public virtual void Set(string address, string guid, string parameter, Object value)

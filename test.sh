@@ -5,5 +5,8 @@ cd "$(dirname "$0")"
 dotnet build IFC.slnx -nologo -v q
 export MONO_IOMAP=all
 packages=${NUGET_PACKAGES:-$HOME/.nuget/packages}
+xunit="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 cd tests/bin/Debug
-mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests.dll -parallel none "$@"
+# Windows Forms controls need a display under Mono: without one the tests run under Xvfb.
+[ -n "$DISPLAY" ] || exec xvfb-run -a -s "-screen 0 640x480x24" mono "$xunit" tests.dll -parallel none "$@"
+mono "$xunit" tests.dll -parallel none "$@"

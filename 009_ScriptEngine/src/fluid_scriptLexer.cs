@@ -1,7 +1,6 @@
 using Antlr.Runtime;
 using IList 		= System.Collections.IList;
 using ArrayList 	= System.Collections.ArrayList;
-using Stack 		= Antlr.Runtime.Collections.StackList;
 
 using IDictionary	= System.Collections.IDictionary;
 using Hashtable 	= System.Collections.Hashtable;
@@ -130,8 +129,8 @@ public partial class fluid_scriptLexer : Lexer {
     /// </summary>
     static readonly short[] DFA13_eot;
     static readonly short[] DFA13_eof;
-    static readonly int[] DFA13_min;
-    static readonly int[] DFA13_max;
+    static readonly char[] DFA13_min;
+    static readonly char[] DFA13_max;
     static readonly short[] DFA13_accept;
     static readonly short[] DFA13_special;
 
@@ -1065,6 +1064,51 @@ public partial class fluid_scriptLexer : Lexer {
             get {
                 return "1:1: Tokens : ( T80 | T81 | T82 | T83 | T84 | T85 | T86 | T87 | T88 | T89 | T90 | T91 | T92 | T93 | T94 | T95 | T96 | T97 | T98 | T99 | T100 | T101 | T102 | T103 | T104 | T105 | T106 | T107 | T108 | T109 | T110 | Identifier | IntegerLiteral | FloatingPointLiteral | HexLiteral | StringLiteral | SEMI | PLUS | MINUS | DOT | LT | GT | LTEQ | GTEQ | EQ2 | NOTEQ | STAR | PERCENT | PLUS2 | MINUS2 | PIPE | CAROT | EXCLAMATION | TILDE | AMPER | AMPER2 | PIPE2 | DIVIDE | WS | ML_COMMENT | SL_COMMENT | SOURCE_CHAR );";
             }
+        }
+
+        /// <summary>
+        /// The fixed text of each alternative, at its alternative number minus one; null for the
+        /// rules that match a pattern.
+        /// </summary>
+        static readonly string[] fixedTexts = {
+            "import", "=", "(", ")", ",", "[", "]", "record", "{", "}", "constant", "if", "else", "for",
+            "while", "do", "return", "break", "continue", "in", "list", "hash", "integer", "decimal",
+            "string", "bool", "datetime", "var", "null", "true", "false",
+            null, null, null, null, null,
+            ";", "+", "-", ".", "<", ">", "<=", ">=", "==", "!=", "*", "%", "++", "--", "|", "^", "!",
+            "~", "&", "&&", "||", "/", null, "/*", "//", null
+        };
+
+        /// <summary>
+        /// The tables are not filled, so the alternative is read from the input itself: the longest
+        /// token that starts here, and a keyword only when the whole word is the keyword.
+        /// </summary>
+        public override int Predict(IIntStream input) {
+            int c = input.LA(1);
+            if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || c == '_') {
+                System.Text.StringBuilder word = new System.Text.StringBuilder();
+                for (int i = 1; IsWordChar(input.LA(i)); i++)
+                    word.Append((char)input.LA(i));
+                int k = System.Array.IndexOf(fixedTexts, word.ToString());
+                return k >= 0 ? k + 1 : 32;
+            }
+            if (c >= '0' && c <= '9') {
+                int x = input.LA(2);
+                if (c == '0' && (x == 'x' || x == 'X') && System.Uri.IsHexDigit((char)input.LA(3)))
+                    return 35;
+                int i = 1;
+                while (input.LA(i) >= '0' && input.LA(i) <= '9') i++;
+                return input.LA(i) == '.' && input.LA(i + 1) >= '0' && input.LA(i + 1) <= '9' ? 34 : 33;
+            }
+            if (c == '"') return 36;
+            if ((c >= '\t' && c <= '\n') || (c >= '\f' && c <= '\r') || c == ' ') return 59;
+            int t = System.Array.IndexOf(fixedTexts, "" + (char)c + (char)input.LA(2));
+            if (t < 0) t = System.Array.IndexOf(fixedTexts, "" + (char)c);
+            return t >= 0 ? t + 1 : 62;
+        }
+
+        static bool IsWordChar(int c) {
+            return (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || c == '_' || (c >= '0' && c <= '9');
         }
         
     }

@@ -1021,4 +1021,67 @@ public partial class fluid_scriptParser : Parser {
         return success;
     }
     // $ANTLR end synpred61
+
+    // $ANTLR start synpred4
+    public bool synpred4() 
+    {
+        backtracking++;
+        int start = input.Mark();
+        try 
+        {
+            synpred4_fragment(); // can never throw exception
+        }
+        catch (RecognitionException re) 
+        {
+            Console.Error.WriteLine("impossible: "+re);
+        }
+        bool success = !failed;
+        input.Rewind(start);
+        backtracking--;
+        failed = false;
+        return success;
+    }
+    // $ANTLR end synpred4
+
+    // $ANTLR start synpred15
+    public bool synpred15() 
+    {
+        backtracking++;
+        int start = input.Mark();
+        try 
+        {
+            synpred15_fragment(); // can never throw exception
+        }
+        catch (RecognitionException re) 
+        {
+            Console.Error.WriteLine("impossible: "+re);
+        }
+        bool success = !failed;
+        input.Rewind(start);
+        backtracking--;
+        failed = false;
+        return success;
+    }
+    // $ANTLR end synpred15
+
+    // $ANTLR start synpred60
+    public bool synpred60() 
+    {
+        backtracking++;
+        int start = input.Mark();
+        try 
+        {
+            synpred60_fragment(); // can never throw exception
+        }
+        catch (RecognitionException re) 
+        {
+            Console.Error.WriteLine("impossible: "+re);
+        }
+        bool success = !failed;
+        input.Rewind(start);
+        backtracking--;
+        failed = false;
+        return success;
+    }
+    // $ANTLR end synpred60
 }

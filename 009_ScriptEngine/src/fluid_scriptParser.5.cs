@@ -378,16 +378,6 @@ public partial class fluid_scriptParser : Parser
 	}
 	// $ANTLR end "forControl"
 
-	public class forInit_return : ParserRuleReturnScope
-	{
-		internal CommonTree tree;
-
-		override public object Tree
-		{
-			get { return tree; }
-		}
-	};
-
 	// $ANTLR start "forInit"
 	public fluid_scriptParser.forInit_return forInit()
 	{
@@ -561,16 +551,6 @@ public partial class fluid_scriptParser : Parser
 	}
 	// $ANTLR end "forInit"
 
-	public class forVarControl_return : ParserRuleReturnScope
-	{
-		internal CommonTree tree;
-
-		override public object Tree
-		{
-			get { return tree; }
-		}
-	};
-
 	// $ANTLR start "forVarControl"
 	public fluid_scriptParser.forVarControl_return forVarControl()
 	{
@@ -669,16 +649,6 @@ public partial class fluid_scriptParser : Parser
 	}
 	// $ANTLR end "forVarControl"
 
-	public class forUpdate_return : ParserRuleReturnScope
-	{
-		internal CommonTree tree;
-
-		override public object Tree
-		{
-			get { return tree; }
-		}
-	};
-
 	// $ANTLR start "forUpdate"
 	public fluid_scriptParser.forUpdate_return forUpdate()
 	{
@@ -728,16 +698,6 @@ public partial class fluid_scriptParser : Parser
 		return retval;
 	}
 	// $ANTLR end "forUpdate"
-
-	public class parExpression_return : ParserRuleReturnScope
-	{
-		internal CommonTree tree;
-
-		override public object Tree
-		{
-			get { return tree; }
-		}
-	};
 
 	// $ANTLR start "parExpression"
 	public fluid_scriptParser.parExpression_return parExpression()
@@ -795,16 +755,6 @@ public partial class fluid_scriptParser : Parser
 		return retval;
 	}
 	// $ANTLR end "parExpression"
-
-	public class expressionList_return : ParserRuleReturnScope
-	{
-		internal CommonTree tree;
-
-		override public object Tree
-		{
-			get { return tree; }
-		}
-	};
 
 	// $ANTLR start "expressionList"
 	public fluid_scriptParser.expressionList_return expressionList()

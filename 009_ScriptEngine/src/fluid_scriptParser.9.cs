@@ -9,20 +9,6 @@ using Antlr.Runtime.Tree;
 
 public partial class fluid_scriptParser : Parser
 {
-    public const int LT = 56;
-    public const int LOCALVAR = 35;
-    public const int CALLEXPRESSION = 32;
-    public const int ARRAYCALL = 34;
-    public const int Identifier = 44;
-    public const int STATEMENT = 36;
-    public const int TILDE = 75;
-    public const int FORLOOPCONDITION = 41;
-    public const int DOT = 70;
-    public const int LITERAL = 37;
-    public const int FORLOOPINIT = 40;
-    public const int StringLiteral = 69;
-    public const int FORLOOPCONTROL = 39;
-    public const int CALL = 31;
 
     // $ANTLR start primary
     // F:\\scriptengine\\fluid_script_entity.g:210:1: primary : ( parExpression -> ^( CALLEXPRESSION parExpression ) | literal -> ^( LITERAL literal ) | ( Identifier | type ) ( '.' Identifier )* ( identifierSuffix )? -> ^( CALL ( type )? ( Identifier )* ( identifierSuffix )? ) );
@@ -657,29 +643,4 @@ public partial class fluid_scriptParser : Parser
         return retval;
     }
     // $ANTLR end arrayCall
-    #region DFA
-
-    #region Follow sets
-    public static readonly BitSet FOLLOW_parExpression_in_primary1437;
-    public static readonly BitSet FOLLOW_literal_in_primary1455;
-    public static readonly BitSet FOLLOW_Identifier_in_primary1474;
-    public static readonly BitSet FOLLOW_type_in_primary1476;
-    public static readonly BitSet FOLLOW_DOT_in_primary1480;
-    public static readonly BitSet FOLLOW_Identifier_in_primary1482;
-    public static readonly BitSet FOLLOW_identifierSuffix_in_primary1487;
-    public static readonly BitSet FOLLOW_arrayCall_in_identifierSuffix1519;
-    public static readonly BitSet FOLLOW_arguments_in_identifierSuffix1532;
-    public static readonly BitSet FOLLOW_85_in_arrayCall1544;
-    public static readonly BitSet FOLLOW_expression_in_arrayCall1546;
-    public static readonly BitSet FOLLOW_86_in_arrayCall1548;
-	#endregion
-
-
-    #endregion
-
-	/// <summary>
-	/// The tree adaptor that builds every node in these rules. It must be set before parsing with
-	/// backtracking at zero, or the Create and AddChild calls fail.
-	/// </summary>
-	protected ITreeAdaptor adaptor;
 }

@@ -27,11 +27,7 @@ namespace ScriptEngine {
             for (int i = 0; i < tree.ChildCount; i++) {
                 CommonTree subTree = (CommonTree)tree.GetChild(i);
                 switch (subTree.Type) {
-                    case ScriptParser.NAMESPACE:
-                        // Namespace declarations are ignored
-                        continue;
-
-                    case ScriptParser.USING:
+                    case fluid_scriptParser.IMPORT:
                         ScriptImport iscript = new ScriptImport();
                         for (int u = 0; u < subTree.ChildCount; u++) {
                             iscript.Path.Add(subTree.GetChild(u).Text);
@@ -39,7 +35,7 @@ namespace ScriptEngine {
                         unit.Imports.Add(iscript);
                         continue;
 
-                    case ScriptParser.CONST:
+                    case fluid_scriptParser.CONSTANT:
                         ConstantDeclaration cs = new ConstantDeclaration();
                         cs.Type = subTree.GetChild(0).Text;
                         cs.Name = subTree.GetChild(1).Text;
@@ -51,7 +47,7 @@ namespace ScriptEngine {
                         // A leading minus on a constant is a fourth UNARYSIGN child. It is applied
                         // only to integer and decimal values; other literal types keep their value
                         // unchanged.
-                        if(subTree.ChildCount >= 4 && subTree.GetChild(3).Type == ScriptParser.UNARYSIGN) {
+                        if(subTree.ChildCount >= 4 && subTree.GetChild(3).Type == fluid_scriptParser.NEGATE) {
                             if (cs.Data.GetType() == typeof(Int32))
                                 cs.Data = -(Int32)cs.Data;
                             else if(cs.Data.GetType() == typeof(Decimal))
@@ -61,7 +57,7 @@ namespace ScriptEngine {
                         unit.Constants.Add(cs);
                         continue;
 
-                    case ScriptParser.STRUCT:
+                    case fluid_scriptParser.RECORD:
                         RecordDeclaration lS = new RecordDeclaration();
                         lS.Name = subTree.GetChild(0).Text;
 
@@ -69,7 +65,7 @@ namespace ScriptEngine {
                         // any other node is skipped.
                         for (int j = 1; j < subTree.ChildCount; j++) {
                             CommonTree lSC = (CommonTree)subTree.GetChild(j);
-                            if (lSC.Type == ScriptParser.MEMBER) {
+                            if (lSC.Type == fluid_scriptParser.MEMBER) {
                                 MemberDeclaration mem = new MemberDeclaration(lSC.GetChild(0).Text);
                                 mem.Name = lSC.GetChild(1).Text;
                                 lS.Members.Add(mem);
@@ -79,11 +75,11 @@ namespace ScriptEngine {
                         unit.Records.Add(lS);
                         continue;
 
-                    case ScriptParser.STATEMENT:
+                    case fluid_scriptParser.STATEMENT:
                         unit.Statements.Add(CreateStatement(subTree)); //Global statement
                         continue;
 
-                    case ScriptParser.FUNCTION:
+                    case fluid_scriptParser.FUNCTION:
                         FunctionDeclaration fd = new FunctionDeclaration();
                         fd.Line = subTree.Line;
                         fd.Column = subTree.CharPositionInLine;
@@ -91,7 +87,7 @@ namespace ScriptEngine {
                         int b1 = 0, b2 = 0;
                         for (int j = 1; j < subTree.ChildCount; j++) {
                             CommonTree lSC = (CommonTree)subTree.GetChild(j);
-                            if (lSC.Type == ScriptParser.ARGUMENT) {
+                            if (lSC.Type == fluid_scriptParser.PARAMETER) {
                                 FunctionArgumentValue fv = new FunctionArgumentValue();
                                 fv.Type = lSC.GetChild(0).Text;
                                 fv.Name = lSC.GetChild(1).Text;
@@ -101,28 +97,28 @@ namespace ScriptEngine {
                                 fv.Rank = b1++;
 
                                 fd.ArgumentValues.Add(fv);
-                            } else if (lSC.Type == ScriptParser.RET) {
+                            } else if (lSC.Type == fluid_scriptParser.RETURNVALUE) {
                                 FunctionReturnValue fv = new FunctionReturnValue();
                                 fv.Type = lSC.GetChild(0).Text;
                                 fv.Name = lSC.GetChild(1).Text;
                                 fv.Rank = b2++;
 
                                 fd.ReturnValues.Add(fv);
-                            } else if (lSC.Type == ScriptParser.VARIABLE) {
+                            } else if (lSC.Type == fluid_scriptParser.LOCALVAR) {
                                 VariableDeclaration vk = new VariableDeclaration();
                                 vk.Line = lSC.Line;
                                 vk.Column = lSC.CharPositionInLine;
                                 vk.Type = lSC.GetChild(0).Text;
                                 vk.Name = lSC.GetChild(1).Text;
 
-                                if (lSC.ChildCount >= 3 && lSC.GetChild(2).Type == ScriptParser.WRITE)
+                                if (lSC.ChildCount >= 3 && lSC.GetChild(2).Type == fluid_scriptParser.ASSIGMENT)
                                     vk.Expression = CreateExpression((CommonTree)lSC.GetChild(2).GetChild(0));
                                 else
                                     vk.Expression = null;
 
                                 fd.Statements.Add(vk);
 
-                            } else if (lSC.Type == ScriptParser.STATEMENT) {
+                            } else if (lSC.Type == fluid_scriptParser.STATEMENT) {
                                 fd.Statements.Add(CreateStatement(lSC));
                             }
                         }
@@ -146,12 +142,12 @@ namespace ScriptEngine {
         public static Statement CreateStatement(CommonTree tree) {
             CommonTree child = (CommonTree)tree.GetChild(0);
 
-            if (child.Type == ScriptParser.EXPR)
+            if (child.Type == fluid_scriptParser.EXPRESSION)
                 return CreateExpression(child);
-            else if (child.Type == ScriptParser.MLEXPR)
+            else if (child.Type == fluid_scriptParser.MULTIPLEASSIGMENT)
                 return CreateMultipleAssigment(child);
 
-            if (child.Type == ScriptParser.IF) {
+            if (child.Type == fluid_scriptParser.IF) {
                 IfStatement s = new IfStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
@@ -162,7 +158,7 @@ namespace ScriptEngine {
                     s.FalseStatement = CreateBlockStatement(child.GetChild(2));
 
                 return s;
-            } else if (child.Type == ScriptParser.DO) {
+            } else if (child.Type == fluid_scriptParser.DOWHILE) {
                 DoWhileStatement s = new DoWhileStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
@@ -170,7 +166,7 @@ namespace ScriptEngine {
                 s.Statement = CreateBlockStatement(child.GetChild(1));
 
                 return s;
-            } else if (child.Type == ScriptParser.WHILE) {
+            } else if (child.Type == fluid_scriptParser.WHILE) {
                 WhileStatement s = new WhileStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
@@ -178,33 +174,33 @@ namespace ScriptEngine {
                 s.Statement = CreateBlockStatement(child.GetChild(1));
 
                 return s;
-            } else if (child.Type == ScriptParser.FOR) {
+            } else if (child.Type == fluid_scriptParser.FOR) {
                 ForStatement s = new ForStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
 
 
                 ITree loopTree = child.GetChild(0);
-                if (loopTree.Type == ScriptParser.FORControl) {
+                if (loopTree.Type == fluid_scriptParser.FORLOOPCONTROL) {
                     ForLoopControl c = new ForLoopControl();
                     s.Control = c;
 
                     for (int i = 0; i < loopTree.ChildCount; i++) {
                         ITree iTree = loopTree.GetChild(i);
-                        if (iTree.Type == ScriptParser.ForInit) {
+                        if (iTree.Type == fluid_scriptParser.FORLOOPINIT) {
 
                             for (int u = 0; u < iTree.ChildCount; u++) {
 
                                 ITree uTree = iTree.GetChild(u);
 
-                                if (uTree.Type == ScriptParser.VARIABLE) {
+                                if (uTree.Type == fluid_scriptParser.LOCALVAR) {
                                     VariableDeclaration vk = new VariableDeclaration();
                                     vk.Line = uTree.Line;
                                     vk.Column = uTree.CharPositionInLine;
                                     vk.Type = uTree.GetChild(0).Text;
                                     vk.Name = uTree.GetChild(1).Text;
 
-                                    if (uTree.ChildCount >= 3 && uTree.GetChild(2).Type == ScriptParser.WRITE)
+                                    if (uTree.ChildCount >= 3 && uTree.GetChild(2).Type == fluid_scriptParser.ASSIGMENT)
                                         vk.Expression = CreateExpression((CommonTree)uTree.GetChild(2).GetChild(0));
                                     else
                                         vk.Expression = null;
@@ -212,14 +208,14 @@ namespace ScriptEngine {
                                     // Only one variable can be declared in a for initializer; a
                                     // later one overwrites the earlier one.
                                     c.VariableInit = vk;
-                                } else if (uTree.Type == ScriptParser.EXPR) {
+                                } else if (uTree.Type == fluid_scriptParser.EXPRESSION) {
                                     c.Inits.Add(CreateExpression(uTree));
-                                } else if (uTree.Type == ScriptParser.MLEXPR) {
+                                } else if (uTree.Type == fluid_scriptParser.MULTIPLEASSIGMENT) {
                                     c.Inits.Add(CreateMultipleAssigment(uTree));
                                 }
                             }
 
-                        } else if (iTree.Type == ScriptParser.ForInc) {
+                        } else if (iTree.Type == fluid_scriptParser.FORLOOPUPDATE) {
                             if (iTree.ChildCount > 0) {
                                 for (int u = 0; u < iTree.ChildCount; u++) {
                                     ITree uTree = iTree.GetChild(u);
@@ -232,7 +228,7 @@ namespace ScriptEngine {
                                 c.Updates.Clear();
                             }
 
-                        } else if (iTree.Type == ScriptParser.ForCond) {
+                        } else if (iTree.Type == fluid_scriptParser.FORLOOPCONDITION) {
                             if (iTree.ChildCount > 0) {
                                 c.Conditions.Add(CreateExpression(iTree.GetChild(0)));
                             } else {
@@ -253,7 +249,7 @@ namespace ScriptEngine {
 
 
                 return s;
-            } else if (child.Type == ScriptParser.RETURN) {
+            } else if (child.Type == fluid_scriptParser.RETURN) {
                 ReturnStatement s = new ReturnStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
@@ -262,18 +258,18 @@ namespace ScriptEngine {
                     s.Expression = CreateExpression(child.GetChild(0));
 
                 return s;
-            } else if (child.Type == ScriptParser.BREAK) {
+            } else if (child.Type == fluid_scriptParser.BREAK) {
                 BreakStatement s = new BreakStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
                 return s;
-            } else if (child.Type == ScriptParser.CONTINUE) {
+            } else if (child.Type == fluid_scriptParser.CONTINUE) {
                 ContinueStatement s = new ContinueStatement();
                 s.Line = child.Line;
                 s.Column = child.CharPositionInLine;
                 return s;
-            } else if(child.Type == ScriptParser.VARIABLE || tree.Type == ScriptParser.VARIABLE) {
-                if (tree.Type == ScriptParser.VARIABLE)
+            } else if(child.Type == fluid_scriptParser.LOCALVAR || tree.Type == fluid_scriptParser.LOCALVAR) {
+                if (tree.Type == fluid_scriptParser.LOCALVAR)
                     child = tree;
 
                 VariableDeclaration vk = new VariableDeclaration();
@@ -282,7 +278,7 @@ namespace ScriptEngine {
                 vk.Type = child.GetChild(0).Text;
                 vk.Name = child.GetChild(1).Text;
 
-                if (child.ChildCount >= 3 && child.GetChild(2).Type == ScriptParser.WRITE)
+                if (child.ChildCount >= 3 && child.GetChild(2).Type == fluid_scriptParser.ASSIGMENT)
                     vk.Expression = CreateExpression((CommonTree)child.GetChild(2).GetChild(0));
                 else
                     vk.Expression = null;
@@ -296,7 +292,7 @@ namespace ScriptEngine {
         public static Block CreateBlockStatement(ITree tree) {
             Block s = new Block();
 
-            if (tree.Type == ScriptParser.BSTATEMENT) {
+            if (tree.Type == fluid_scriptParser.BLOCK) {
                 for (int i = 0; i < tree.ChildCount; i++)
                     s.Statements.Add(CreateStatement((CommonTree)tree.GetChild(i)));
             } else {
@@ -329,14 +325,14 @@ namespace ScriptEngine {
                 if (singleSub != null && singleSub != child)
                     continue;
 
-                if (child.Type == ScriptParser.CALL) {
+                if (child.Type == fluid_scriptParser.CALL) {
                     IdentifierCall lc = null;
                     IdentifierCall tempc = null;
 
                     for (int i = 0; i < child.ChildCount; i++) {
                         ITree cTree = child.GetChild(i);
                         tempc = null;
-                        if (cTree.Type != ScriptParser.CALLBRACKET && cTree.Type != ScriptParser.CALLARRIDX) {
+                        if (cTree.Type != fluid_scriptParser.ARGUMENTS && cTree.Type != fluid_scriptParser.ARRAYCALL) {
                             tempc = new IdentifierCall();
                             tempc.Line = cTree.Line;
                             tempc.Column = cTree.CharPositionInLine;
@@ -344,7 +340,7 @@ namespace ScriptEngine {
                             tempc.Arguments.Clear();
 
                             lc = tempc;
-                        } else if (cTree.Type == ScriptParser.CALLARRIDX) {
+                        } else if (cTree.Type == fluid_scriptParser.ARRAYCALL) {
                             ArrayCall ac = new ArrayCall();
                             ac.Line = cTree.Line;
                             ac.Column = cTree.CharPositionInLine;
@@ -357,7 +353,7 @@ namespace ScriptEngine {
 
                             tempc = ac;
                             lc = ac;
-                        } else if (cTree.Type == ScriptParser.CALLBRACKET) {
+                        } else if (cTree.Type == fluid_scriptParser.ARGUMENTS) {
                             for (int j = 0; j < cTree.ChildCount; j++) {
                                 // Bracket arguments attach to the most recent identifier or array
                                 // call. They do not add a new entry to the call chain.
@@ -369,14 +365,14 @@ namespace ScriptEngine {
                             call.Calls.Add(tempc);
                     }
 
-                } else if (child.Type == ScriptParser.CALLARRIDX) {
+                } else if (child.Type == fluid_scriptParser.ARRAYCALL) {
                     ArrayCall ac = new ArrayCall();
                     ac.Line = child.Line;
                     ac.Column = child.CharPositionInLine;
                     ac.IndexExpression = CreateExpression(child.GetChild(0));
 
                     call.Calls.Add(ac);
-                } else if (child.Type == ScriptParser.CALLEXPRBR) {
+                } else if (child.Type == fluid_scriptParser.CALLEXPRESSION) {
                     ExpressionCall ec = new ExpressionCall();
                     ec.Line = child.Line;
                     ec.Column = child.CharPositionInLine;
@@ -399,34 +395,34 @@ namespace ScriptEngine {
 
             ITree t = tree.GetChild(0);
 
-            if (t.Type == ScriptParser.EXPR) {
+            if (t.Type == fluid_scriptParser.EXPRESSION) {
                 e = CreateExpression(t);
-            } else if (t.Type == ScriptParser.CALL || t.Type == ScriptParser.CALLEXPRBR || t.Type == ScriptParser.CALLARRIDX || t.Type == ScriptParser.CAST || t.Type == ScriptParser.LITERALDEF) {
+            } else if (t.Type == fluid_scriptParser.CALL || t.Type == fluid_scriptParser.CALLEXPRESSION || t.Type == fluid_scriptParser.ARRAYCALL || t.Type == fluid_scriptParser.CAST || t.Type == fluid_scriptParser.LITERAL) {
                 e.AssignedExpressions.Add(CreateBasicExpression(tree, t));
             } else {
                 BinaryOperator binaryOperation = BinaryOperator.None;
                 UnaryOperator unaryOperation = UnaryOperator.None;
 
                 switch (t.Type) {
-                    case ScriptParser.ADD: binaryOperation = BinaryOperator.Add; break;
-                    case ScriptParser.SUB: binaryOperation = BinaryOperator.Substract; break;
-                    case ScriptParser.AND: binaryOperation = BinaryOperator.LogicalAnd; break;
-                    case ScriptParser.OR: binaryOperation = BinaryOperator.LogicalOr; break;
-                    case ScriptParser.BAND: binaryOperation = BinaryOperator.BinaryAnd; break;
-                    case ScriptParser.BOR: binaryOperation = BinaryOperator.BinaryOr; break;
-                    case ScriptParser.BXOR: binaryOperation = BinaryOperator.BinaryXor; break;
-                    case ScriptParser.MULT: binaryOperation = BinaryOperator.Multiply; break;
-                    case ScriptParser.DIV: binaryOperation = BinaryOperator.Divide; break;
-                    case ScriptParser.MOD: binaryOperation = BinaryOperator.Modulo; break;
-                    case ScriptParser.IFEQ: binaryOperation = BinaryOperator.Equal; break;
-                    case ScriptParser.IFNEQ: binaryOperation = BinaryOperator.NotEqual; break;
-                    case ScriptParser.IFGT: binaryOperation = BinaryOperator.More; break;
-                    case ScriptParser.IFLT: binaryOperation = BinaryOperator.Less; break;
-                    case ScriptParser.IFGTEQ: binaryOperation = BinaryOperator.MoreOrEqual; break;
-                    case ScriptParser.IFLTEQ: binaryOperation = BinaryOperator.LessOrEqual; break;
-                    case ScriptParser.NOT: unaryOperation = UnaryOperator.LogicalInverse; break;
-                    case ScriptParser.BNOT: unaryOperation = UnaryOperator.BitInverse; break;
-                    case ScriptParser.UNARYSIGN: unaryOperation = UnaryOperator.Minus; break;
+                    case fluid_scriptParser.PLUS: binaryOperation = BinaryOperator.Add; break;
+                    case fluid_scriptParser.MINUS: binaryOperation = BinaryOperator.Substract; break;
+                    case fluid_scriptParser.AMPER2: binaryOperation = BinaryOperator.LogicalAnd; break;
+                    case fluid_scriptParser.PIPE2: binaryOperation = BinaryOperator.LogicalOr; break;
+                    case fluid_scriptParser.AMPER: binaryOperation = BinaryOperator.BinaryAnd; break;
+                    case fluid_scriptParser.PIPE: binaryOperation = BinaryOperator.BinaryOr; break;
+                    case fluid_scriptParser.CAROT: binaryOperation = BinaryOperator.BinaryXor; break;
+                    case fluid_scriptParser.STAR: binaryOperation = BinaryOperator.Multiply; break;
+                    case fluid_scriptParser.DIVIDE: binaryOperation = BinaryOperator.Divide; break;
+                    case fluid_scriptParser.PERCENT: binaryOperation = BinaryOperator.Modulo; break;
+                    case fluid_scriptParser.EQ2: binaryOperation = BinaryOperator.Equal; break;
+                    case fluid_scriptParser.NOTEQ: binaryOperation = BinaryOperator.NotEqual; break;
+                    case fluid_scriptParser.GT: binaryOperation = BinaryOperator.More; break;
+                    case fluid_scriptParser.LT: binaryOperation = BinaryOperator.Less; break;
+                    case fluid_scriptParser.GTEQ: binaryOperation = BinaryOperator.MoreOrEqual; break;
+                    case fluid_scriptParser.LTEQ: binaryOperation = BinaryOperator.LessOrEqual; break;
+                    case fluid_scriptParser.LOGICALINVERSE: unaryOperation = UnaryOperator.LogicalInverse; break;
+                    case fluid_scriptParser.BITINVERSE: unaryOperation = UnaryOperator.BitInverse; break;
+                    case fluid_scriptParser.NEGATE: unaryOperation = UnaryOperator.Minus; break;
                 }
 
                 if (binaryOperation != BinaryOperator.None) {
@@ -459,7 +455,7 @@ namespace ScriptEngine {
             // An assignment is taken only from a trailing WRITE node, and only if none is set yet;
             // the value expression is the WRITE node's second child, so its first child is
             // skipped.
-            if (tree.GetChild(tree.ChildCount - 1).Type == ScriptParser.WRITE && e.Assigment == null)
+            if (tree.GetChild(tree.ChildCount - 1).Type == fluid_scriptParser.ASSIGMENT && e.Assigment == null)
                 e.Assigment = CreateExpression(tree.GetChild(tree.ChildCount - 1).GetChild(1));
 
             return e;
@@ -469,11 +465,11 @@ namespace ScriptEngine {
             return CreateBasicExpression(root, sub, null);
         }
         public static BasicExpression CreateBasicExpression(ITree root, ITree sub, ITree singleSub) {
-            if (sub.Type == ScriptParser.CALL || sub.Type == ScriptParser.CALLEXPRBR || sub.Type == ScriptParser.CALLARRIDX) {
+            if (sub.Type == fluid_scriptParser.CALL || sub.Type == fluid_scriptParser.CALLEXPRESSION || sub.Type == fluid_scriptParser.ARRAYCALL) {
                 // Call-like operands are rebuilt from the parent node, limited to singleSub when
                 // it is given, so that sibling call parts are not merged into one operand.
                 return CreateCallExpression(root, singleSub);
-            } else if (sub.Type == ScriptParser.CAST) {
+            } else if (sub.Type == fluid_scriptParser.CAST) {
                 CastExpression c = new CastExpression();
                 c.Line = sub.Line;
                 c.Column = sub.CharPositionInLine;
@@ -481,7 +477,7 @@ namespace ScriptEngine {
                 c.Expression = CreateExpression(sub.GetChild(1));
 
                 return c;
-            } else if (sub.Type == ScriptParser.LITERALDEF) {
+            } else if (sub.Type == fluid_scriptParser.LITERAL) {
                 CallExpression c = new CallExpression();
                 
                 LiteralCall lc = new LiteralCall();
@@ -505,25 +501,25 @@ namespace ScriptEngine {
                 UnaryOperator unaryOperation = UnaryOperator.None;
 
                 switch (sub.Type) {
-                    case ScriptParser.ADD: binaryOperation = BinaryOperator.Add; break;
-                    case ScriptParser.SUB: binaryOperation = BinaryOperator.Substract; break;
-                    case ScriptParser.AND: binaryOperation = BinaryOperator.LogicalAnd; break;
-                    case ScriptParser.OR: binaryOperation = BinaryOperator.LogicalOr; break;
-                    case ScriptParser.BAND: binaryOperation = BinaryOperator.BinaryAnd; break;
-                    case ScriptParser.BOR: binaryOperation = BinaryOperator.BinaryOr; break;
-                    case ScriptParser.BXOR: binaryOperation = BinaryOperator.BinaryXor; break;
-                    case ScriptParser.MULT: binaryOperation = BinaryOperator.Multiply; break;
-                    case ScriptParser.DIV: binaryOperation = BinaryOperator.Divide; break;
-                    case ScriptParser.MOD: binaryOperation = BinaryOperator.Modulo; break;
-                    case ScriptParser.IFEQ: binaryOperation = BinaryOperator.Equal; break;
-                    case ScriptParser.IFNEQ: binaryOperation = BinaryOperator.NotEqual; break;
-                    case ScriptParser.IFGT: binaryOperation = BinaryOperator.More; break;
-                    case ScriptParser.IFLT: binaryOperation = BinaryOperator.Less; break;
-                    case ScriptParser.IFGTEQ: binaryOperation = BinaryOperator.MoreOrEqual; break;
-                    case ScriptParser.IFLTEQ: binaryOperation = BinaryOperator.LessOrEqual; break;
-                    case ScriptParser.NOT: unaryOperation = UnaryOperator.LogicalInverse; break;
-                    case ScriptParser.BNOT: unaryOperation = UnaryOperator.BitInverse; break;
-                    case ScriptParser.UNARYSIGN: unaryOperation = UnaryOperator.Minus; break;
+                    case fluid_scriptParser.PLUS: binaryOperation = BinaryOperator.Add; break;
+                    case fluid_scriptParser.MINUS: binaryOperation = BinaryOperator.Substract; break;
+                    case fluid_scriptParser.AMPER2: binaryOperation = BinaryOperator.LogicalAnd; break;
+                    case fluid_scriptParser.PIPE2: binaryOperation = BinaryOperator.LogicalOr; break;
+                    case fluid_scriptParser.AMPER: binaryOperation = BinaryOperator.BinaryAnd; break;
+                    case fluid_scriptParser.PIPE: binaryOperation = BinaryOperator.BinaryOr; break;
+                    case fluid_scriptParser.CAROT: binaryOperation = BinaryOperator.BinaryXor; break;
+                    case fluid_scriptParser.STAR: binaryOperation = BinaryOperator.Multiply; break;
+                    case fluid_scriptParser.DIVIDE: binaryOperation = BinaryOperator.Divide; break;
+                    case fluid_scriptParser.PERCENT: binaryOperation = BinaryOperator.Modulo; break;
+                    case fluid_scriptParser.EQ2: binaryOperation = BinaryOperator.Equal; break;
+                    case fluid_scriptParser.NOTEQ: binaryOperation = BinaryOperator.NotEqual; break;
+                    case fluid_scriptParser.GT: binaryOperation = BinaryOperator.More; break;
+                    case fluid_scriptParser.LT: binaryOperation = BinaryOperator.Less; break;
+                    case fluid_scriptParser.GTEQ: binaryOperation = BinaryOperator.MoreOrEqual; break;
+                    case fluid_scriptParser.LTEQ: binaryOperation = BinaryOperator.LessOrEqual; break;
+                    case fluid_scriptParser.LOGICALINVERSE: unaryOperation = UnaryOperator.LogicalInverse; break;
+                    case fluid_scriptParser.BITINVERSE: unaryOperation = UnaryOperator.BitInverse; break;
+                    case fluid_scriptParser.NEGATE: unaryOperation = UnaryOperator.Minus; break;
                 }
 
                 if (binaryOperation != BinaryOperator.None) {
@@ -567,7 +563,7 @@ namespace ScriptEngine {
 
             for (int i = 0; i < tree.ChildCount; i++) {
                 ITree child = tree.GetChild(i);
-                if (child.Type != ScriptParser.WRITE) {
+                if (child.Type != fluid_scriptParser.ASSIGMENT) {
                     e.AssignedExpressions.Add(CreateBasicExpression(child, child.GetChild(0)));
                 } else if(e.Assigment == null) {
                     e.Assigment = CreateExpression(child.GetChild(1));
@@ -581,31 +577,31 @@ namespace ScriptEngine {
         public static object CreateLiteral(CommonTree tree, out string literalType) {
 
             switch (tree.Type) {
-                case ScriptParser.STRING_HEX:
+                case fluid_scriptParser.INTEGER:
                     literalType = "integer";
                     // STRING_HEX is parsed as a decimal integer and not as hex; numbers outside
                     // the Int32 range throw OverflowException.
                     return Int32.Parse(tree.GetChild(0).Text, CultureInfo.InvariantCulture);
-                case ScriptParser.STRING_DEC:
+                case fluid_scriptParser.DECIMAL:
                     literalType = "decimal";
                     return Decimal.Parse(tree.GetChild(0).Text, CultureInfo.InvariantCulture);
-                case ScriptParser.STRING:
+                case fluid_scriptParser.STRING:
                     literalType = "string";
                     String tmp = tree.GetChild(0).Text;
                     // Strips the first and last characters, which are the quotes. For example,
                     // "ab" with its quotes becomes ab; text shorter than 2 characters throws.
                     return tmp.Substring(1, tmp.Length-2);
-                case ScriptParser.BOOLEAN:
+                case fluid_scriptParser.BOOL:
                     literalType = "bool";
                     // The comparison ignores case and surrounding whitespace, so any text other
                     // than true becomes false.
                     return tree.GetChild(0).Text.Trim().ToLower() == "true";
-                case ScriptParser.HEXSTRING:
+                case fluid_scriptParser.HEXINTEGER:
                     literalType = "integer";
                     // Digits only, with no 0x prefix. Values from 80000000 to FFFFFFFF wrap to
                     // negative numbers, so FFFFFFFF gives -1.
                     return Int32.Parse(tree.GetChild(0).Text, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-                case ScriptParser.NULL:
+                case fluid_scriptParser.NULL:
                     literalType = "null";
                     return Runtime.NullValue;
                 default:

@@ -7,6 +7,10 @@ namespace ScriptEngine
     /// </summary>
     public class ScriptEngineException : Exception
     {
+        public ScriptEngineException(string message)
+            : base(message)
+        {
+        }
         public ScriptEngineException(string message, Exception inner)
             : base(message, inner)
         { 

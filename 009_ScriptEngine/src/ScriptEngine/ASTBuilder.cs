@@ -24,6 +24,14 @@ namespace ScriptEngine {
         {
             ScriptUnit unit = new ScriptUnit();
 
+            // A program of a single declaration comes back as that node itself, not under a nil
+            // root.
+            if (!tree.IsNil) {
+                CommonTree root = new CommonTree();
+                root.AddChild(tree);
+                tree = root;
+            }
+
             for (int i = 0; i < tree.ChildCount; i++) {
                 CommonTree subTree = (CommonTree)tree.GetChild(i);
                 switch (subTree.Type) {
@@ -44,10 +52,10 @@ namespace ScriptEngine {
                         // constant keeps its declared type.
                         cs.Data = CreateLiteral((CommonTree)subTree.GetChild(2), out String type);
 
-                        // A leading minus on a constant is a fourth UNARYSIGN child. It is applied
+                        // A leading minus on a constant is a fourth MINUS child. It is applied
                         // only to integer and decimal values; other literal types keep their value
                         // unchanged.
-                        if(subTree.ChildCount >= 4 && subTree.GetChild(3).Type == fluid_scriptParser.NEGATE) {
+                        if(subTree.ChildCount >= 4 && subTree.GetChild(3).Type == fluid_scriptParser.MINUS) {
                             if (cs.Data.GetType() == typeof(Int32))
                                 cs.Data = -(Int32)cs.Data;
                             else if(cs.Data.GetType() == typeof(Decimal))
@@ -100,7 +108,9 @@ namespace ScriptEngine {
                             } else if (lSC.Type == fluid_scriptParser.RETURNVALUE) {
                                 FunctionReturnValue fv = new FunctionReturnValue();
                                 fv.Type = lSC.GetChild(0).Text;
-                                fv.Name = lSC.GetChild(1).Text;
+                                // A single return type may have no name.
+                                if (lSC.ChildCount >= 2)
+                                    fv.Name = lSC.GetChild(1).Text;
                                 fv.Rank = b2++;
 
                                 fd.ReturnValues.Add(fv);
@@ -284,6 +294,10 @@ namespace ScriptEngine {
                     vk.Expression = null;
 
                 return vk;
+            } else if (child.Type == fluid_scriptParser.BLOCK) {
+                return CreateBlockStatement(child);
+            } else if (child.Type == fluid_scriptParser.SEMI) {
+                return new Block(); // an empty statement
             }
 
             throw new ScriptEngineException("Unknown Statement Type");
@@ -598,9 +612,9 @@ namespace ScriptEngine {
                     return tree.GetChild(0).Text.Trim().ToLower() == "true";
                 case fluid_scriptParser.HEXINTEGER:
                     literalType = "integer";
-                    // Digits only, with no 0x prefix. Values from 80000000 to FFFFFFFF wrap to
+                    // The 0x prefix is skipped. Values from 80000000 to FFFFFFFF wrap to
                     // negative numbers, so FFFFFFFF gives -1.
-                    return Int32.Parse(tree.GetChild(0).Text, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+                    return Int32.Parse(tree.GetChild(0).Text.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
                 case fluid_scriptParser.NULL:
                     literalType = "null";
                     return Runtime.NullValue;

@@ -7,11 +7,23 @@ namespace ScriptEngine
         public string Type;
 
         /// <summary>
-        /// Only removes the top value from the stack and pushes nothing.
+        /// Replaces the top value with its value as Type: the same type passes unchanged, decimal to
+        /// integer drops the fraction and integer to decimal widens; any other pair throws.
         /// </summary>
         public override void Execute(Domain domain)
         {
-            domain.PopValue();
+            RuntimeValue value = domain.PopValue();
+            RuntimeValue result = new RuntimeValue();
+            result.Type = Type;
+            if (value.Type == Type || value.Data == null)
+                result.Data = value.Data;
+            else if (Type == "integer" && value.Type == "decimal")
+                result.Data = new PrimitiveRuntimeData((int)(decimal)value.GetAsPrimitive());
+            else if (Type == "decimal" && value.Type == "integer")
+                result.Data = new PrimitiveRuntimeData((decimal)(int)value.GetAsPrimitive());
+            else
+                throw new ScriptRuntimeException(string.Format("No cast from type {0} to type {1}", value.Type, Type));
+            domain.PushValue(result);
         }
     }
 }

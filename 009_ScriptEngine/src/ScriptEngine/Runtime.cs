@@ -181,9 +181,9 @@ namespace ScriptEngine
                 // errors.
                 parser.LastErrors.Clear();
                 t = (CommonTree)parser.program().Tree;
-                // A null tree means the parse failed. The collected errors, one per line, become
-                // the exception message.
-                if (t == null)
+                // A null tree or any reported error means the parse failed. The collected errors,
+                // one per line, become the exception message.
+                if (t == null || parser.LastErrors.Count > 0)
                 {
                     StringBuilder sb = new StringBuilder();
                     foreach (String error in parser.LastErrors)
@@ -629,6 +629,10 @@ namespace ScriptEngine
                 ForStatement forstatement = statement as ForStatement;
                 ForControl control = forstatement.Control;
                 ForLoopControl loopcontrol = control as ForLoopControl;
+                if (loopcontrol == null)
+                {
+                    throw new ScriptRuntimeException("for-in loops are not supported");
+                }
                 if (loopcontrol.VariableInit != null)
                 {
                     CompileVariable(loopcontrol.VariableInit);
@@ -901,13 +905,7 @@ namespace ScriptEngine
                         {
                             ConstructorCallInstruction ins = new ConstructorCallInstruction();
                             ins.Line = idcall.Line;
-                            if (idcall.Arguments.Count > 0)
-                            {
-                                foreach (Expression arg in idcall.Arguments)
-                                {
-                                    CompileExpression(arg);
-                                }
-                            }
+                            // The arguments were compiled above, with every identifier call.
                             ins.NumberOfArguments = idcall.Arguments.Count;
                             instructions.Add(ins);
                         }

@@ -47,14 +47,14 @@ namespace ScriptEngine
                                 result.Data = new PrimitiveRuntimeData(-(int)primitive.Data);
                                 break;
                             case UnaryOperator.Increment:
-                                // Increment and Decrement mutate the popped value's data in place,
-                                // so the variable that owns this value sees the change, and the
-                                // same object is pushed.
-                                primitive.Data = (int)primitive.Data + 1;
+                                // Increment and Decrement give the popped value new data, so the
+                                // variable that owns this value sees the change, values assigned
+                                // from it keep theirs, and the same object is pushed.
+                                value.Data = new PrimitiveRuntimeData((int)primitive.Data + 1);
                                 result = value;
                                 break;
                             case UnaryOperator.Decrement:
-                                primitive.Data = (int)primitive.Data - 1;
+                                value.Data = new PrimitiveRuntimeData((int)primitive.Data - 1);
                                 result = value;
                                 break;
                             case UnaryOperator.BitInverse:
@@ -83,11 +83,11 @@ namespace ScriptEngine
                                 result.Data = new PrimitiveRuntimeData(-(decimal)primitive.Data);
                                 break;
                             case UnaryOperator.Increment:
-                                primitive.Data = (decimal)primitive.Data + 1.0m;
+                                value.Data = new PrimitiveRuntimeData((decimal)primitive.Data + 1.0m);
                                 result = value;
                                 break;
                             case UnaryOperator.Decrement:
-                                primitive.Data = (decimal)primitive.Data - 1.0m;
+                                value.Data = new PrimitiveRuntimeData((decimal)primitive.Data - 1.0m);
                                 result = value;
                                 break;
                             case UnaryOperator.LogicalInverse:

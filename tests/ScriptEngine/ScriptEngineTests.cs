@@ -174,13 +174,50 @@ constant decimal D = -2.5;
         [Fact]
         public void VariablesOfALoopBodyEndWithEachPass()
         {
-            Assert.Equal(new object[] { 3 }, Run(@"= main() {
+            Assert.Equal(new object[] { 3, 3, 6 }, Run(@"= main() {
     integer i = 0;
     while (i < 3) {
         integer a = 1;
         if (a == 1) { i++; }
     }
     ifc.Report(i);
+    i = 0;
+    while (i < 3) {
+        integer c = 1;
+        i++;
+        if (i == 1) { continue; }
+    }
+    ifc.Report(i);
+    integer n = 0;
+    for (integer cycle = 0; cycle < 3; cycle++) {
+        integer b = cycle;
+        for (integer k = 0; k < 10; k++) {
+            integer p = k;
+            if (p > b) { break; }
+            n++;
+        }
+    }
+    ifc.Report(n);
+}
+"));
+        }
+
+        [Fact]
+        public void ContinueGoesToTheUpdateOrCondition()
+        {
+            Assert.Equal(new object[] { 20, 3 }, Run(@"= main() {
+    integer n = 0;
+    for (integer k = 0; k < 3; k++) {
+        if (k == 1) continue;
+        n = n + 10;
+    }
+    ifc.Report(n);
+    integer m = 0;
+    do {
+        m++;
+        if (m < 5) { continue; }
+    } while (m < 3);
+    ifc.Report(m);
 }
 "));
         }

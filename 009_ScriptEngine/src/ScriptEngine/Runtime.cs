@@ -16,6 +16,9 @@ namespace ScriptEngine
         private String importPath;
         private List<Instruction> instructions;
         private FunctionDeclaration currentFunctionDeclaration;
+        // Blocks open around the statement being compiled, and that count at each enclosing loop.
+        private int blockDepth;
+        private Stack<int> loopDepths = new Stack<int>();
 
         public Dictionary<String, Object> Lookups
         {
@@ -372,6 +375,8 @@ namespace ScriptEngine
             instructions = function.Instructions;
             instructions.Clear();
             currentFunctionDeclaration = function;
+            blockDepth = 0;
+            loopDepths.Clear();
             // Argument variables are created before return variables. All of them get the
             // function's declaration line.
             foreach (FunctionArgumentValue arg in function.ArgumentValues)
@@ -527,7 +532,9 @@ namespace ScriptEngine
                 instructions.Add(jump);
                 jump.TrueInstructionIndex = instructions.Count;
                 
+                loopDepths.Push(blockDepth);
                 List<Instruction> ins = CompileStatement(whilestatement.Statement);
+                loopDepths.Pop();
 
                 JumpInstruction jump2 = new JumpInstruction();
                 jump2.Line = statement.Line;
@@ -564,10 +571,13 @@ namespace ScriptEngine
                 DoWhileStatement dowhilestatement = statement as DoWhileStatement;
 
                 // For do-while, the start index is the first body instruction. The body therefore
-                // always runs once before the condition is tested, and both a true condition and
-                // continue go back here.
+                // always runs once before the condition is tested, and a true condition goes back
+                // here; continue goes to the condition.
                 int index = instructions.Count;
+                loopDepths.Push(blockDepth);
                 List<Instruction> ins = CompileStatement(dowhilestatement.Statement);
+                loopDepths.Pop();
+                int conditionIndex = instructions.Count;
                 CompileExpression(dowhilestatement.Condition);
                 ConditionalJumpInstruction jump = new ConditionalJumpInstruction();
                 jump.Line = statement.Line;
@@ -587,7 +597,7 @@ namespace ScriptEngine
                         }
                         else if (jump4.Statement is ContinueStatement)
                         {
-                            jump4.InstructionIndex = index;
+                            jump4.InstructionIndex = conditionIndex;
                         }
                     }
                 }
@@ -605,9 +615,9 @@ namespace ScriptEngine
                 List<Instruction> breaks = new List<Instruction>();
                 breaks.Add(jump);
 
-                // Variables are destroyed before the jump because the jump leaves the block
-                // without reaching the block's own closing DestroyVariablesInstruction.
-                instructions.Add(new DestroyVariablesInstruction());
+                // Variables are destroyed before the jump because the jump leaves every block up to
+                // the loop body without reaching their closing DestroyVariablesInstructions.
+                CompileLoopJumpDestroys();
                 instructions.Add(jump);
                 return breaks;
             }
@@ -620,7 +630,7 @@ namespace ScriptEngine
                 List<Instruction> breaks = new List<Instruction>();
                 breaks.Add(jump);
 
-                instructions.Add(new DestroyVariablesInstruction());
+                CompileLoopJumpDestroys();
                 instructions.Add(jump);
                 return breaks;
             }
@@ -641,8 +651,8 @@ namespace ScriptEngine
                 {
                     CompileExpression(init);
                 }
-                // Both the back jump and continue return to this index, the seed literal at the
-                // top of the condition.
+                // The back jump returns to this index, the seed literal at the top of the
+                // condition; continue goes to the updates first.
                 int index = instructions.Count;
                 // The condition chain is seeded with a literal true and each condition is ANDed
                 // onto it. A loop with no conditions therefore runs until it breaks, and two
@@ -667,7 +677,10 @@ namespace ScriptEngine
                 jump.TrueInstructionIndex = instructions.Count;
 
                 // Updates are emitted after the body and before the back jump.
+                loopDepths.Push(blockDepth);
                 List<Instruction> ins22 = CompileStatement(forstatement.Statement);
+                loopDepths.Pop();
+                int updateIndex = instructions.Count;
                 foreach (Expression update in loopcontrol.Updates)
                 {
                     CompileExpression(update);
@@ -695,7 +708,7 @@ namespace ScriptEngine
                             }
                             else if (jump4.Statement is ContinueStatement)
                             {
-                                jump4.InstructionIndex = index;
+                                jump4.InstructionIndex = updateIndex;
                             }
                         }
                     }
@@ -719,6 +732,7 @@ namespace ScriptEngine
                 // The variable count is saved at block entry and variables are destroyed at block
                 // exit. This pairing scopes the variables declared inside the block.
                 instructions.Add(new SaveVariableCountInstruction());
+                blockDepth++;
                 foreach (Statement sta in block.Statements)
                 {
                     List<Instruction> ss = CompileStatement(sta);
@@ -727,12 +741,25 @@ namespace ScriptEngine
                         statements.AddRange(ss);
                     }
                 }
+                blockDepth--;
                 instructions.Add(new DestroyVariablesInstruction());
                 // Break and continue jumps from nested statements are collected and returned so
                 // that an enclosing loop can patch them.
                 return statements;
             }
             return null;
+        }
+        /// <summary>
+        /// One DestroyVariablesInstruction for each block from the innermost up to the enclosing
+        /// loop's body.
+        /// </summary>
+        private void CompileLoopJumpDestroys()
+        {
+            int loopDepth = loopDepths.Count > 0 ? loopDepths.Peek() : blockDepth - 1;
+            for (int depth = blockDepth; depth > loopDepth; depth--)
+            {
+                instructions.Add(new DestroyVariablesInstruction());
+            }
         }
         /// <summary>
         /// Creates the variable first. When there is an initializer, the value is compiled, the

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using IFC;
 using MobileUI;
 using System.Runtime.InteropServices;
 
 
 namespace IFCApplication
 {
-    public class RootForm : Form, ICreateTimer
+    public class RootForm : Form
     {
         #region Win32 API functions
 

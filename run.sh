@@ -1,0 +1,30 @@
+#!/bin/sh
+# Starts a program as on the instrument:  ./run.sh <program> [args]  (IFCBootLoader, IFCApplication,
+# IFCSoftwareUpdater, IFCFirmwareUpdater; build first with ./test.sh). The run's folder ($IFC_RUN,
+# default ./run) holds "Hard Disk" (the instrument's disk), "Hard Disk2" (the USB key: inserted
+# while that folder exists) and registry (MONO_REGISTRY_PATH). /Hard Disk and /Hard Disk2 become
+# links to them, so MONO_IOMAP=all maps the programs' \Hard Disk\... paths there. Every built
+# program is installed (files newer than the installed ones) in \Hard Disk\IFC\<program>\ and
+# started from there; stubs/shell (cmd, explorer.exe) comes first on PATH. Windows show on
+# $DISPLAY, e.g. under  xvfb-run -a -s "-screen 0 640x480x24" ./run.sh IFCBootLoader
+set -e
+root=$(cd "$(dirname "$0")" && pwd)
+run=$(mkdir -p "${IFC_RUN:-$root/run}" && cd "${IFC_RUN:-$root/run}" && pwd)
+prog=$1
+shift
+mkdir -p "$run/Hard Disk/IFC" "$run/registry"
+for disk in "Hard Disk" "Hard Disk2"; do
+	if [ -e "/$disk" ] && [ ! -L "/$disk" ]; then
+		echo "run.sh: /$disk exists and is not a link" >&2
+		exit 1
+	fi
+	ln -sfn "$run/$disk" "/$disk"
+done
+for exe in "$root"/[0-9]*/bin/Debug/*.exe; do
+	[ -f "$exe" ] || continue
+	mkdir -p "$run/Hard Disk/IFC/$(basename "$exe" .exe)"
+	cp -ru "$(dirname "$exe")/." "$run/Hard Disk/IFC/$(basename "$exe" .exe)/"
+done
+export MONO_IOMAP=all MONO_REGISTRY_PATH="$run/registry" PATH="$root/stubs/shell:$PATH"
+cd "/Hard Disk/IFC/$prog"
+exec mono "$prog.exe" "$@"

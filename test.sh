@@ -10,6 +10,6 @@ export MONO_REGISTRY_PATH="$(mktemp -d)"
 trap 'rm -rf "$MONO_REGISTRY_PATH"' EXIT
 packages=${NUGET_PACKAGES:-$HOME/.nuget/packages}
 cd tests/bin/Debug
-set -- mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests.dll -parallel none "$@"
+set -- mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests.dll -parallel none -noshadow "$@"
 [ -n "$DISPLAY" ] || set -- xvfb-run -a -s "-screen 0 640x480x24" "$@"
 "$@"

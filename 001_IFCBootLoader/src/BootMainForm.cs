@@ -547,6 +547,8 @@ namespace IFCBootLoader
 
         private void fluidButtonExportLog_Click(object sender, EventArgs e)
         {            
+            StartExport();
+
             ThreadPool.QueueUserWorkItem(new WaitCallback(ExportLogFile), null);            
         }
         #endregion

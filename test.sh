@@ -1,5 +1,6 @@
 #!/bin/sh
-# Builds the native stand-ins and every part, then runs all tests under Mono and Xvfb, with the run's environment of run.sh and a registry of their own.
+# Builds the native stand-ins and every part, then runs all tests under Mono and Xvfb, with the
+# run's environment of run.sh and a registry of their own.
 set -e
 cd "$(dirname "$0")"
 make -s -C stubs

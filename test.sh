@@ -3,7 +3,6 @@
 # run's environment of run.sh and a registry of their own.
 set -e
 cd "$(dirname "$0")"
-make -s -C stubs
 dotnet build IFC.slnx -nologo -v q
 export MONO_IOMAP=all PATH="$(pwd)/stubs/shell:$PATH"
 export MONO_REGISTRY_PATH="$(mktemp -d)"

@@ -130,6 +130,8 @@ namespace IFCApplication
         protected Thread slavePresenceThread;
 
         protected UdpClient udp;
+        // Where group messages go and the port they are received on: settings, by default the instrument's broadcast
+        protected IPEndPoint udpGroup = new IPEndPoint(IPAddress.Parse((string)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupAddress", "255.255.255.255")), (int)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupPort", 9050));
 
         #region ======> Group mode ( master / slave) management
         // Current mode (Single, Master, Slave)
@@ -213,6 +215,7 @@ namespace IFCApplication
             userValidator = new UserNameValidator(this);
             scriptNameValidator = new ScriptNameValidator(this);
             ipAddressValidator = new IPAddressValidator(this);
+            ipPortValidator = new IPPortValidator(this);
             temperatureValidator = new HeaterTemperatureValidator(this);
 
             this.rootForm = rootForm;
@@ -233,11 +236,11 @@ namespace IFCApplication
             PlateAdaptors.Add(new M48Adaptor());
             PlateAdaptors.Add(new M96Adaptor());
 
-            AutomationServer.Setup("ifcserver.rem", 7998, this);
+            AutomationServer.Setup("ifcserver.rem", (int)Registry.GetValue(PathManager.RegistryRoot, "AutomationPort", 7998), this);
 
             // Groups and slave management
             groupMembership = null;
-            udp = new UdpClient(9050);
+            udp = new UdpClient(udpGroup.Port);
             udpThread = new Thread(UDPReceiveThread);
             udpThread.Start();
 
@@ -279,7 +282,7 @@ namespace IFCApplication
             IPEndPoint server;
             lock (syncUDPObj)
             {
-                server = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9050);
+                server = udpGroup;
                 udp.Send(tr2, tr2.Length, server);
             }
         }
@@ -295,7 +298,7 @@ namespace IFCApplication
             IPEndPoint server;
             lock (syncUDPObj)
             {
-                server = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9050);
+                server = udpGroup;
                 udp.Send(tr2, tr2.Length, server);
             }
         }

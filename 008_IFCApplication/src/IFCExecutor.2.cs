@@ -250,8 +250,6 @@ namespace IFCApplication
 			// Sensors are polled only while the instrument is in on, not during boot or shutdown.
 			on.EntryActions.Add(new TriggerEventAction(monitor, startMonitor));
 			on.ExitActions.Add(new TriggerEventAction(monitor, stopMonitor));
-			preBoot.EntryActions.Add( new TriggerEventAction(licenseTimer, TimerTriggerEvents.Start));
-			preBoot.ExitActions.Add( new TriggerEventAction(licenseTimer, TimerTriggerEvents.Stop));
 			boot.EntryActions.Add(new CommandAction(new DelegateCommand("Boot", new DelegateCommandHandler(env.Boot))));
 			prepareSelfTesting.EntryActions.Add(new CommandAction(new DelegateCommand("Prepare Self-Test", new DelegateCommandHandler(env.PrepareSelfTest))));
 			// Self-test runs in the script environment, unlike the other tray and boot commands.
@@ -315,6 +313,8 @@ namespace IFCApplication
 			// on to boot.
 			licenseTimer.DueTime = 2000;
 			licenseTimer.TimeoutActions.Add(new TriggerEventAction(IFCEvents.LicenseDisplayDone));
+			preBoot.EntryActions.Add( new TriggerEventAction(licenseTimer, TimerTriggerEvents.Start));
+			preBoot.ExitActions.Add( new TriggerEventAction(licenseTimer, TimerTriggerEvents.Stop));
 
 			#endregion
 		}

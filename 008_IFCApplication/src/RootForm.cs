@@ -185,7 +185,7 @@ namespace IFCApplication
             this.Name = "RootForm";
             this.Text = "IFC Controller";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Shown += new System.EventHandler(this.Form1_Load);
             this.ResumeLayout(false);
         }
 
@@ -332,8 +332,9 @@ namespace IFCApplication
 
         #region Methods intended to be invoked by the background thread
         /// <summary>
-        /// Threads start only once the form has loaded, so the form's handle exists before any
-        /// worker thread calls BeginInvoke.
+        /// Threads start only once the form is shown, so the form's handle exists before any
+        /// worker thread calls BeginInvoke (under Mono, InvokeRequired is still false on other
+        /// threads while Load runs, and a screen switched to then never paints).
         /// </summary>
         private void Form1_Load(object sender, EventArgs e)
         {

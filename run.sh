@@ -25,6 +25,27 @@ for exe in "$root"/[0-9]*/bin/Debug/*.exe; do
 	mkdir -p "$run/Hard Disk/IFC/$(basename "$exe" .exe)"
 	cp -ru "$(dirname "$exe")/." "$run/Hard Disk/IFC/$(basename "$exe" .exe)/"
 done
+# The main program's shipped data, 008_IFCApplication/data, becomes \Hard Disk\IFC on the run's first
+# start, with use_simulation.txt (the main program runs its simulation); the registry values of
+# 008_IFCApplication/registry.txt (name, Mono's type, value) are seeded where the run has none. Later
+# starts keep the run's own changes.
+if [ ! -d "$run/Hard Disk/IFC/Configuration" ]; then
+	cp -r "$root/008_IFCApplication/data/." "$run/Hard Disk/IFC/"
+	mkdir -p "$run/Hard Disk/IFC/Scripts/Library" "$run/Hard Disk/IFC/Bitmaps"
+	touch "$run/Hard Disk/use_simulation.txt"
+fi
+key="$run/registry/LocalMachine/software/pelmemex/ifcapplication"
+mkdir -p "$key"
+[ -f "$key/values.xml" ] || printf '<values>\n</values>\n' >"$key/values.xml"
+while read -r name type value; do
+	grep -q "name=\"$name\"" "$key/values.xml" ||
+		sed -i "s|</values>|<value name=\"$name\" type=\"$type\">$value</value>\n&|" "$key/values.xml"
+done <"$root/008_IFCApplication/registry.txt"
+# As the instrument's shell, a window manager (matchbox, when installed) shows each program's form
+# full-screen at 0,0; without one Mono places it at 22,22. One already running keeps the display.
+if [ -n "$DISPLAY" ] && command -v matchbox-window-manager >/dev/null; then
+	matchbox-window-manager -use_titlebar no >/dev/null 2>&1 &
+fi
 export MONO_IOMAP=all MONO_REGISTRY_PATH="$run/registry" PATH="$root/stubs/shell:$PATH"
 cd "/Hard Disk/IFC/$prog"
 exec mono "$prog.exe" "$@"

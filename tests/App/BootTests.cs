@@ -26,10 +26,14 @@ namespace Tests.App
             public string Boot(int seconds)
             {
                 RootForm form = null;
-                Thread ui = new Thread(delegate () { form = new RootForm(); Application.Run(form); });
+                string reached = "no home screen";
+                Thread ui = new Thread(delegate ()
+                {
+                    try { form = new RootForm(); Application.Run(form); }
+                    catch (Exception e) { reached = e.ToString(); }
+                });
                 ui.SetApartmentState(ApartmentState.STA);
                 ui.Start();
-                string reached = "no home screen";
                 for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
                 {
                     if (form != null && (Screens)Field(form, "currentScreen") == Screens.EjectLoad)
@@ -38,6 +42,8 @@ namespace Tests.App
                         break;
                     }
                 }
+                if (form == null)
+                    return reached;
                 // Every screen is disposed on the form's thread before the unload: the finalizers
                 // of painted controls fail once the domain's display connection is gone.
                 form.Invoke((Action)delegate

@@ -213,6 +213,7 @@ namespace IFCApplication
             userValidator = new UserNameValidator(this);
             scriptNameValidator = new ScriptNameValidator(this);
             ipAddressValidator = new IPAddressValidator(this);
+            ipPortValidator = new IPPortValidator(this);
             temperatureValidator = new HeaterTemperatureValidator(this);
 
             this.rootForm = rootForm;

@@ -9,13 +9,21 @@ namespace IFCApplication
   /// </summary>
   public class UserNameValidator : IKeyboardValidator
   {
+    AppContext context;
+
     public UserNameValidator(AppContext ctx)
     {
+      context = ctx;
     }
 
+    /// <summary>
+    /// As for a new user, except that the user being edited (context["EditUser"]) may keep its name.
+    /// </summary>
     public bool Validate(string text, out string errorString, out string warningString)
     {
-      throw new NotImplementedException();
+      warningString = null;
+      errorString = NewUserNameValidator.Check(context, text, (User)context["EditUser"]);
+      return errorString == null;
     }
   }
 }

@@ -30,7 +30,7 @@ namespace IFCApplication
       this.labelMessage.Text = "Select the cellular provider of the phone number";
       this.providerList.BackColor = System.Drawing.Color.FromArgb(0, 88, 164);
       this.providerList.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
-      this.providerList.GridSize = new System.Drawing.Size(3, 4);
+      this.providerList.GridSize = new System.Drawing.Size(2, 4);
       this.providerList.Location = new System.Drawing.Point(0, 37);
       this.providerList.Size = new System.Drawing.Size(640, 259);
       this.providerList.Spacer = 4;

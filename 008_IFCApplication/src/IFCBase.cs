@@ -485,6 +485,7 @@ namespace IFCApplication
             }
 
             context.CurrentScript = new Script("System cleaning");
+            context.ScriptIFCServer.PauseDisabled = context.CurrentScript.PauseDisabled;
             context.IFCState = null;
             context.RegulatorRampRate = context.SoftwareConfiguration.DefaultRegulatorRampRate;
 
@@ -563,6 +564,7 @@ namespace IFCApplication
                 context.ScriptRuntime.ScriptUnits.Clear();
                 context.ScriptRuntime.Lookups.Clear();
                 context.ScriptRuntime.Files.Add(ScriptFile.Load(context.CurrentScript.FileName));
+                context.ScriptIFCServer.PauseDisabled = context.CurrentScript.PauseDisabled;
                 context.ScriptRuntime.ProcessScriptFiles();
                 context.ScriptRuntime.Compile();
             }

@@ -11,9 +11,10 @@ namespace IFCApplication
     public static class Program
     {
         /// <summary>
-        /// Nothing else configures the log, so Main adds its writer before the form is created:
+        /// Nothing else configures the log, so Main adds its writers before the form is created:
         /// one file a day in PathManager.LogPath, written from every thread, up to Warning (full
-        /// logging in the settings raises it to VeryVerbose).
+        /// logging in the settings raises it to VeryVerbose); the same events go to the automation
+        /// server's clients (RemoteLogWriter).
         /// </summary>
         [STAThread]
         static void Main()
@@ -25,6 +26,11 @@ namespace IFCApplication
             writer.AddThreadActivation("*");
             writer.AddActivationSection(KnownLogActivations.Day);
             Log.ActiveWriters.Add(writer);
+            RemoteLogWriter remoteWriter = new RemoteLogWriter();
+            remoteWriter.Level = LogEventLevel.Warning;
+            remoteWriter.AddThreadActivation("*");
+            remoteWriter.AddActivationSection(KnownLogActivations.Day);
+            Log.ActiveWriters.Add(remoteWriter);
             Log.ActiveLog.Level = LogEventLevel.Warning;
             Log.ActiveLog.EnterActivationSection(KnownLogActivations.Day);
 

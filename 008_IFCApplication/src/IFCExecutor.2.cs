@@ -167,10 +167,11 @@ namespace IFCApplication
 			
 			// Every return to ready re-checks pause and abort, so a request made during a long
 			// command takes effect at the next idle point. It saves the state and drops to
-			// pressureSystemIdle instead of announcing Ready.
+			// pressureSystemIdle instead of announcing Ready. A pause request is not taken while the
+			// script disables pause, as ScriptEnvironment.CheckPause does not take it.
 			ready.AddEntryCommandAction(env, "check pause", delegate() {
             // check pause
-            if(context.IsPauseRequested || context.IsAbortRequested)
+            if((context.IsPauseRequested && !context.ScriptIFCServer.PauseDisabled) || context.IsAbortRequested)
             {
                env.AppendEvent(IFCEvents.SaveIFCState);
             }

@@ -69,6 +69,12 @@ namespace Tests.App
             return driver.Run(body);
         }
 
+        /// <summary>Runs the body in the program's domain with an argument (serializable) from the test.</summary>
+        public T Run<A, T>(Func<RootForm, IFCApplication.AppContext, A, T> body, A argument)
+        {
+            return driver.Run(body, argument);
+        }
+
         /// <summary>Waits for the screen (and the screen state, unless None); returns what was reached.</summary>
         public string WaitFor(Screens screen, ScreenStates state, int seconds)
         {
@@ -133,6 +139,11 @@ namespace Tests.App
             public T Run<T>(Func<RootForm, IFCApplication.AppContext, T> body)
             {
                 return body(form, (IFCApplication.AppContext)Field(form, "context"));
+            }
+
+            public T Run<A, T>(Func<RootForm, IFCApplication.AppContext, A, T> body, A argument)
+            {
+                return body(form, (IFCApplication.AppContext)Field(form, "context"), argument);
             }
 
             /// <summary>

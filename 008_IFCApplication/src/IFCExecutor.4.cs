@@ -2053,7 +2053,7 @@ namespace IFCApplication
       editNewUserPassword.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Ask password", delegate()
       {
         context.RootForm.InputText(KeyboardMode.NumPad,
-                          "Edit password for " + ((User)context["EditUser"]).Name,
+                          "Edit password for " + (String)context["EditUserName"],
                           (String)context["EditUserPassword"], context.PasswordValidator, "CHANGE", true);
       })));
       editNewUserPassword.ExitActions.Add(new CommandAction(guiEnv, new DelegateCommand("Hide keyboard", delegate()

@@ -13,8 +13,6 @@ namespace IFCApplication
 		#region Encryption and Decryption (static members)
 
 		private static DESCryptoServiceProvider des;
-		private static ICryptoTransform decryptor;
-		private static ICryptoTransform encryptor;
 
 		private static Random randomizer;
 
@@ -25,15 +23,13 @@ namespace IFCApplication
 			des = new DESCryptoServiceProvider();
 			des.Key = new byte[] { 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08 };
 			des.IV = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-			
-			encryptor = des.CreateEncryptor();
-			decryptor = des.CreateDecryptor();
+			// A transform for each string: under Mono a used transform does not restart from the IV.
 		}
 
 		public static string Encrypt(string s)
 		{
 			MemoryStream msEncrypt = new MemoryStream();
-			CryptoStream cs = new CryptoStream(msEncrypt, encryptor, CryptoStreamMode.Write);
+			CryptoStream cs = new CryptoStream(msEncrypt, des.CreateEncryptor(), CryptoStreamMode.Write);
 			StreamWriter sw = new StreamWriter(cs);
 
 			sw.Write(s);
@@ -72,7 +68,7 @@ namespace IFCApplication
 			byte[] bytes = bytesList.ToArray();
 
 			MemoryStream msDecrypt = new MemoryStream(bytes);
-			CryptoStream cs = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
+			CryptoStream cs = new CryptoStream(msDecrypt, des.CreateDecryptor(), CryptoStreamMode.Read);
 			StreamReader sr = new StreamReader(cs);
 
 			string s2 = sr.ReadToEnd();

@@ -147,7 +147,9 @@ namespace IFCApplication
             string oldFileName = "user_" + user.Name + ".txt";
             if (oldFileName != user.FileName)
             {
-                File.Delete(Path.Combine(PathManager.UserPath, user.FileName));
+                // The built-in account (FileName "") has no file to remove
+                if (user.FileName != "")
+                    File.Delete(Path.Combine(PathManager.UserPath, user.FileName));
                 user.FileName = oldFileName;
             }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MobileUI;
 using Xunit;
 
@@ -110,6 +112,20 @@ namespace Tests.MobileUI
             Assert.Equal(12, month.Value);
             Assert.Equal(2, changes);
             Assert.Equal("PM", new IntegerToAMPMConverter().Convert(3), StringComparer.OrdinalIgnoreCase);
+        }
+
+        [Fact]
+        public void EveryTapOfAKeyClicksEvenWhenTwoComeAsADoubleClickAndNoneWhileDisabled()
+        {
+            FluidSingleKey key = new FluidSingleKey();
+            int clicks = 0;
+            key.Click += delegate { clicks++; };
+            Touch.Tap(key, 5, 5);
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(key, new object[] { EventArgs.Empty });
+            Assert.Equal(2, clicks);
+            key.Enabled = false;
+            Touch.Tap(key, 5, 5);
+            Assert.Equal(2, clicks);
         }
     }
 }

@@ -82,21 +82,21 @@ namespace IFCApplication
                 this.ampm.Visible = true;
                 this.hour.Maximum = 12;
                 this.hour.Minimum = 1;
-                // Example: 00:xx gives 12 with value 1, 12:xx gives 12 with value 0, and 15:xx
-                // gives 3 with value 1. Saving reverses each of these.
+                // Example: 00:xx gives 12 with value 0 (AM), 12:xx gives 12 with value 1 (PM), and
+                // 15:xx gives 3 with value 1. Saving reverses each of these.
                 if (now.Hour == 0)
                 {
                     this.hour.Value = 12;
-                    this.ampm.Value = 1;
+                    this.ampm.Value = 0;
                 }
-                else if (now.Hour <= 12)
+                else if (now.Hour < 12)
                 {
                     this.hour.Value = now.Hour;
                     this.ampm.Value = 0;
                 }
                 else
                 {
-                    this.hour.Value = now.Hour - 12;
+                    this.hour.Value = now.Hour == 12 ? 12 : now.Hour - 12;
                     this.ampm.Value = 1;
                 }
             }
@@ -132,21 +132,21 @@ namespace IFCApplication
             int second = this.second.Value;
             int hour = this.hour.Value;
 
-            // The am/pm spinner cycles from 0 to 3, so only parity counts. Odd values add 12,
-            // except that 12 becomes 0. For example, 5 becomes 17 and 12 becomes 0.
+            // The am/pm spinner cycles from 0 to 3, so only parity counts. Odd values (PM) add 12
+            // except to 12; even values (AM) turn 12 into 0. For example, 5 PM becomes 17 and
+            // 12 AM becomes 0.
             if (this.ampm.Visible)
             {
                 if ((this.ampm.Value % 2) == 0)
-                {
-                    hour = hour;
-                }
-                else
                 {
                     if (hour == 12)
                     {
                         hour = 0;
                     }
-                    else
+                }
+                else
+                {
+                    if (hour != 12)
                     {
                         hour = hour + 12;
                     }

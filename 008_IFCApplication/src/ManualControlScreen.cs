@@ -839,10 +839,17 @@ namespace IFCApplication
         /// sets each regulator to 0, closes every valve and isolator, lowers every pin and sets the
         /// heater to 0. After that it lowers Z and then retracts the tray. If any step throws, the
         /// remaining steps are skipped and the exit event is not queued. The user is then told to
-        /// reboot.
+        /// reboot. In simulation (no controller) there is no hardware to close down: the exit event
+        /// is queued at once.
         /// </summary>
         private void fluidButtonExitManualMode_Click(object sender, EventArgs e)
         {
+            if (cifc == null)
+            {
+                context.Executor.QueueEvent(GUIEvents.ExitManualControl);
+                return;
+            }
+
             // Close down everything
             try
             {

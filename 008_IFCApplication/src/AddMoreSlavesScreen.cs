@@ -53,7 +53,7 @@ namespace IFCApplication
         {
             base.Initialize(context);
             // The handler can fire whenever discovery changes the collection; UpdateList marshals
-            // itself through Invoke, so it does not depend on which thread raises the event.
+            // itself through BeginInvoke, so it does not depend on which thread raises the event.
             context.CurrentDiscoveredSlaves.CollectionChanged += new EventHandler<CollectionChangedEventArgs<SlaveIFC>>(CurrentDiscoveredSlaves_CollectionChanged);
         }
 
@@ -81,14 +81,22 @@ namespace IFCApplication
         /// </summary>
         public void UpdateList()
         {
-            // Invoke runs the body on the control's thread and blocks the caller until it
-            // finishes.
-            this.Invoke(new MethodInvoker(() =>
+            // Before its first showing the screen has no window (ShowScreen builds the list). The
+            // UDP thread raises CollectionChanged holding the collection's lock, so it must not wait
+            // for this control's thread (which takes that lock too): BeginInvoke queues the body,
+            // which works on a copy of the collection taken under its lock.
+            if (!IsHandleCreated)
+                return;
+            this.BeginInvoke(new MethodInvoker(() =>
                 {
                     // A hidden screen is not updated; ShowScreen clears the panel and rebuilds it
                     // when it reappears.
                     if (!Visible || isAdding)
                         return;
+
+                    List<SlaveIFC> discoveredSlaves;
+                    lock (context.CurrentDiscoveredSlaves)
+                        discoveredSlaves = new List<SlaveIFC>(context.CurrentDiscoveredSlaves);
 
                     //first remove items no longer discovered
                     List<FluidRadioButton> toRemove = new List<FluidRadioButton>();
@@ -99,7 +107,7 @@ namespace IFCApplication
 
                         //check against all the actual discovered slaves
 
-                        foreach (SlaveIFC discovered in context.CurrentDiscoveredSlaves)
+                        foreach (SlaveIFC discovered in discoveredSlaves)
                         {
                             // Buttons are matched to slaves by SerialNumber, not by reference, so
                             // a re-discovered slave keeps its existing button.
@@ -142,7 +150,7 @@ namespace IFCApplication
 
                     // add in new ones
 
-                    foreach (SlaveIFC sInfo in context.CurrentDiscoveredSlaves)
+                    foreach (SlaveIFC sInfo in discoveredSlaves)
                     {
                         //check if the current list contains this one
 

@@ -241,6 +241,7 @@ namespace IFCApplication
             // Groups and slave management
             groupMembership = null;
             udp = new UdpClient(udpGroup.Port);
+            udp.EnableBroadcast = true;
             udpThread = new Thread(UDPReceiveThread);
             udpThread.Start();
 

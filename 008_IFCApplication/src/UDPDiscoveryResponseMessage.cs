@@ -34,7 +34,7 @@ namespace IFCApplication
             this.mode = mode;
             this.serialNumber = serialNumber;
             this.networkName = networkName;
-            argumentContent = String.Format("{0}|{1}|{2}", serialNumber, networkName, mode);
+            argumentContent = String.Format("{0}|{1}|{2}", serialNumber, Escape(networkName), mode);
         }
 
         public static UDPDiscoveryResponseMessage Parse(string text)
@@ -44,7 +44,7 @@ namespace IFCApplication
 
             string[] argsParts = msg.argumentContent.Split('|');
             msg.serialNumber = argsParts[0];
-            msg.networkName = argsParts[1];
+            msg.networkName = Unescape(argsParts[1]);
             msg.mode = (GroupMode) Enum.Parse(typeof(GroupMode), argsParts[2], true);
 
             return msg;

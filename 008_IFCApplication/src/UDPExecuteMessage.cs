@@ -45,7 +45,7 @@ namespace IFCApplication
                     if (sb.Length > 0)
                         sb.Append('|');
                     arguments[index] = args[index].ToString();
-                    sb.Append(arguments[index]);
+                    sb.Append(Escape(arguments[index]));
                 }
                 argumentContent = sb.ToString();
             }
@@ -59,7 +59,7 @@ namespace IFCApplication
             this.target = target;
             this.command = command;
             if (arg != null)
-                argumentContent = command + "|" + target + "|" + arg.ToString();
+                argumentContent = command + "|" + target + "|" + Escape(arg);
             else
                 argumentContent = command + "|" + target;
         }
@@ -82,7 +82,7 @@ namespace IFCApplication
             msg.target = argsParts[1];
             msg.arguments = new string[argsParts.Length - 2];
             for (int index = 0; index < msg.arguments.Length; index++)
-                msg.arguments[index] = argsParts[index + 2];
+                msg.arguments[index] = Unescape(argsParts[index + 2]);
 
             return msg;
         }

@@ -30,7 +30,7 @@ namespace IFCApplication
                 requesterName = "";
             else
                 requesterName = name;
-            argumentContent = target + "|" + requesterName;
+            argumentContent = target + "|" + Escape(requesterName);
         }
 
         public static UDPLockRequestMessage Parse(string text)
@@ -40,7 +40,7 @@ namespace IFCApplication
 
             string[] argsParts = msg.argumentContent.Split('|');
             msg.target = argsParts[0];
-            msg.requesterName = argsParts[1];
+            msg.requesterName = Unescape(argsParts[1]);
 
             return msg;
         }

@@ -89,7 +89,7 @@ namespace IFCApplication
             this.status = status;
             this.chipBarcode = chipBarcode;
             this.lastError = lastError;
-            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}", name, hasChip, hasInterface, (int) status, chipBarcode, lastError);
+            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}", Escape(name), hasChip, hasInterface, (int) status, Escape(chipBarcode), Escape(lastError));
         }
 
         public UDPPresenceMessage(string address, string name, bool hasChip, bool hasInterface, SlaveStatus status, string chipBarcode, string lastError, DateTime startTime, DateTime endTime)
@@ -103,7 +103,7 @@ namespace IFCApplication
             this.lastError = lastError;
             this.startTime = startTime;
             this.endTime = endTime;
-            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}", name, hasChip, hasInterface, (int)status, chipBarcode, lastError, startTime.Ticks, endTime.Ticks);
+            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}", Escape(name), hasChip, hasInterface, (int)status, Escape(chipBarcode), Escape(lastError), startTime.Ticks, endTime.Ticks);
         }
 
         public UDPPresenceMessage(string address, string name, bool hasChip, bool hasInterface, SlaveStatus status, string chipBarcode, int scriptIndex, string lastError)
@@ -116,7 +116,7 @@ namespace IFCApplication
             this.chipBarcode = chipBarcode;
             this.scriptIndex = scriptIndex;
             this.lastError = lastError;
-            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}", name, hasChip, hasInterface, (int)status, chipBarcode, scriptIndex, lastError);
+            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}", Escape(name), hasChip, hasInterface, (int)status, Escape(chipBarcode), scriptIndex, Escape(lastError));
         }
 
         public UDPPresenceMessage(string address, string name, bool hasChip, bool hasInterface, SlaveStatus status, string chipBarcode, int scriptIndex, string lastError, DateTime startTime, DateTime endTime)
@@ -131,7 +131,7 @@ namespace IFCApplication
             this.lastError = lastError;
             this.startTime = startTime;
             this.endTime = endTime;
-            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}|{8}", name, hasChip, hasInterface, (int)status, chipBarcode, scriptIndex, lastError, startTime.Ticks, endTime.Ticks);
+            argumentContent = String.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}|{8}", Escape(name), hasChip, hasInterface, (int)status, Escape(chipBarcode), scriptIndex, Escape(lastError), startTime.Ticks, endTime.Ticks);
         }
 
         public static UDPPresenceMessage Parse(string text)
@@ -140,12 +140,12 @@ namespace IFCApplication
             msg.ParseHeader(text);
 
             string[] argsParts = msg.argumentContent.Split('|');
-            msg.networkName = argsParts[0];
+            msg.networkName = Unescape(argsParts[0]);
             msg.isChipPresent = Boolean.Parse(argsParts[1]);
             msg.isInterfacePlatePresent = Boolean.Parse(argsParts[2]);
             msg.status = (SlaveStatus)Int32.Parse(argsParts[3]);
-            msg.chipBarcode = argsParts[4];
-            msg.lastError = argsParts[5];
+            msg.chipBarcode = Unescape(argsParts[4]);
+            msg.lastError = Unescape(argsParts[5]);
             if (argsParts.Length == 8)
             {
                 msg.startTime = new DateTime(long.Parse(argsParts[6]));
@@ -160,13 +160,13 @@ namespace IFCApplication
             msg.ParseHeader(text);
 
             string[] argsParts = msg.argumentContent.Split('|');
-            msg.networkName = argsParts[0];
+            msg.networkName = Unescape(argsParts[0]);
             msg.isChipPresent = Boolean.Parse(argsParts[1]);
             msg.isInterfacePlatePresent = Boolean.Parse(argsParts[2]);
             msg.status = (SlaveStatus)Int32.Parse(argsParts[3]);
-            msg.chipBarcode = argsParts[4];
+            msg.chipBarcode = Unescape(argsParts[4]);
             msg.scriptIndex = Int32.Parse(argsParts[5]);
-            msg.lastError = argsParts[6];
+            msg.lastError = Unescape(argsParts[6]);
             if (argsParts.Length == 9)
             {
                 msg.startTime = new DateTime(long.Parse(argsParts[7]));

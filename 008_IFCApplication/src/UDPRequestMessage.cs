@@ -40,6 +40,20 @@ namespace IFCApplication
                 argumentContent = parts[3];
         }
 
+        /// <summary>
+        /// A text field of the arguments, with the separators ';' and '|' (and '%') percent-encoded,
+        /// so that a text holding them keeps the message's part counts.
+        /// </summary>
+        protected static string Escape(object field)
+        {
+            return field == null ? null : field.ToString().Replace("%", "%25").Replace(";", "%3B").Replace("|", "%7C");
+        }
+
+        protected static string Unescape(string field)
+        {
+            return field.Replace("%7C", "|").Replace("%3B", ";").Replace("%25", "%");
+        }
+
         public UDPRequestMessage(string address)
         {
             UDPRequestMessage.currentID++;

@@ -37,7 +37,7 @@ namespace IFCApplication
                     if (sb.Length > 0)
                         sb.Append('|');
                     results[index] = res[index].ToString();
-                    sb.Append(Escape(results[index]));
+                    sb.Append(results[index]);
                 }
                 argumentContent = sb.ToString();
             }
@@ -50,7 +50,7 @@ namespace IFCApplication
         {
             this.command = command;
             if (res != null)
-                argumentContent = command + "|" + Escape(res);
+                argumentContent = command + "|" + res.ToString();
             else
                 argumentContent = command;
         }
@@ -71,7 +71,7 @@ namespace IFCApplication
             msg.command = argsParts[0];
             msg.results = new string[argsParts.Length - 1];
             for (int index = 0; index < msg.results.Length; index++)
-                msg.results[index] = Unescape(argsParts[index + 1]);
+                msg.results[index] = argsParts[index + 1];
             return msg;
         }
 

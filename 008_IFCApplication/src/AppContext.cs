@@ -241,6 +241,7 @@ namespace IFCApplication
             // Groups and slave management
             groupMembership = null;
             udp = new UdpClient(udpGroup.Port);
+            // A group address setting at a network's broadcast is sent only when broadcasts are allowed
             udp.EnableBroadcast = true;
             udpThread = new Thread(UDPReceiveThread);
             udpThread.Start();

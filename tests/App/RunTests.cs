@@ -75,10 +75,9 @@ namespace Tests.App
         /// <summary>Types on the on-screen keyboard once it is shown, then presses its OK key (labelled ok).</summary>
         void Type(string text, string ok)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run((f, c) => ((Control)RunningProgram.Field(f, "keyboard")).Parent == f); Thread.Sleep(100))
-                Assert.True(DateTime.Now < end, "The keyboard was not shown");
             foreach (char key in text + "\n")
-                program.Run((f, c, k) => TapWhenShown(f, Key((Control)RunningProgram.Field(f, "keyboard"), k), null, true), key == '\n' ? ok : key.ToString());
+                for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run((f, c, k) => ((Control)RunningProgram.Field(f, "keyboard")).Parent == f && TapWhenShown(f, Key((Control)RunningProgram.Field(f, "keyboard"), k), null, true), key == '\n' ? ok : key.ToString()); Thread.Sleep(100))
+                    Assert.True(DateTime.Now < end, "The keyboard's " + key + " was not shown");
         }
 
         /// <summary>Waits until the running screen shows the run status (its buttons are then set for it).</summary>

@@ -134,11 +134,11 @@ namespace Tests.App
                 Reach(program, Screens.GenericInfo);
                 program.Run((f, c) => Tap(f, Screens.GenericInfo, "okButton"));
                 Reach(program, Screens.ManageScripts, ScreenStates.ManageScripts);
-                Assert.Equal("empty_self_test key_test self_cleaning self_test", program.Run((f, c) => Listed(f)));
+                Assert.Equal("chip_run hold_run empty_self_test key_test self_cleaning self_test", program.Run((f, c) => Listed(f)));
                 Assert.Equal("// older\n", File.ReadAllText(Path.Combine(key, "self_test.txt")));
 
                 // Renamed (an empty name refused) and deleted from its screen.
-                program.Run((f, c) => TapItem(f, 1));
+                program.Run((f, c) => TapItem(f, 3));
                 Reach(program, Screens.EditScript);
                 program.Run((f, c) => Tap(f, Screens.EditScript, "nameButton"));
                 Until(program, (f, c) => KeyboardShown(f));
@@ -150,10 +150,10 @@ namespace Tests.App
                 Reach(program, Screens.GenericConfirm);
                 program.Run((f, c) => Tap(f, Screens.GenericConfirm, "runButton"));
                 Reach(program, Screens.ManageScripts, ScreenStates.ManageScripts);
-                Assert.Equal("empty_self_test self_cleaning self_test", program.Run((f, c) => Listed(f)));
+                Assert.Equal("chip_run hold_run empty_self_test self_cleaning self_test", program.Run((f, c) => Listed(f)));
                 Assert.False(File.Exists(Path.Combine(disk, "renamed.txt")));
 
-                // Copied to the key: the one it lacks without a question, the older copies each asked
+                // Copied to the key: the ones it lacks without a question, the older copies each asked
                 // for (self_cleaning skipped, self_test copied).
                 program.Run((f, c) => Tap(f, Screens.ManageScripts, "synchronizeButton"));
                 Reach(program, Screens.ManageScripts, ScreenStates.CopyScripts);

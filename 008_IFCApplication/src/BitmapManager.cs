@@ -59,7 +59,8 @@ namespace IFCApplication
           Bitmap bitmap;
           try
           {
-            bitmap = new Bitmap(files[i]);
+            // Read through the framework's file access (the path is the instrument's), not by name.
+            bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(files[i])));
           }
           catch
           {

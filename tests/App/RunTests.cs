@@ -80,6 +80,13 @@ namespace Tests.App
                     Assert.True(DateTime.Now < end, "The keyboard's " + key + " was not shown");
         }
 
+        /// <summary>Waits until the condition (a lambda that captures nothing) holds in the program.</summary>
+        void Until(Func<RootForm, IFCApplication.AppContext, bool> condition, string what)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run(condition); Thread.Sleep(100))
+                Assert.True(DateTime.Now < end, what);
+        }
+
         /// <summary>Waits until the running screen shows the run status (its buttons are then set for it).</summary>
         void Shows(ScriptRunStatus status)
         {
@@ -240,6 +247,7 @@ namespace Tests.App
                 // The estimate, from the script run without time: three sleeps of 2 s.
                 double estimate = program.Run((f, c) => (c.ScriptEndTime - c.ScriptStartTime).TotalSeconds);
                 Assert.InRange(estimate, 5, 9);
+                Until((f, c) => ((RunningScriptPanel)RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "runningScriptPanel1")).StepBitmap != null, "No step bitmap was shown");
 
                 Reach(Screens.RunComplete, ScreenStates.None, 25);
                 Assert.Equal(new[] { "The chip held pressure" }, program.Run((f, c) => c.ScriptMessages.ToArray()));

@@ -4,7 +4,7 @@
 // is given: pistons and pins reach the position they are driven to, the tank fills once the "tank"
 // task runs, a regulator's sensor (and an open isolator's) reads the regulator's last output, the
 // heater's thermistors read its set point, the interface plate is in place, and a chip lies on the
-// tray once the tray has been out.
+// tray from its first time out until its next (the operator puts a chip on, then takes it off).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -50,7 +50,7 @@ namespace IFCInterface
         private Dictionary<string, bool> digitalOutputs = new Dictionary<string, bool>();
         private Dictionary<int, decimal> analogOutputs = new Dictionary<int, decimal>();
         private decimal heaterTemperature;
-        private bool trayHasBeenOut;
+        private bool chipOnTray;
         private List<MessageParameter> tank;        // parameters of the running "tank" task
         private int tankStartTicks;
         private bool pumpTimeoutSent;
@@ -85,10 +85,11 @@ namespace IFCInterface
             Check(port, channel);
             lock (this)
             {
-                digitalOutputs[port.ToString() + channel] = value;
+                // Each time the tray goes out, the operator puts a chip on it, or takes off the one there.
                 foreach (PistonActuator p in config.PistonActuators)
-                    if (value && p.Port == port && p.Channel == channel && string.Compare(p.Name, "Shuttle", true) == 0)
-                        trayHasBeenOut = true;
+                    if (value && !Output(port, channel) && p.Port == port && p.Channel == channel && string.Compare(p.Name, "Shuttle", true) == 0)
+                        chipOnTray = !chipOnTray;
+                digitalOutputs[port.ToString() + channel] = value;
             }
         }
 
@@ -146,7 +147,7 @@ namespace IFCInterface
                 {
                     if (Is(s, port, channel))
                     {
-                        if (string.Compare(s.Name, "ChipPresence", true) == 0) return Raw(s, trayHasBeenOut);
+                        if (string.Compare(s.Name, "ChipPresence", true) == 0) return Raw(s, chipOnTray);
                         // The interface plate is in place; other sensors (chip orientation) see nothing wrong.
                         return Raw(s, string.Compare(s.Name, "InterfacePlatePresence", true) == 0);
                     }

@@ -34,6 +34,8 @@ if [ ! -d "$run/Hard Disk/IFC/Configuration" ]; then
 	mkdir -p "$run/Hard Disk/IFC/Scripts/Library" "$run/Hard Disk/IFC/Bitmaps"
 	touch "$run/Hard Disk/use_simulation.txt"
 fi
+# IFC_BOARD=1 takes the flag away: the main program runs its real controller on the simulated board.
+[ -z "$IFC_BOARD" ] || rm -f "$run/Hard Disk/use_simulation.txt"
 key="$run/registry/LocalMachine/software/pelmemex/ifcapplication"
 mkdir -p "$key"
 [ -f "$key/values.xml" ] || printf '<values>\n</values>\n' >"$key/values.xml"

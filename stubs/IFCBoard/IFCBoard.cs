@@ -50,7 +50,10 @@ namespace IFCInterface
         private Dictionary<string, bool> digitalOutputs = new Dictionary<string, bool>();
         private Dictionary<int, decimal> analogOutputs = new Dictionary<int, decimal>();
         private decimal heaterTemperature;
-        private bool chipOnTray;
+        // The label of the chip on the tray (null for none): the board's presence sensor sees the chip,
+        // the barcode reader reads its label.
+        internal static string ChipOnTray;
+        static int chipsPut;
         private List<MessageParameter> tank;        // parameters of the running "tank" task
         private int tankStartTicks;
         private bool pumpTimeoutSent;
@@ -88,7 +91,7 @@ namespace IFCInterface
                 // Each time the tray goes out, the operator puts a chip on it, or takes off the one there.
                 foreach (PistonActuator p in config.PistonActuators)
                     if (value && !Output(port, channel) && p.Port == port && p.Channel == channel && string.Compare(p.Name, "Shuttle", true) == 0)
-                        chipOnTray = !chipOnTray;
+                        ChipOnTray = ChipOnTray != null ? null : (config.SupportedChips.Count > 0 ? config.SupportedChips[0] : "") + (++chipsPut).ToString("D7");
                 digitalOutputs[port.ToString() + channel] = value;
             }
         }
@@ -147,7 +150,7 @@ namespace IFCInterface
                 {
                     if (Is(s, port, channel))
                     {
-                        if (string.Compare(s.Name, "ChipPresence", true) == 0) return Raw(s, chipOnTray);
+                        if (string.Compare(s.Name, "ChipPresence", true) == 0) return Raw(s, ChipOnTray != null);
                         // The interface plate is in place; other sensors (chip orientation) see nothing wrong.
                         return Raw(s, string.Compare(s.Name, "InterfacePlatePresence", true) == 0);
                     }

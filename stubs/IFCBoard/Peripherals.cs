@@ -22,17 +22,14 @@ namespace IFCInterface
         }
     }
 
-    /// <summary>Reads the label of the chip on the tray: a supported chip type followed by its number.</summary>
+    /// <summary>Reads the label of the chip on the tray (a supported chip type followed by its number), or null without one.</summary>
     public class BarcodeReader
     {
-        private HardwareConfiguration config;
         private bool isOpen;
-        private int chipsRead;
         private string barcode;     // the last read, until discarded
 
         public BarcodeReader(HardwareConfiguration config)
         {
-            this.config = config;
         }
 
         public void Open() { isOpen = true; }
@@ -46,7 +43,7 @@ namespace IFCInterface
             if (!isOpen)
                 throw new InvalidOperationException("Barcode reader is not open");
             if (barcode == null)
-                barcode = (config.SupportedChips.Count > 0 ? config.SupportedChips[0] : "") + (++chipsRead).ToString("D7");
+                barcode = IFCBoard.ChipOnTray;
             return barcode;
         }
     }

@@ -1132,8 +1132,9 @@ namespace IFCApplication
             }
 
             // The oldest sample is dropped before adding a new one, so the window never holds more
-            // than LeakMonitorWindowWidth readings. Samples are only added while the pump is IDLE.
-            if (TankPressures.Count >= n)
+            // than LeakMonitorWindowWidth readings (one for a width of 0, which sees no leak).
+            // Samples are only added while the pump is IDLE.
+            if (TankPressures.Count > 0 && TankPressures.Count >= n)
                 TankPressures.RemoveAt(0);
             if (CurrentPumpState == IFCInterface.PumpState.Off)
             {

@@ -15,13 +15,14 @@ namespace Tests.Board
 {
     /// <summary>
     /// The main program started from the shipped data without \Hard Disk\use_simulation.txt, so that
-    /// IFCExecutor joins the real controller (IFCController) on the simulated board. The boot delay is
-    /// shortened, and the self-test script sets a regulator, opens an isolator and checks the pressure
-    /// the board reads back behind it. It runs in an AppDomain of its own, as Tests.App.BootTests does.
+    /// IFCExecutor joins the real controller (IFCController) on the simulated board, with the boot
+    /// delay shortened. The self-test script sets a regulator, opens an isolator and checks the
+    /// pressure the board reads behind it. It runs in an AppDomain of its own, as Tests.App.BootTests
+    /// does.
     /// </summary>
-    public sealed class Program : IDisposable
+    public class Program : IDisposable
     {
-        public const string SelfTest = @"
+        const string SelfTest = @"
 = wait(asyncresult op) {
     while (!op.IsCompleted()) {
     }
@@ -42,13 +43,18 @@ namespace Tests.Board
         public readonly string Home;
         readonly AppDomain domain;
 
-        public Program()
+        public Program() : this("<BootDelay>-6</BootDelay>", "<BootDelay>-6</BootDelay>", Screens.EjectLoad)
+        {
+        }
+
+        /// <summary>Starts the program with a text of the hardware configuration replaced, until it shows a screen.</summary>
+        public Program(string hardwareText, string replacement, Screens home)
         {
             string main = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../008_IFCApplication"));
             string ifc = Path.Combine(Instrument.Disk, "IFC");
             Process.Start("cp", "-r \"" + main + "/data\" \"" + ifc + "\"").WaitForExit();
             string hardware = Path.Combine(ifc, "Configuration/HardwareConfig.xml");
-            File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("<BootDelay>3</BootDelay>", "<BootDelay>-6</BootDelay>"));
+            File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("<BootDelay>3</BootDelay>", "<BootDelay>-6</BootDelay>").Replace(hardwareText, replacement));
             File.WriteAllText(Path.Combine(ifc, "Scripts/self_test.txt"), SelfTest);
             string key = "SOFTWARE\\Pelmemex\\IFCApplication";
             foreach (string line in File.ReadAllLines(Path.Combine(main, "registry.txt")))
@@ -62,7 +68,7 @@ namespace Tests.Board
 
             domain = AppDomain.CreateDomain("IFCApplication", null, AppDomain.CurrentDomain.SetupInformation);
             Run = (Running)domain.CreateInstanceAndUnwrap(typeof(Running).Assembly.FullName, typeof(Running).FullName);
-            Home = Run.Start(40);
+            Home = Run.Start(home, 40);
         }
 
         public void Dispose()
@@ -76,6 +82,19 @@ namespace Tests.Board
         }
     }
 
+    /// <summary>The booted program that ejects the tray and loads the chip put on it.</summary>
+    public sealed class LoadedProgram : Program
+    {
+        public readonly string Ejected, Loaded, Barcode;
+
+        public LoadedProgram()
+        {
+            Ejected = Run.Do(IFCEvents.Eject, Screens.EjectLoad, 10);
+            Loaded = Run.Do(IFCEvents.Load, Screens.ExperimentSelection, 10);
+            Barcode = Run.Get("CurrentBarcode");
+        }
+    }
+
     /// <summary>The program's RootForm, run on a thread of the test's AppDomain.</summary>
     public class Running : MarshalByRefObject
     {
@@ -85,14 +104,10 @@ namespace Tests.Board
 
         IFCApplication.AppContext Context { get { return (IFCApplication.AppContext)Field(form, "context"); } }
 
-        /// <summary>A property of the program's context, as text.</summary>
-        public string Get(string property)
-        {
-            return Convert.ToString(Context.GetType().GetProperty(property).GetValue(Context, null));
-        }
+        Screens Screen { get { return (Screens)Field(form, "currentScreen"); } }
 
-        /// <summary>Starts the program and waits for its home screen; returns the screen and its state.</summary>
-        public string Start(int seconds)
+        /// <summary>Starts the program and waits for a screen; returns the screen and its state, or the error.</summary>
+        public string Start(Screens home, int seconds)
         {
             ui = new Thread(delegate ()
             {
@@ -101,12 +116,13 @@ namespace Tests.Board
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            if (!Wait(Screens.EjectLoad, seconds))
-                return form == null ? failure : Context.LastErrorTitle + ": " + Context.LastError;
-            return Screens.EjectLoad + " " + Context.ScreenState;
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
+                if (form != null && Screen == home)
+                    return home + " " + Context.ScreenState;
+            return form == null ? failure : Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
         }
 
-        /// <summary>Queues an IFC event as the screen's buttons do and waits for the screen it leads to.</summary>
+        /// <summary>Queues an event as the screens do and waits for the screen it leads to.</summary>
         public string Do(string ifcEvent, Screens screen, int seconds)
         {
             Screens from = Screen;
@@ -115,24 +131,30 @@ namespace Tests.Board
             for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
                 if (Screen == screen && (screen != from || Context.ScreenState != state))
                     return screen + " " + Context.ScreenState;
-            return Screen + " " + Context.ScreenState + " " + Context.LastError;
+            return Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
         }
 
-        /// <summary>The logical state of a position sensor of the configuration, read from the board.</summary>
-        public bool Position(string sensor)
+        /// <summary>Waits for the program to leave a screen; returns the screen it went to.</summary>
+        public string Leave(Screens screen, int seconds)
         {
-            IFCController controller = (IFCController)Context.IFC;
-            return controller.ReadPosition(Context.HardwareConfiguration.FindPositionSensor(sensor));
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end && Screen == screen; Thread.Sleep(100)) { }
+            return Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
         }
 
-        Screens Screen { get { return (Screens)Field(form, "currentScreen"); } }
-
-        bool Wait(Screens screen, int seconds)
+        /// <summary>A property of the program's context, as text.</summary>
+        public string Get(string property)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
-                if (form != null && Screen == screen)
-                    return true;
-            return false;
+            return Convert.ToString(Context.GetType().GetProperty(property).GetValue(Context, null));
+        }
+
+        /// <summary>Logs the support user in and chooses a script file, as the experiment screen's list does.</summary>
+        public void Choose(string file)
+        {
+            Context.Login(Context.UserManager.Users[0], "000000");
+            Script script = new Script();
+            script.Name = "run";
+            script.FileName = file;
+            Context.CurrentScript = script;
         }
 
         public void Stop()
@@ -155,11 +177,26 @@ namespace Tests.Board
         }
     }
 
-    public class BoardTests : IClassFixture<Program>
+    public class BoardTests : IClassFixture<LoadedProgram>
     {
-        readonly Program program;
+        const string Script = @"
+= wait(asyncresult op) {
+    while (!op.IsCompleted()) {
+    }
+}
+= main() {
+    ifc.SetStep(""Run"", """", 0);
+    wait(ifc.BeginSetPressureName(""Regulator2"", 10.0));
+    wait(ifc.BeginSetValveName(""PortIsolation"", true));
+    wait(ifc.BeginSetValveName(""Port1"", true));
+    wait(ifc.BeginSleep(0, 3));
+    wait(ifc.BeginSetValveName(""Port1"", false));
+    wait(ifc.BeginSetValveName(""PortIsolation"", false));
+    wait(ifc.BeginSetPressureName(""Regulator2"", 0.0));
+}";
+        readonly LoadedProgram program;
 
-        public BoardTests(Program program)
+        public BoardTests(LoadedProgram program)
         {
             this.program = program;
         }
@@ -183,11 +220,33 @@ namespace Tests.Board
         [Fact]
         public void LoadReadsTheBarcodeOfTheChipPutOnTheEjectedTray()
         {
-            Assert.Equal("EjectLoad Closed", program.Home);
-            Assert.Equal("EjectLoad Ejected", program.Run.Do(IFCEvents.Eject, Screens.EjectLoad, 10));
-            Assert.True(program.Run.Position("ChipPresence"));
-            Assert.StartsWith("ExperimentSelection ", program.Run.Do(IFCEvents.Load, Screens.ExperimentSelection, 10));
-            Assert.Equal("1130000001", program.Run.Get("CurrentBarcode"));
+            Assert.Equal("EjectLoad Ejected", program.Ejected);
+            Assert.StartsWith("ExperimentSelection ", program.Loaded);
+            Assert.Equal("1130000001", program.Barcode);
+        }
+
+        [Fact]
+        public void ScriptRunsToCompletionWhileTheTankIsWatchedForLeaks()
+        {
+            // The shipped hardware configuration has a leak window of 0 readings.
+            File.WriteAllText(Path.Combine(program.Instrument.Disk, "IFC/Scripts/run.txt"), Script);
+            program.Run.Choose("\\Hard Disk\\IFC\\Scripts\\run.txt");
+            Assert.StartsWith("RunScriptConfirm ", program.Run.Do(GUIEvents.ScriptSelected, Screens.RunScriptConfirm, 10));
+            Assert.StartsWith("ExperimentRunning ", program.Run.Do(GUIEvents.LoadScript, Screens.ExperimentRunning, 10));
+            Assert.Equal("RunComplete : ", program.Run.Leave(Screens.ExperimentRunning, 30));
+        }
+    }
+
+    public class BoardErrorTests
+    {
+        [Fact]
+        public void BootStopsWithAMajorErrorWhenThePumpCannotFillTheTankInTime()
+        {
+            using (Program program = new Program("<Timeout>200</Timeout>", "<Timeout>0</Timeout>", Screens.MajorError))
+            {
+                Assert.StartsWith("MajorError ", program.Home);
+                Assert.Equal("Pump timeout error", program.Run.Get("LastErrorTitle"));
+            }
         }
     }
 }

@@ -3,8 +3,8 @@
 // follow its outputs as the instrument's mechanics would, found through the HardwareConfiguration it
 // is given: pistons and pins reach the position they are driven to, the tank fills once the "tank"
 // task runs, a regulator's sensor (and an open isolator's) reads the regulator's last output, the
-// heater's thermistors read its set point, the interface plate is in place, and a chip lies on the
-// tray from its first time out until its next (the operator puts a chip on, then takes it off).
+// heater's thermistors read its set point, the interface plate is in place, and no chip lies on the
+// tray until it has been out (the operator puts a new chip on each time it goes out).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -88,10 +88,10 @@ namespace IFCInterface
             Check(port, channel);
             lock (this)
             {
-                // Each time the tray goes out, the operator puts a chip on it, or takes off the one there.
+                // Each time the tray goes out, the operator puts a new chip on it (taking off the one there).
                 foreach (PistonActuator p in config.PistonActuators)
                     if (value && !Output(port, channel) && p.Port == port && p.Channel == channel && string.Compare(p.Name, "Shuttle", true) == 0)
-                        ChipOnTray = ChipOnTray != null ? null : (config.SupportedChips.Count > 0 ? config.SupportedChips[0] : "") + (++chipsPut).ToString("D7");
+                        ChipOnTray = (config.SupportedChips.Count > 0 ? config.SupportedChips[0] : "") + (++chipsPut).ToString("D7");
                 digitalOutputs[port.ToString() + channel] = value;
             }
         }

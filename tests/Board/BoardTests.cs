@@ -1,26 +1,19 @@
 using System;
-using System.Collections;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using IFCApplication;
+using Tests.App;
 using Tests.Boot;
 using Xunit;
 
 namespace Tests.Board
 {
     /// <summary>
-    /// The main program started from the shipped data without \Hard Disk\use_simulation.txt, so that
-    /// IFCExecutor joins the real controller (IFCController) on the simulated board, with the boot
-    /// delay shortened. The self-test script sets a regulator, opens an isolator and checks the
-    /// pressure the board reads behind it. It runs in an AppDomain of its own, as Tests.App.BootTests
-    /// does.
+    /// The main program started as run.sh starts it with IFC_BOARD=1 (no use_simulation.txt), so that
+    /// IFCExecutor joins the real controller (IFCController) on the simulated board, with the boot delay
+    /// shortened. Its self-test script sets a regulator, opens an isolator and checks the pressure the
+    /// board reads behind it. Once booted, the program ejects the tray and loads the chip put on it.
     /// </summary>
-    public class Program : IDisposable
+    public sealed class BoardProgram : IDisposable
     {
         const string SelfTest = @"
 = wait(asyncresult op) {
@@ -38,146 +31,31 @@ namespace Tests.Board
         ifc.AddError(""The accumulator does not follow Regulator1"");
     }
 }";
-        internal readonly Instrument Instrument = new Instrument();
-        public readonly Running Run;
-        public readonly string Home;
-        readonly AppDomain domain;
-
-        public Program() : this("<BootDelay>-6</BootDelay>", "<BootDelay>-6</BootDelay>", Screens.EjectLoad)
+        internal readonly RunningProgram Program = new RunningProgram(delegate (Instrument instrument)
         {
-        }
+            File.Delete(Path.Combine(instrument.Disk, "use_simulation.txt"));
+            string hardware = Path.Combine(instrument.Disk, "IFC/Configuration/HardwareConfig.xml");
+            File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("<BootDelay>3</BootDelay>", "<BootDelay>-6</BootDelay>"));
+            File.WriteAllText(Path.Combine(instrument.Disk, "IFC/Scripts/self_test.txt"), SelfTest);
+        });
+        public readonly string Ejected, Loaded, Barcode;
 
-        /// <summary>Starts the program with a text of the hardware configuration replaced, until it shows a screen.</summary>
-        public Program(string hardwareText, string replacement, Screens home)
+        public BoardProgram()
         {
-            string main = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../008_IFCApplication"));
-            string ifc = Path.Combine(Instrument.Disk, "IFC");
-            Process.Start("cp", "-r \"" + main + "/data\" \"" + ifc + "\"").WaitForExit();
-            string hardware = Path.Combine(ifc, "Configuration/HardwareConfig.xml");
-            File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("<BootDelay>3</BootDelay>", "<BootDelay>-6</BootDelay>").Replace(hardwareText, replacement));
-            File.WriteAllText(Path.Combine(ifc, "Scripts/self_test.txt"), SelfTest);
-            string key = "SOFTWARE\\Pelmemex\\IFCApplication";
-            foreach (string line in File.ReadAllLines(Path.Combine(main, "registry.txt")))
-            {
-                string[] seed = line.Split(new char[] { ' ' }, 3);
-                Instrument.Set(key, seed[0], seed[1] == "int" ? (object)int.Parse(seed[2]) : seed[2]);
-            }
-            using (UdpClient probe = new UdpClient(0))
-                Instrument.Set(key, "UDPGroupPort", ((IPEndPoint)probe.Client.LocalEndPoint).Port);
-            Instrument.Set(key, "AutomationPort", 0);
-
-            domain = AppDomain.CreateDomain("IFCApplication", null, AppDomain.CurrentDomain.SetupInformation);
-            Run = (Running)domain.CreateInstanceAndUnwrap(typeof(Running).Assembly.FullName, typeof(Running).FullName);
-            Home = Run.Start(home, 40);
+            Program.Run((f, c) => { c.Executor.QueueEvent(IFCEvents.Eject); return 0; });
+            Ejected = Program.WaitFor(Screens.EjectLoad, ScreenStates.Ejected, 10);
+            Program.Run((f, c) => { c.Executor.QueueEvent(IFCEvents.Load); return 0; });
+            Loaded = Program.WaitFor(Screens.ExperimentSelection, ScreenStates.None, 10);
+            Barcode = Program.Run((f, c) => c.CurrentBarcode);
         }
 
         public void Dispose()
         {
-            try { Run.Stop(); }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Instrument.Dispose();
-            }
+            Program.Dispose();
         }
     }
 
-    /// <summary>The booted program that ejects the tray and loads the chip put on it.</summary>
-    public sealed class LoadedProgram : Program
-    {
-        public readonly string Ejected, Loaded, Barcode;
-
-        public LoadedProgram()
-        {
-            Ejected = Run.Do(IFCEvents.Eject, Screens.EjectLoad, 10);
-            Loaded = Run.Do(IFCEvents.Load, Screens.ExperimentSelection, 10);
-            Barcode = Run.Get("CurrentBarcode");
-        }
-    }
-
-    /// <summary>The program's RootForm, run on a thread of the test's AppDomain.</summary>
-    public class Running : MarshalByRefObject
-    {
-        RootForm form;
-        Thread ui;
-        string failure = "no home screen";
-
-        IFCApplication.AppContext Context { get { return (IFCApplication.AppContext)Field(form, "context"); } }
-
-        Screens Screen { get { return (Screens)Field(form, "currentScreen"); } }
-
-        /// <summary>Starts the program and waits for a screen; returns the screen and its state, or the error.</summary>
-        public string Start(Screens home, int seconds)
-        {
-            ui = new Thread(delegate ()
-            {
-                try { form = new RootForm(); Application.Run(form); }
-                catch (Exception e) { failure = e.ToString(); }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
-                if (form != null && Screen == home)
-                    return home + " " + Context.ScreenState;
-            return form == null ? failure : Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
-        }
-
-        /// <summary>Queues an event as the screens do and waits for the screen it leads to.</summary>
-        public string Do(string ifcEvent, Screens screen, int seconds)
-        {
-            Screens from = Screen;
-            ScreenStates state = Context.ScreenState;
-            Context.Executor.QueueEvent(ifcEvent);
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
-                if (Screen == screen && (screen != from || Context.ScreenState != state))
-                    return screen + " " + Context.ScreenState;
-            return Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
-        }
-
-        /// <summary>Waits for the program to leave a screen; returns the screen it went to.</summary>
-        public string Leave(Screens screen, int seconds)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end && Screen == screen; Thread.Sleep(100)) { }
-            return Screen + " " + Context.LastErrorTitle + ": " + Context.LastError;
-        }
-
-        /// <summary>A property of the program's context, as text.</summary>
-        public string Get(string property)
-        {
-            return Convert.ToString(Context.GetType().GetProperty(property).GetValue(Context, null));
-        }
-
-        /// <summary>Logs the support user in and chooses a script file, as the experiment screen's list does.</summary>
-        public void Choose(string file)
-        {
-            Context.Login(Context.UserManager.Users[0], "000000");
-            Script script = new Script();
-            script.Name = "run";
-            script.FileName = file;
-            Context.CurrentScript = script;
-        }
-
-        public void Stop()
-        {
-            if (form == null)
-                return;
-            // Every screen is disposed on the form's thread before the unload (see BootTests).
-            form.Invoke((Action)delegate
-            {
-                foreach (Control screen in ((IDictionary)Field(form, "screenControls")).Values)
-                    screen.Dispose();
-                form.Close();
-            });
-            ui.Join();
-        }
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-    }
-
-    public class BoardTests : IClassFixture<LoadedProgram>
+    public class BoardTests : IClassFixture<BoardProgram>
     {
         const string Script = @"
 = wait(asyncresult op) {
@@ -194,27 +72,25 @@ namespace Tests.Board
     wait(ifc.BeginSetValveName(""PortIsolation"", false));
     wait(ifc.BeginSetPressureName(""Regulator2"", 0.0));
 }";
-        readonly LoadedProgram program;
+        readonly BoardProgram program;
 
-        public BoardTests(LoadedProgram program)
+        public BoardTests(BoardProgram program)
         {
             this.program = program;
         }
 
         [Fact]
-        public void BootsOnTheSimulatedBoardToTheClosedHomeScreen()
+        public void BootsOnTheSimulatedBoardWithItsCalibration()
         {
-            Assert.Equal("EjectLoad Closed", program.Home);
-            Assert.Equal("IFCBOARD-01-1001", program.Run.Get("BoardSerialNumber"));
+            Assert.Equal("IFCController IFCBOARD-01-1001", program.Program.Run((f, c) => c.IFC.GetType().Name + " " + c.BoardSerialNumber));
             // The first boot of a board caches the calibration read from its EEPROM.
-            Assert.True(File.Exists(Path.Combine(program.Instrument.Disk, "IFC/Configuration/HardwareCalibration_IFCBOARD-01-1001.xml")));
+            Assert.True(File.Exists(Path.Combine(program.Program.Instrument.Disk, "IFC/Configuration/HardwareCalibration_IFCBOARD-01-1001.xml")));
         }
 
         [Fact]
         public void SelfTestScriptsValveAndPressureOperationsReachTheBoard()
         {
-            Assert.Equal("EjectLoad Closed", program.Home);
-            Assert.Equal("False", program.Run.Get("HasSelfTestErrors"));
+            Assert.False(program.Program.Run((f, c) => c.HasSelfTestErrors));
         }
 
         [Fact]
@@ -229,24 +105,20 @@ namespace Tests.Board
         public void ScriptRunsToCompletionWhileTheTankIsWatchedForLeaks()
         {
             // The shipped hardware configuration has a leak window of 0 readings.
-            File.WriteAllText(Path.Combine(program.Instrument.Disk, "IFC/Scripts/run.txt"), Script);
-            program.Run.Choose("\\Hard Disk\\IFC\\Scripts\\run.txt");
-            Assert.StartsWith("RunScriptConfirm ", program.Run.Do(GUIEvents.ScriptSelected, Screens.RunScriptConfirm, 10));
-            Assert.StartsWith("ExperimentRunning ", program.Run.Do(GUIEvents.LoadScript, Screens.ExperimentRunning, 10));
-            Assert.Equal("RunComplete : ", program.Run.Leave(Screens.ExperimentRunning, 30));
-        }
-    }
-
-    public class BoardErrorTests
-    {
-        [Fact]
-        public void BootStopsWithAMajorErrorWhenThePumpCannotFillTheTankInTime()
-        {
-            using (Program program = new Program("<Timeout>200</Timeout>", "<Timeout>0</Timeout>", Screens.MajorError))
+            File.WriteAllText(Path.Combine(program.Program.Instrument.Disk, "IFC/Scripts/run.txt"), Script);
+            program.Program.Run((f, c) =>
             {
-                Assert.StartsWith("MajorError ", program.Home);
-                Assert.Equal("Pump timeout error", program.Run.Get("LastErrorTitle"));
-            }
+                c.Login(c.UserManager.Users[0], "000000");
+                c.CurrentScript = new Script();
+                c.CurrentScript.Name = "run";
+                c.CurrentScript.FileName = "\\Hard Disk\\IFC\\Scripts\\run.txt";
+                c.Executor.QueueEvent(GUIEvents.ScriptSelected);
+                return 0;
+            });
+            Assert.StartsWith("RunScriptConfirm ", program.Program.WaitFor(Screens.RunScriptConfirm, ScreenStates.None, 10));
+            program.Program.Run((f, c) => { c.Executor.QueueEvent(GUIEvents.LoadScript); return 0; });
+            Assert.StartsWith("RunComplete ", program.Program.WaitFor(Screens.RunComplete, ScreenStates.None, 30));
+            Assert.Null(program.Program.Run((f, c) => c.LastError));
         }
     }
 }

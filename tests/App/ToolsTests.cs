@@ -213,6 +213,7 @@ namespace Tests.App
                 Until(program, (f, c) => KeyboardShown(f));
                 program.Run((f, c) => Type(f, 0, "000000"));
                 Reach(program, Screens.EjectLoad, ScreenStates.Closed);
+                Until(program, (f, c) => Control(f, Screens.None, "toolButton").Visible);
                 program.Run((f, c) => Tap(f, Screens.None, "toolButton"));
                 Reach(program, Screens.Tools);
                 return program;

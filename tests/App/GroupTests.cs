@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using IFCApplication;
 using Tests.Boot;
-using Tests.MobileUI;
 using Xunit;
 
 namespace Tests.App
@@ -126,10 +125,9 @@ namespace Tests.App
             return ((IDictionary)RunningProgram.Field(form, "masterScreenControls"))[screen];
         }
 
-        static int Tap(RootForm form, object control)
+        static bool Tap(RootForm form, object control)
         {
-            form.Invoke((Action)(() => Touch.Tap((Control)control, 1, 1)));
-            return 0;
+            return RunningProgram.Tap(form, control, 1, 1);
         }
 
         static T Until<T>(RunningProgram program, Func<RootForm, IFCApplication.AppContext, T> probe, T expected, int seconds)

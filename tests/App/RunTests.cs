@@ -13,6 +13,7 @@ using IFCApplication;
 using MobileUI;
 using Tests.Boot;
 using Tests.MobileUI;
+using static Tests.App.RunningProgram;
 using Xunit;
 
 namespace Tests.App
@@ -107,11 +108,6 @@ namespace Tests.App
         static bool Current(RootForm form, Screens screen)
         {
             return (Screens)RunningProgram.Field(form, "currentScreen") == screen;
-        }
-
-        static object Screen(RootForm form, Screens screen)
-        {
-            return ((IDictionary)RunningProgram.Field(form, "screenControls"))[screen];
         }
 
         static Control Key(Control keyboard, string text)

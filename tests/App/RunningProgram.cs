@@ -100,6 +100,20 @@ namespace Tests.App
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
+        // What follows runs in the program's domain.
+
+        public static Control Screen(RootForm form, Screens screen)
+        {
+            return (Control)((IDictionary)Field(form, "screenControls"))[screen];
+        }
+
+        /// <summary>Taps the control at x, y on the form's thread.</summary>
+        public static bool Tap(RootForm form, object control, int x, int y)
+        {
+            form.Invoke((Action)delegate { Tests.MobileUI.Touch.Tap((Control)control, x, y); });
+            return true;
+        }
+
         public class Driver : MarshalByRefObject
         {
             RootForm form;

@@ -11,6 +11,7 @@ using MobileUI;
 using OpenNETCF.WindowsCE;
 using Tests.Boot;
 using Tests.MobileUI;
+using static Tests.App.RunningProgram;
 using Xunit;
 
 namespace Tests.App
@@ -247,11 +248,6 @@ namespace Tests.App
             return (Control)RunningProgram.Field(screen == Screens.None ? form : Screen(form, screen), name);
         }
 
-        static object Screen(RootForm form, Screens screen)
-        {
-            return ((IDictionary)RunningProgram.Field(form, "screenControls"))[screen];
-        }
-
         /// <summary>The first control of one of the manual control screen's lists.</summary>
         static object ManualControl(RootForm form, string list)
         {
@@ -270,8 +266,7 @@ namespace Tests.App
 
         static bool Tap(RootForm form, Control control, int x, int y)
         {
-            form.Invoke((Action)delegate { Touch.Tap(control, x, y); });
-            return true;
+            return RunningProgram.Tap(form, control, x, y);
         }
 
         static bool TapTab(RootForm form, Control tabs, int index)

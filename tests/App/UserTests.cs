@@ -199,15 +199,9 @@ namespace Tests.App
             return user;
         }
 
-        static Control Screen(RootForm form, Screens screen)
-        {
-            return (Control)((IDictionary)Field(form, "screenControls"))[screen];
-        }
-
         static bool Press(RootForm form, object control)
         {
-            form.Invoke((Action)(() => Tests.MobileUI.Touch.Tap((Control)control, 2, 2)));
-            return true;
+            return Tap(form, control, 2, 2);
         }
 
         static bool PressButton(RootForm form, Screens screen, string button)
@@ -244,7 +238,7 @@ namespace Tests.App
         {
             Control panel = (Control)Field(Screen(form, Screens.UserLogin), "panelSecret");
             for (int i = 0; i < taps; i++)
-                form.Invoke((Action)(() => Tests.MobileUI.Touch.Tap(panel, 2, 2)));
+                Tap(form, panel, 2, 2);
             return true;
         }
 

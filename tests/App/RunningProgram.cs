@@ -143,8 +143,11 @@ namespace Tests.App
                     if (form == null)
                         continue;
                     IFCApplication.AppContext context = (IFCApplication.AppContext)Field(form, "context");
-                    reached = Field(form, "currentScreen") + " " + context.ScreenState;
-                    if ((Screens)Field(form, "currentScreen") == screen && (state == ScreenStates.None || context.ScreenState == state))
+                    // Screen and state are read once each, as the switch may change them between reads.
+                    Screens current = (Screens)Field(form, "currentScreen");
+                    ScreenStates currentState = context.ScreenState;
+                    reached = current + " " + currentState;
+                    if (current == screen && (state == ScreenStates.None || currentState == state))
                         break;
                 }
                 return reached;

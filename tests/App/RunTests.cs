@@ -141,15 +141,8 @@ namespace Tests.App
         /// <summary>Taps the middle of the item's cell (it must be on the first page).</summary>
         static bool TapListed(RootForm form, FluidPagedList list, string name)
         {
-            return (bool)form.Invoke((Func<bool>)delegate
-            {
-                int index = Array.IndexOf(Names(list), name);
-                if (index < 0 || !list.Visible)
-                    return false;
-                System.Drawing.Rectangle cell = (System.Drawing.Rectangle)typeof(FluidPagedList).GetMethod("Cell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { index });
-                Touch.Tap(list, cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
-                return true;
-            });
+            int index = (int)form.Invoke((Func<int>)(() => list.Visible ? Array.IndexOf(Names(list), name) : -1));
+            return index >= 0 && TapCell(form, list, index);
         }
 
         /// <summary>EJECT, then LOAD CHIP on the home screen, to the script list.</summary>

@@ -114,6 +114,13 @@ namespace Tests.App
             return true;
         }
 
+        /// <summary>Taps the middle of a paged list's cell, on the page it shows, on the form's thread.</summary>
+        public static bool TapCell(RootForm form, global::MobileUI.FluidPagedList list, int slot)
+        {
+            System.Drawing.Rectangle cell = (System.Drawing.Rectangle)typeof(global::MobileUI.FluidPagedList).GetMethod("Cell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { slot });
+            return Tap(form, list, cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+        }
+
         public class Driver : MarshalByRefObject
         {
             RootForm form;

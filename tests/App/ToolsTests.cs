@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -281,8 +279,7 @@ namespace Tests.App
         /// <summary>Taps the item of a paged list's first page at that place.</summary>
         static bool TapItem(RootForm form, Control list, int slot)
         {
-            Rectangle cell = (Rectangle)typeof(FluidPagedList).GetMethod("Cell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { slot });
-            return Tap(form, list, cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+            return TapCell(form, (FluidPagedList)list, slot);
         }
 
         static bool TapItem(RootForm form, int slot)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using IFCApplication;
@@ -224,14 +223,9 @@ namespace Tests.App
         static bool PressItem(RootForm form, Screens screen, string list, string label)
         {
             FluidPagedList items = (FluidPagedList)Field(Screen(form, screen), list);
-            form.Invoke((Action)delegate
-            {
-                int slot = items.Items.FindIndex(i => Label(i) == label);
-                Assert.True(slot >= 0, label + " is not listed");
-                System.Drawing.Rectangle cell = (System.Drawing.Rectangle)typeof(FluidPagedList).GetMethod("Cell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(items, new object[] { slot });
-                Tests.MobileUI.Touch.Tap(items, cell.X + 2, cell.Y + 2);
-            });
-            return true;
+            int slot = (int)form.Invoke((Func<int>)(() => items.Items.FindIndex(i => Label(i) == label)));
+            Assert.True(slot >= 0, label + " is not listed");
+            return TapCell(form, items, slot);
         }
 
         static bool TapSecretPanel(RootForm form, int taps)

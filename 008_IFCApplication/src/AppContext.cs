@@ -131,7 +131,8 @@ namespace IFCApplication
 
         protected UdpClient udp;
         // Where group messages go and the port they are received on: settings, by default the instrument's broadcast
-        protected IPEndPoint udpGroup = new IPEndPoint(IPAddress.Parse((string)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupAddress", "255.255.255.255")), (int)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupPort", 9050));
+        protected IPEndPoint udpGroup = new IPEndPoint(IPAddress.Parse((string)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupAddress", "255.255.255.255")),
+            (int)Registry.GetValue(PathManager.RegistryRoot, "UDPGroupPort", 9050));
 
         #region ======> Group mode ( master / slave) management
         // Current mode (Single, Master, Slave)

@@ -59,7 +59,7 @@ namespace IFCApplication
           Bitmap bitmap;
           try
           {
-            // Read through the framework's file access (the path is the instrument's), not by name.
+            // The bytes are read through the framework's file access, which maps the instrument's path.
             bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(files[i])));
           }
           catch

@@ -1133,7 +1133,7 @@ namespace IFCApplication
 
             // The oldest sample is dropped before adding a new one, so the window never holds more
             // than LeakMonitorWindowWidth readings (one for a width of 0, which sees no leak).
-            // Samples are only added while the pump is IDLE.
+            // Samples are only added while the pump is off.
             if (TankPressures.Count > 0 && TankPressures.Count >= n)
                 TankPressures.RemoveAt(0);
             if (CurrentPumpState == IFCInterface.PumpState.Off)

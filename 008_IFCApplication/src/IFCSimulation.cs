@@ -14,8 +14,6 @@ namespace IFCApplication
 	public class IFCSimulation : IFCBase
 	{
 		public bool SimulatedIsPlateIn = false;
-		// The barcode the simulated reader reads; null or empty when it cannot read one.
-		public string SimulatedBarcode = "1601555555";
 
 		private bool isInside = false;
 
@@ -275,18 +273,9 @@ namespace IFCApplication
 			AppendEvent(IFCEvents.UpdateStatus);
 			SimulatedSleep(1000);
 			Free();
-			// The simulated reader reads the serial seeded into the chip memory. As on the
-			// instrument, an unread barcode is an error unless skipped or entered by hand.
-			context.CurrentBarcode = SimulatedBarcode;
-			if (!context.SkipBarcodeScan && context.ManualBarcode == null && context.SoftwareConfiguration.UseBarcode && string.IsNullOrEmpty(context.CurrentBarcode))
-			{
-				context.LastError = "Unable to read barcode";
-				AppendEvent(IFCEvents.LoadBarcodeError);
-				Logger.Log.Append("Load error - unable to read barcode");
-				return;
-			}
-			if (context.ManualBarcode != null)
-				context.CurrentBarcode = context.ManualBarcode;
+			// Every simulated load reports the same barcode, matching the serial seeded into the
+			// chip memory.
+			context.CurrentBarcode = "1601555555";
 			if(context.HardwareConfiguration.RFID != null)
 				this.UpdateChipStatusFromRFID();
 			AppendEvent(IFCEvents.UpdateStatus);

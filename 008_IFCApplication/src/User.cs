@@ -23,7 +23,6 @@ namespace IFCApplication
 			des = new DESCryptoServiceProvider();
 			des.Key = new byte[] { 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08 };
 			des.IV = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-			// A transform for each string: under Mono a used transform does not restart from the IV.
 		}
 
 		public static string Encrypt(string s)

@@ -94,16 +94,11 @@ public partial class fluid_scriptParser : Antlr.Runtime.Parser {
     public const int DOWHILE = 20;
 
     /// <summary>
-    /// Every rule builds its tree nodes through this adaptor. CommonTreeAdaptor is the default, and
-    /// replacing it changes the node type of every tree that is returned.
+    /// Every rule builds its tree nodes through this adaptor, a CommonTreeAdaptor that keeps an empty
+    /// rule result's nil root. Replacing it changes the node type of every tree that is returned.
     /// </summary>
     protected Antlr.Runtime.Tree.ITreeAdaptor adaptor = new OldTreeAdaptor();
 
-    /// <summary>
-    /// The constructor must build the cyclic DFAs before any rule runs, because the prediction code
-    /// for rules with several alternatives looks ahead through them; parsing before this step has
-    /// no decision tables to consult.
-    /// </summary>
     public fluid_scriptParser(Antlr.Runtime.ITokenStream input) : base(input) {
         InitializeCyclicDFAs();
         // One memo slot per rule index is allocated for backtracking, so the size must stay at

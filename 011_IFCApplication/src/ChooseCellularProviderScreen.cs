@@ -17,6 +17,17 @@ namespace IFCApplication
 
     public ChooseCellularProviderScreen()
     {
+      InitializeComponent();
+
+      formatting = new StringFormat();
+      formatting.Alignment = StringAlignment.Near;
+      formatting.LineAlignment = StringAlignment.Center;
+      providerList.Drawer = this;
+      providerList.ItemClicked += new ItemClickEventHandler(providerList_ItemClicked);
+    }
+
+    private void InitializeComponent()
+    {
       this.labelMessage = new MobileUI.FluidLabel();
       this.providerList = new MobileUI.FluidPagedList();
       this.backButton = new MobileUI.FluidButton();
@@ -46,12 +57,6 @@ namespace IFCApplication
       this.Controls.Add(this.backButton);
       this.Name = "ChooseCellularProviderScreen";
       this.ResumeLayout(false);
-
-      formatting = new StringFormat();
-      formatting.Alignment = StringAlignment.Near;
-      formatting.LineAlignment = StringAlignment.Center;
-      providerList.Drawer = this;
-      providerList.ItemClicked += new ItemClickEventHandler(providerList_ItemClicked);
     }
 
     /// <summary>

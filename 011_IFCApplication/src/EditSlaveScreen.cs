@@ -19,6 +19,11 @@ namespace IFCApplication
 		private FluidButton okButton;
 		public EditSlaveScreen()
 		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
 			this.labelTitle = new MobileUI.FluidLabel();
 			this.labelSlave = new MobileUI.FluidLabel();
 			this.backButton = new MobileUI.FluidButton();

@@ -16,6 +16,11 @@ namespace IFCApplication
 		private PictureBox pictureBox1;
 		public MajorGenericErrorScreen()
 		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
 			// The error icon is GenericErrorScreen's.
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GenericErrorScreen));
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();

@@ -18,6 +18,11 @@ namespace IFCApplication
 		private FluidButton okButton;
 		public RunCompleteScreen()
 		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
 			// The warning icon is SlavesDonePage's, the worker run's end page.
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SlavesDonePage));
 			this.labelRunStatus = new MobileUI.FluidLabel();
@@ -83,9 +88,8 @@ namespace IFCApplication
 			labelRunStatus.Text = string.Format("{0} - Completed", context.CurrentScript.Name);
 			labelErrors.Text = context.Errors.Count == 0 ? "" : "The run reported:\n" + string.Join("\n", context.Errors.ToArray());
 			// The plate temperature is the one read when the run's state was saved.
-			object plateTemperature = context["SaveIFCStateAnilPlateTemperature"];
-			bool hot = context.HardwareConfiguration.Heater != null && plateTemperature != null &&
-				(decimal)plateTemperature > context.HardwareConfiguration.Heater.WarnningTemperature;
+			bool hot = context.HardwareConfiguration.Heater != null &&
+				(decimal)context["SaveIFCStateAnilPlateTemperature"] > context.HardwareConfiguration.Heater.WarnningTemperature;
 			pictureBoxHotWarnning.Visible = fluidLabelHotWarnning.Visible = hot;
 		}
 		private void ejectButton_Click(object sender, System.EventArgs e)

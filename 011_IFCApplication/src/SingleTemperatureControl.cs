@@ -21,6 +21,11 @@ namespace IFCApplication
 		private FluidSingleKey setButton;
 		public SingleTemperatureControl()
 		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
 			this.labelTemperatureName = new MobileUI.FluidLabel();
 			this.labelTemperature = new MobileUI.FluidLabel();
 			this.readButton = new MobileUI.FluidSingleKey();

@@ -27,6 +27,8 @@ namespace IFCInterface
     {
         private bool isOpen;
         private string barcode;     // the last read, until discarded
+        /// <summary>Set by a test: the reader reads no label, as when a chip's label cannot be read.</summary>
+        public static bool ReadsNothing;
 
         public BarcodeReader(HardwareConfiguration config)
         {
@@ -42,6 +44,8 @@ namespace IFCInterface
         {
             if (!isOpen)
                 throw new InvalidOperationException("Barcode reader is not open");
+            if (ReadsNothing)
+                return null;
             if (barcode == null)
                 barcode = IFCBoard.ChipOnTray;
             return barcode;

@@ -8,6 +8,7 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
 using AutomationInterface;
+using Tests.Automation;
 using IFCApplication;
 using Logger;
 using Xunit;
@@ -40,7 +41,7 @@ namespace Tests.App
         static readonly IChannel channel = Register();
         readonly AutomationProgram program;
         readonly AutomationServerClient server;
-        readonly Client client = new Client();
+        readonly AutomationClient client = new AutomationClient();
         readonly string guid = Guid.NewGuid().ToString();
 
         public AutomationJobTests(AutomationProgram program)
@@ -56,30 +57,6 @@ namespace Tests.App
             var channel = new TcpChannel(new Hashtable { { "name", "automation client" }, { "port", 0 }, { "bindTo", "127.0.0.1" } }, new BinaryClientFormatterSinkProvider(), provider);
             ChannelServices.RegisterChannel(channel, false);
             return channel;
-        }
-
-        class Client : MarshalByRefObject, IAutomationClient
-        {
-            public ConcurrentQueue<object[]> Events = new ConcurrentQueue<object[]>();
-            public void OnEvent(IAutomationServer sender, string eventCategory, string eventName, object eventMessage)
-            {
-                Events.Enqueue(new object[] { eventCategory, eventName, eventMessage });
-            }
-            public void Connect(string serverAddress, int port, string serverRelativeAddress) { }
-            public void Disconnect() { }
-            public string GetAddress() => null;
-            public bool IsAlive => true;
-            public override object InitializeLifetimeService() => null;
-
-            /// <summary>The message of the first event of that name so far (a log line's name for INTERNAL LOG).</summary>
-            public object WaitFor(string name, int seconds)
-            {
-                for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep(50))
-                    foreach (object[] e in Events)
-                        if ((string)e[1] == name || (e[2] is RemoteLogEvent && ((RemoteLogEvent)e[2]).Name == name))
-                            return e[2] ?? "";
-                throw new TimeoutException("No event " + name);
-            }
         }
 
         ExecuteResult Execute(string command, params object[] arguments)
@@ -107,7 +84,7 @@ namespace Tests.App
                 Assert.True((bool)server.Get("IS_AUTO_RUN_READY"));
 
                 server.Set("test", guid, "MONITOR_READ_PRESSURE", true);
-                object[] pressures = ((RemoteLogEvent)client.WaitFor("PressureMonitor", 5)).Content.ToArray();
+                object[] pressures = ((RemoteLogEvent)client.WaitFor("PressureMonitor", 5)[2]).Content.ToArray();
                 Assert.Contains("Tank", (string[])pressures[0]);
                 server.Set("test", guid, "MONITOR_READ_PRESSURE", false);
 
@@ -119,7 +96,7 @@ namespace Tests.App
                 client.WaitFor("SCRIPT_DONE", 20);
 
                 Assert.Equal(ExecuteResult.Success, Execute("TAKE_SNAPSHOT"));
-                using (Bitmap snapshot = new Bitmap(new MemoryStream((byte[])client.WaitFor("SNAPSHOT_TAKEN", 5))))
+                using (Bitmap snapshot = new Bitmap(new MemoryStream((byte[])client.WaitFor("SNAPSHOT_TAKEN", 5)[2])))
                 {
                     Assert.Equal(new Size(640, 480), snapshot.Size);
                     Assert.Equal(Color.White.ToArgb(), snapshot.GetPixel(320, 240).ToArgb());

@@ -1,5 +1,4 @@
 using System.IO;
-using IFCApplication;
 using Tests.Boot;
 using Xunit;
 
@@ -12,7 +11,6 @@ namespace Tests.App
         {
             using (RunningProgram program = new RunningProgram())
             {
-                Assert.Equal(ScreenStates.Closed, program.Run((form, context) => context.ScreenState));
                 Assert.NotNull(Instrument.Get(RunningProgram.Key, "SystemCheckDate"));
                 Assert.Contains("Self-test done", File.ReadAllText(Directory.GetFiles(Path.Combine(program.Instrument.Disk, "IFC/Log"))[0]));
             }

@@ -57,14 +57,12 @@ namespace Tests.App
         [Fact]
         public void MasterFindsLocksAndEjectsAWorkerThenReleasesIt()
         {
-            int port;
-            using (UdpClient probe = new UdpClient(0))
-                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            int port = RunningProgram.FreePort();
             using (RunningProgram worker = new RunningProgram(instrument => Member(instrument, port, "IFC-0002", GroupMode.Slave)))
             using (RunningProgram master = new RunningProgram(instrument => Member(instrument, port, "IFC-0001", GroupMode.Master)))
             {
-                worker.Run((form, context) => Tap(form, RunningProgram.Field(form, "modeButton")));
-                Assert.Equal(GroupMode.Slave, Until(worker, (form, context) => context.CurrentGroupMode, GroupMode.Slave, 5));
+                worker.Tap(Screens.None, "modeButton");
+                worker.Until((form, context) => context.CurrentGroupMode == GroupMode.Slave, "The worker is not in worker mode", 5);
 
                 // Discovery as ADD MORE WORKERS sends it; the worker found is kept as ADD WORKERS and SAVE keep it.
                 master.Run((form, context) =>
@@ -74,34 +72,30 @@ namespace Tests.App
                     context.SendDiscoveryRequest();
                     return 0;
                 });
-                Assert.Equal("IFC-0002 m48-1", Until(master, (form, context) => Found(context), "IFC-0002 m48-1", 5));
+                master.Until((form, context) => Found(context) == "IFC-0002 m48-1", "The worker was not found", 5);
                 master.Run((form, context) =>
                 {
                     lock (context.CurrentDiscoveredSlaves)
                         context.GroupMaster.Slaves.Add(context.CurrentDiscoveredSlaves[0]);
                     return 0;
                 });
-                Assert.Equal("True Closed", Until(master, (form, context) => context.GroupMaster.Slaves[0].IsPresent + " " + context.GroupMaster.Slaves[0].Status, "True Closed", 5));
+                master.Until((form, context) => context.GroupMaster.Slaves[0].IsPresent && context.GroupMaster.Slaves[0].Status == SlaveStatus.Closed, "The worker is not present and closed", 5);
 
                 // Master mode for a logged-in user; NEXT with the chip count of master and worker locks the worker.
-                master.Run((form, context) =>
-                {
-                    context.Login(context.UserManager.Users[0], "000000");
-                    return Tap(form, RunningProgram.Field(form, "modeButton"));
-                });
-                Assert.Equal(Screens.SelectChipCount, Until(master, (form, context) => (Screens)RunningProgram.Field(form, "currentMasterScreen"), Screens.SelectChipCount, 5));
-                master.Run((form, context) => Tap(form, RunningProgram.Field(Page(form, Screens.SelectChipCount), "okButton")));
-                Assert.Equal(Screens.EjectLoadSlaves, Until(master, (form, context) => (Screens)RunningProgram.Field(form, "currentMasterScreen"), Screens.EjectLoadSlaves, 10));
+                master.Run((form, context) => context.Login(context.UserManager.Users[0], "000000"));
+                master.Tap(Screens.None, "modeButton");
+                master.Tap(Screens.SelectChipCount, "okButton");
+                master.Until((form, context) => (Screens)RunningProgram.Field(form, "currentMasterScreen") == Screens.EjectLoadSlaves, "The master did not show its workers", 10);
                 Assert.Equal("IFC-0001", worker.Run((form, context) => context.CurrentLockRequesterAddress));
 
                 // EJECT reaches the worker's executor; its presence tells the master.
-                master.Run((form, context) => Tap(form, RunningProgram.Field(Page(form, Screens.EjectLoadSlaves), "fluidButton2")));
-                Assert.Equal(ScreenStates.Ejected, Until(worker, (form, context) => context.ScreenState, ScreenStates.Ejected, 10));
-                Assert.Equal(SlaveStatus.Ejected, Until(master, (form, context) => context.GroupMaster.Slaves[0].Status, SlaveStatus.Ejected, 5));
+                master.Tap(Screens.EjectLoadSlaves, "fluidButton2");
+                worker.Until((form, context) => context.ScreenState == ScreenStates.Ejected, "The worker did not eject", 10);
+                master.Until((form, context) => context.GroupMaster.Slaves[0].Status == SlaveStatus.Ejected, "The master did not see the worker ejected", 5);
 
                 // EXIT releases the worker.
-                master.Run((form, context) => Tap(form, RunningProgram.Field(form, "modeButton")));
-                Assert.Null(Until(worker, (form, context) => context.CurrentLockRequesterAddress, null, 5));
+                master.Tap(Screens.None, "modeButton");
+                worker.Until((form, context) => context.CurrentLockRequesterAddress == null, "The worker was not released", 5);
             }
         }
 
@@ -118,24 +112,6 @@ namespace Tests.App
         {
             lock (context.CurrentDiscoveredSlaves)
                 return context.CurrentDiscoveredSlaves.Count == 0 ? null : context.CurrentDiscoveredSlaves[0].SerialNumber + " " + context.CurrentDiscoveredSlaves[0].Name;
-        }
-
-        static object Page(RootForm form, Screens screen)
-        {
-            return ((IDictionary)RunningProgram.Field(form, "masterScreenControls"))[screen];
-        }
-
-        static bool Tap(RootForm form, object control)
-        {
-            return RunningProgram.Tap(form, control, 1, 1);
-        }
-
-        static T Until<T>(RunningProgram program, Func<RootForm, IFCApplication.AppContext, T> probe, T expected, int seconds)
-        {
-            T value = program.Run(probe);
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); !Equals(value, expected) && DateTime.Now < end; value = program.Run(probe))
-                Thread.Sleep(100);
-            return value;
         }
     }
 }

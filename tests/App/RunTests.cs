@@ -39,118 +39,18 @@ namespace Tests.App
                 new XmlSerializer(typeof(User)).Serialize(writer, lab);
         }
 
-        void Reach(Screens screen, ScreenStates state = ScreenStates.None, int seconds = 15)
+        /// <summary>EJECT, then LOAD CHIP on the home screen.</summary>
+        void EjectAndLoad()
         {
-            string reached = program.WaitFor(screen, state, seconds);
-            Assert.StartsWith(screen + " " + (state == ScreenStates.None ? "" : state.ToString()), reached);
-        }
-
-        /// <summary>Taps the control (a field of the screen) once it is shown with that text (any text when null).</summary>
-        void Tap(Screens screen, string control, string text = null)
-        {
-            Shown(screen, control, text, true);
-        }
-
-        /// <summary>Waits until the control (a field of the screen) is shown with that text; taps it when asked.</summary>
-        void Shown(Screens screen, string control, string text, bool tap = false)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); ; Thread.Sleep(100))
-            {
-                if (program.Run((f, c, a) => Current(f, (Screens)a[0]) && TapWhenShown(f, (Control)RunningProgram.Field(Screen(f, (Screens)a[0]), (string)a[1]), (string)a[2], (bool)a[3]), new object[] { screen, control, text, tap }))
-                    return;
-                Assert.True(DateTime.Now < end, screen + "." + control + " was not shown" + (text == null ? "" : " as " + text));
-            }
-        }
-
-        /// <summary>Taps the item of that name in the list (a field of the screen) once it is listed.</summary>
-        void TapItem(Screens screen, string list, string name)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); ; Thread.Sleep(100))
-            {
-                if (program.Run((f, c, a) => Current(f, (Screens)a[0]) && TapListed(f, (FluidPagedList)RunningProgram.Field(Screen(f, (Screens)a[0]), (string)a[1]), (string)a[2]), new object[] { screen, list, name }))
-                    return;
-                Assert.True(DateTime.Now < end, name + " was not listed");
-            }
-        }
-
-        /// <summary>Types on the on-screen keyboard once it is shown, then presses its OK key (labelled ok).</summary>
-        void Type(string text, string ok)
-        {
-            foreach (char key in text + "\n")
-                for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run((f, c, k) => ((Control)RunningProgram.Field(f, "keyboard")).Parent == f && TapWhenShown(f, Key((Control)RunningProgram.Field(f, "keyboard"), k), null, true), key == '\n' ? ok : key.ToString()); Thread.Sleep(100))
-                    Assert.True(DateTime.Now < end, "The keyboard's " + key + " was not shown");
-        }
-
-        /// <summary>Waits until the condition (a lambda that captures nothing) holds in the program.</summary>
-        void Until(Func<RootForm, IFCApplication.AppContext, bool> condition, string what)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run(condition); Thread.Sleep(100))
-                Assert.True(DateTime.Now < end, what);
+            program.Tap(Screens.EjectLoad, "secondButton", "EJECT");
+            program.Reach(Screens.EjectLoad, ScreenStates.Ejected);
+            program.Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
         }
 
         /// <summary>Waits until the running screen shows the run status (its buttons are then set for it).</summary>
         void Shows(ScriptRunStatus status)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !program.Run((f, c, a) => a.Equals(RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "lastStatus")), status); Thread.Sleep(100))
-                Assert.True(DateTime.Now < end, "The run did not show " + status);
-        }
-
-        /// <summary>The names listed once the list is filled.</summary>
-        string[] Listed(Screens screen, string list)
-        {
-            string[] names;
-            for (DateTime end = DateTime.Now.AddSeconds(5); (names = program.Run((f, c, a) => Names((FluidPagedList)RunningProgram.Field(Screen(f, (Screens)a[0]), (string)a[1])), new object[] { screen, list })).Length == 0 && DateTime.Now < end; Thread.Sleep(100))
-            {
-            }
-            return names;
-        }
-
-        static bool Current(RootForm form, Screens screen)
-        {
-            return (Screens)RunningProgram.Field(form, "currentScreen") == screen;
-        }
-
-        static Control Key(Control keyboard, string text)
-        {
-            foreach (Control key in keyboard.Controls)
-                if (key.Text == text)
-                    return key;
-            return null;
-        }
-
-        static bool TapWhenShown(RootForm form, Control control, string text, bool tap)
-        {
-            return (bool)form.Invoke((Func<bool>)delegate
-            {
-                if (control == null || !control.Visible || !control.Enabled || (text != null && control.Text != text))
-                    return false;
-                if (tap)
-                    Touch.Tap(control, 5, 5);
-                return true;
-            });
-        }
-
-        static string[] Names(FluidPagedList list)
-        {
-            List<string> names = new List<string>();
-            foreach (object item in list.Items)
-                names.Add((string)item.GetType().GetProperty("Name").GetValue(item, null));
-            return names.ToArray();
-        }
-
-        /// <summary>Taps the middle of the item's cell (it must be on the first page).</summary>
-        static bool TapListed(RootForm form, FluidPagedList list, string name)
-        {
-            int index = (int)form.Invoke((Func<int>)(() => list.Visible ? Array.IndexOf(Names(list), name) : -1));
-            return index >= 0 && TapCell(form, list, index);
-        }
-
-        /// <summary>EJECT, then LOAD CHIP on the home screen, to the script list.</summary>
-        void EjectAndLoad()
-        {
-            Tap(Screens.EjectLoad, "secondButton", "EJECT");
-            Reach(Screens.EjectLoad, ScreenStates.Ejected);
-            Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
+            program.Until((f, c, a) => a.Equals(RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "lastStatus")), status, "The run did not show " + status, 10);
         }
 
         /// <summary>
@@ -159,7 +59,7 @@ namespace Tests.App
         /// </summary>
         sealed class MailServer : IDisposable
         {
-            public readonly string Address = "127.25." + new Random().Next(1, 255) + "." + new Random().Next(1, 255);
+            public readonly string Address = LoopbackAddress();
             readonly TcpListener listener;
             readonly ManualResetEvent received = new ManualResetEvent(false);
             string mail;
@@ -224,28 +124,28 @@ namespace Tests.App
             }))
             {
                 EjectAndLoad();
-                Reach(Screens.ExperimentSelection);
+                program.Reach(Screens.ExperimentSelection);
                 // The system scripts are hidden; the simulated chip's barcode fits hold_run's prefix.
-                Assert.Equal(new[] { "chip_run", "hold_run" }, Listed(Screens.ExperimentSelection, "scriptList"));
-                TapItem(Screens.ExperimentSelection, "scriptList", "chip_run");
-                Reach(Screens.UserLogin);
-                TapItem(Screens.UserLogin, "userList", "Lab");
-                Reach(Screens.RunScriptConfirm);
-                Tap(Screens.RunScriptConfirm, "runButton");
-                Reach(Screens.ExperimentRunning);
+                Assert.Equal(new[] { "chip_run", "hold_run" }, program.Listed(Screens.ExperimentSelection, "scriptList"));
+                program.TapItem(Screens.ExperimentSelection, "scriptList", "chip_run");
+                program.Reach(Screens.UserLogin);
+                program.TapItem(Screens.UserLogin, "userList", "Lab");
+                program.Reach(Screens.RunScriptConfirm);
+                program.Tap(Screens.RunScriptConfirm, "runButton");
+                program.Reach(Screens.ExperimentRunning);
                 // The estimate, from the script run without time: three sleeps of 2 s.
                 double estimate = program.Run((f, c) => (c.ScriptEndTime - c.ScriptStartTime).TotalSeconds);
                 Assert.InRange(estimate, 5, 9);
-                Until((f, c) => ((RunningScriptPanel)RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "runningScriptPanel1")).StepBitmap != null, "No step bitmap was shown");
+                program.Until((f, c) => ((RunningScriptPanel)RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "runningScriptPanel1")).StepBitmap != null, "No step bitmap was shown");
 
-                Reach(Screens.RunComplete, ScreenStates.None, 25);
+                program.Reach(Screens.RunComplete, ScreenStates.None, 25);
                 Assert.Equal(new[] { "The chip held pressure" }, program.Run((f, c) => c.ScriptMessages.ToArray()));
                 Assert.Equal(1, Instrument.Get(RunningProgram.Key, "ScriptRunCount"));
                 string mail = server.Mail(10);
                 Assert.Contains("RCPT TO:<lab@instrument.test>", mail);
                 Assert.Contains("Script chip_run just finished on chip 1601555555", mail);
-                Tap(Screens.RunComplete, "okButton");
-                Reach(Screens.EjectLoad, ScreenStates.Closed);
+                program.Tap(Screens.RunComplete, "okButton");
+                program.Reach(Screens.EjectLoad, ScreenStates.Closed);
             }
         }
 
@@ -255,70 +155,66 @@ namespace Tests.App
             using (program = new RunningProgram())
             {
                 EjectAndLoad();
-                TapItem(Screens.ExperimentSelection, "scriptList", "chip_run");
-                Reach(Screens.UserLogin);
-                // Technical support is listed after six taps on the hidden corner.
-                for (int i = 0; i < 6; i++)
-                    Tap(Screens.UserLogin, "panelSecret");
-                TapItem(Screens.UserLogin, "userList", "Technical Support");
-                Type("000000", "LOGIN");
-                Tap(Screens.RunScriptConfirm, "runButton");
+                program.TapItem(Screens.ExperimentSelection, "scriptList", "chip_run");
+                program.Reach(Screens.UserLogin);
+                program.LogInAsTechnicalSupport();
+                program.Tap(Screens.RunScriptConfirm, "runButton");
 
                 Shows(ScriptRunStatus.Running);
-                Tap(Screens.ExperimentRunning, "fluidButtonPause", "PAUSE");
+                program.Tap(Screens.ExperimentRunning, "fluidButtonPause", "PAUSE");
                 Shows(ScriptRunStatus.Paused);
-                Tap(Screens.ExperimentRunning, "fluidButtonPause", "RESUME");
+                program.Tap(Screens.ExperimentRunning, "fluidButtonPause", "RESUME");
                 Shows(ScriptRunStatus.Running);
-                Tap(Screens.ExperimentRunning, "fluidButtonAbort", "ABORT");
-                Tap(Screens.GenericConfirm, "runButton", "ABORT");
-                Reach(Screens.ExperimentSelection);
+                program.Tap(Screens.ExperimentRunning, "fluidButtonAbort", "ABORT");
+                program.Tap(Screens.GenericConfirm, "runButton", "ABORT");
+                program.Reach(Screens.ExperimentSelection);
                 // Aborted before its last step.
                 Assert.NotEqual("Vent", program.Run((f, c) => c.CurrentScriptStepDescription.Name));
 
                 // hold_run disables pause: no PAUSE, and an abort waits for its end.
-                TapItem(Screens.ExperimentSelection, "scriptList", "hold_run");
-                Tap(Screens.RunScriptConfirm, "runButton");
+                program.TapItem(Screens.ExperimentSelection, "scriptList", "hold_run");
+                program.Tap(Screens.RunScriptConfirm, "runButton");
                 Shows(ScriptRunStatus.Running);
-                Tap(Screens.ExperimentRunning, "fluidButtonAbort", "ABORT");
+                program.Tap(Screens.ExperimentRunning, "fluidButtonAbort", "ABORT");
                 Assert.False(program.Run((f, c) => ((Control)RunningProgram.Field(Screen(f, Screens.ExperimentRunning), "fluidButtonPause")).Visible));
-                Tap(Screens.GenericConfirm, "runButton", "ABORT");
-                Reach(Screens.ExperimentSelection, ScreenStates.None, 20);
+                program.Tap(Screens.GenericConfirm, "runButton", "ABORT");
+                program.Reach(Screens.ExperimentSelection, ScreenStates.None, 20);
                 Assert.Equal(new[] { "The chip was held for 3 seconds" }, program.Run((f, c) => c.ScriptMessages.ToArray()));
                 Assert.Equal(2, Instrument.Get(RunningProgram.Key, "ScriptRunCount"));
             }
         }
+
+        /// <summary>On the real controller, whose simulated board's barcode reader reads no label.</summary>
         [Fact]
         public void AnUnreadBarcodeIsEnteredByHandOrSkippedAndTheEmptyTrayCloses()
         {
-            using (program = new RunningProgram())
+            using (program = new RunningProgram(Tests.Board.BoardProgram.Prepare))
             {
-                Tap(Screens.EjectLoad, "secondButton", "EJECT");
-                Reach(Screens.EjectLoad, ScreenStates.Ejected);
-                program.Run((f, c) => ((IFCSimulation)c.IFC).SimulatedBarcode = null);
-                Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
-                Reach(Screens.LoadBarcodeError);
+                program.Run((f, c) => global::IFCInterface.BarcodeReader.ReadsNothing = true);
+                EjectAndLoad();
+                program.Reach(Screens.LoadBarcodeError);
 
                 // The entry must have 10 digits; a chip of type 113 does not fit hold_run's prefix 16.
-                Tap(Screens.LoadBarcodeError, "editBarcode");
-                Type("113", "LOAD");
-                Type("0000001", "LOAD");
-                Reach(Screens.ExperimentSelection);
+                program.Tap(Screens.LoadBarcodeError, "editBarcode");
+                Assert.NotNull(program.Type("113"));
+                Assert.Null(program.Type("1130000001"));
+                program.Reach(Screens.ExperimentSelection);
                 Assert.Equal("1130000001", program.Run((f, c) => c.CurrentBarcode));
-                Assert.Equal(new[] { "chip_run" }, Listed(Screens.ExperimentSelection, "scriptList"));
+                Assert.Equal(new[] { "chip_run" }, program.Listed(Screens.ExperimentSelection, "scriptList"));
 
-                Tap(Screens.ExperimentSelection, "fluidButtonEject");
-                Reach(Screens.EjectLoad, ScreenStates.Ejected);
-                Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
-                Tap(Screens.LoadBarcodeError, "skipButton");
-                Reach(Screens.ExperimentSelection);
+                program.Tap(Screens.ExperimentSelection, "fluidButtonEject");
+                program.Reach(Screens.EjectLoad, ScreenStates.Ejected);
+                program.Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
+                program.Tap(Screens.LoadBarcodeError, "skipButton");
+                program.Reach(Screens.ExperimentSelection);
                 Assert.Null(program.Run((f, c) => c.CurrentBarcode));
-                Assert.Equal(new[] { "chip_run", "hold_run" }, Listed(Screens.ExperimentSelection, "scriptList"));
+                Assert.Equal(new[] { "chip_run", "hold_run" }, program.Listed(Screens.ExperimentSelection, "scriptList"));
 
-                // The simulated tray always holds a chip when out; CLOSE TRAY queues Close when it is empty.
-                Tap(Screens.ExperimentSelection, "fluidButtonEject");
-                Reach(Screens.EjectLoad, ScreenStates.Ejected);
+                // The simulated board puts a chip on the tray each time it goes out; CLOSE TRAY queues Close when it is empty.
+                program.Tap(Screens.ExperimentSelection, "fluidButtonEject");
+                program.Reach(Screens.EjectLoad, ScreenStates.Ejected);
                 program.Run((f, c) => { c.Executor.QueueEvent(IFCEvents.Close); return true; });
-                Reach(Screens.EjectLoad, ScreenStates.Closed);
+                program.Reach(Screens.EjectLoad, ScreenStates.Closed);
             }
         }
 
@@ -337,37 +233,77 @@ namespace Tests.App
                 File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("</HardwareConfiguration>", Rfid + "</HardwareConfiguration>"));
             }))
             {
-                Shown(Screens.EjectLoad, "labelCleaning", "Interface Plate and System Cleaning Required");
-                Tap(Screens.EjectLoad, "ButtonClean");
+                program.Shows(Screens.EjectLoad, "labelCleaning", "Interface Plate and System Cleaning Required");
+                program.Tap(Screens.EjectLoad, "ButtonClean");
                 // The purge starts once the plate is seen on the ejected tray.
-                for (DateTime end = DateTime.Now.AddSeconds(5); !program.Run((f, c) => c.IsPlateIn) && DateTime.Now < end; Thread.Sleep(100))
-                {
-                }
-                Tap(Screens.SystemPurgeInstructions, "startButton");
-                Reach(Screens.ExperimentRunning);
-                Tap(Screens.InterfacePlateCleaningInstructions, "doneButton");
-                Reach(Screens.EjectLoad, ScreenStates.Ejected);
+                program.Until((f, c) => c.IsPlateIn, "No plate was seen on the tray", 5);
+                program.Tap(Screens.SystemPurgeInstructions, "startButton");
+                program.Reach(Screens.ExperimentRunning);
+                program.Tap(Screens.InterfacePlateCleaningInstructions, "doneButton");
+                program.Reach(Screens.EjectLoad, ScreenStates.Ejected);
                 Assert.Equal(0, Instrument.Get(RunningProgram.Key, "ScriptRunCountSinceLastPurging"));
                 Assert.Equal(0, Instrument.Get(RunningProgram.Key, "ScriptRunCountSinceLastCleaning"));
 
                 // A new chip, not primed: its first script is the one of display order 1.
-                Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
-                Reach(Screens.LoadChipStatus);
+                program.Tap(Screens.EjectLoad, "secondButton", "LOAD CHIP");
+                program.Reach(Screens.LoadChipStatus);
                 Assert.Equal("1601555555", program.Run((f, c) => c.CurrentChipStatus.Serials));
                 Assert.False(program.Run((f, c) => c.CurrentChipStatus.IsPrimed));
-                Tap(Screens.LoadChipStatus, "fluidButtonContinue");
-                Reach(Screens.ExperimentSelection);
+                program.Tap(Screens.LoadChipStatus, "fluidButtonContinue");
+                program.Reach(Screens.ExperimentSelection);
                 Assert.Equal(1, program.Run((f, c) => c.CurrentChipStatus.ScriptIndex));
-                Assert.Equal(new[] { "broken", "chip_run" }, Listed(Screens.ExperimentSelection, "scriptList"));
+                Assert.Equal(new[] { "broken", "chip_run" }, program.Listed(Screens.ExperimentSelection, "scriptList"));
 
-                TapItem(Screens.ExperimentSelection, "scriptList", "broken");
-                TapItem(Screens.UserLogin, "userList", "Lab");
-                Tap(Screens.RunScriptConfirm, "runButton");
+                program.TapItem(Screens.ExperimentSelection, "scriptList", "broken");
+                program.TapItem(Screens.UserLogin, "userList", "Lab");
+                program.Tap(Screens.RunScriptConfirm, "runButton");
                 // The load error is shown on the generic error screen, titled as a script error.
-                Reach(Screens.GenericError);
+                program.Reach(Screens.GenericError);
                 Assert.Equal("This script appears to be invalid or corrupted", program.Run((f, c) => c.LastErrorTitle));
-                Tap(Screens.GenericError, "okButton");
-                Reach(Screens.ExperimentSelection);
+                program.Tap(Screens.GenericError, "okButton");
+                program.Reach(Screens.ExperimentSelection);
+            }
+        }
+
+        [Fact]
+        public void ATopazUserRunsAScriptOnAChipRunOfTheDatabaseAndTheRunIsWrittenThere()
+        {
+            string data = Path.GetTempFileName(), address = LoopbackAddress();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/TopazServer/topaz.tsv"), data, true);
+            try
+            {
+                using (new TopazServer.Server(data, IPAddress.Parse(address)))
+                using (program = new RunningProgram(instrument =>
+                {
+                    string network = Path.Combine(instrument.Disk, "IFC/Configuration/NetworkConfig.xml");
+                    File.WriteAllText(network, File.ReadAllText(network).Replace("</NetworkConfiguration>", "<TopazDatabaseAddress>" + address + "</TopazDatabaseAddress></NetworkConfiguration>"));
+                    File.WriteAllText(Path.Combine(instrument.Disk, "IFC/Scripts/topaz_run.txt"), "// Parameter: ChipRun\n= main() {\n    datetime load = datetime.now();\n    ifc.UpdateChipRunAfterLoad(load, load);\n}\n");
+                }))
+                {
+                    program.Tap(Screens.None, "userButton");
+                    program.Tap(Screens.UserSourceSelection, "fluidButtonTopaz");
+                    program.TapItem(Screens.UserLogin, "userList", "anna");
+                    Assert.Null(program.Type("1234", "Enter password for anna"));
+                    program.Reach(Screens.EjectLoad);
+                    EjectAndLoad();
+                    program.TapItem(Screens.ExperimentSelection, "scriptList", "topaz_run");
+                    // The runs waiting for a chip of the barcode's part 16, templates left out.
+                    program.Reach(Screens.ChipRunSelection);
+                    Assert.Equal(new[] { "Run B", "Run C" }, program.Listed(Screens.ChipRunSelection, "chipRunList"));
+                    program.TapItem(Screens.ChipRunSelection, "chipRunList", "Run B");
+                    program.Tap(Screens.RunScriptConfirm, "runButton");
+                    program.Reach(Screens.RunComplete);
+                    program.Until((f, c, file) => File.ReadAllText(file).Contains("IFC script finished"), data, "The run's end was not logged");
+                }
+                string[] rows = File.ReadAllLines(data);
+                // Run B, now of the chip's definition and barcode, loaded by anna (user 1) with a start and load time.
+                Assert.Single(rows, row => System.Text.RegularExpressions.Regex.IsMatch(row, "^2\t1\t1\tRun B\t[^\t]*\t1601555555\tOpen\t[^\t]+\t[^\t]+\t0\t1\t"));
+                Assert.Single(rows, row => row.StartsWith("2\tIFC script started\tIFC-0001\ttopaz_run\t") && row.EndsWith("\tanna"));
+                Assert.Single(rows, row => row.StartsWith("2\tIFC script finished\tIFC-0001\ttopaz_run\t") && row.EndsWith("\tanna"));
+            }
+            finally
+            {
+                File.Delete(data);
             }
         }
 

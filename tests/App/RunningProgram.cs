@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -8,7 +9,9 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using IFCApplication;
+using MobileUI;
 using Tests.Boot;
+using Xunit;
 
 namespace Tests.App
 {
@@ -18,7 +21,8 @@ namespace Tests.App
     /// Group messages go to a free port of this machine, the automation server to a free port. The
     /// program runs in an AppDomain of its own: the form registers process-wide remoting channels and
     /// starts threads that only the domain's unload ends. Run hands a body (a lambda that captures
-    /// nothing) to the program's domain.
+    /// nothing) to the program's domain. The job tests reach, tap, type and wait through the helpers
+    /// below, with the screens' controls named by their fields.
     /// </summary>
     sealed class RunningProgram : IDisposable
     {
@@ -42,8 +46,7 @@ namespace Tests.App
                 string[] seed = line.Split(new char[] { ' ' }, 3);
                 Instrument.Set(Key, seed[0], seed[1] == "int" ? (object)int.Parse(seed[2]) : seed[2]);
             }
-            using (UdpClient probe = new UdpClient(0))
-                Instrument.Set(Key, "UDPGroupPort", ((IPEndPoint)probe.Client.LocalEndPoint).Port);
+            Instrument.Set(Key, "UDPGroupPort", FreePort());
             Instrument.Set(Key, "AutomationPort", 0);
             if (prepare != null)
                 prepare(Instrument);
@@ -81,6 +84,91 @@ namespace Tests.App
             return driver.WaitFor(screen, state, seconds);
         }
 
+        /// <summary>Waits for the screen (and the state, unless None), then for the switch's work on the form's thread.</summary>
+        public void Reach(Screens screen, ScreenStates state = ScreenStates.None, int seconds = 15)
+        {
+            string reached = WaitFor(screen, state, seconds);
+            Assert.True(reached.StartsWith(screen + " ") && (state == ScreenStates.None || reached == screen + " " + state), reached);
+            Run((f, c) => (bool)f.Invoke((Func<bool>)(() => true)));
+        }
+
+        /// <summary>Waits until the condition (a lambda that captures nothing) holds in the program.</summary>
+        public void Until(Func<RootForm, IFCApplication.AppContext, bool> condition, string what, int seconds = 15)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !Run(condition); Thread.Sleep(100))
+                Assert.True(DateTime.Now < end, what);
+        }
+
+        public void Until<A>(Func<RootForm, IFCApplication.AppContext, A, bool> condition, A argument, string what, int seconds = 15)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !Run(condition, argument); Thread.Sleep(100))
+                Assert.True(DateTime.Now < end, what);
+        }
+
+        /// <summary>Waits until the control (a field of the screen, or of the form for Screens.None) shows the text.</summary>
+        public void Shows(Screens screen, string control, string text)
+        {
+            Until((f, c, a) => Control(f, (Screens)a[0], (string)a[1]).Text == (string)a[2], new object[] { screen, control, text }, screen + "." + control + " did not show " + text);
+        }
+
+        /// <summary>
+        /// Taps the middle of the control (a field of the screen, or of the form for Screens.None) once
+        /// the screen is shown and the control is visible and enabled, with that text unless null.
+        /// </summary>
+        public void Tap(Screens screen, string control, string text = null)
+        {
+            Until((f, c, a) => TapShown(f, (Screens)a[0], (string)a[1], (string)a[2]), new object[] { screen, control, text },
+                screen + "." + control + " was not shown" + (text == null ? "" : " as " + text));
+        }
+
+        /// <summary>Taps the item of the list (a field of the screen) that has that label, once it is listed on the list's page.</summary>
+        public void TapItem(Screens screen, string list, string label)
+        {
+            Until((f, c, a) => TapListed(f, (Screens)a[0], (string)a[1], (string)a[2]), new object[] { screen, list, label }, label + " was not listed");
+        }
+
+        /// <summary>The labels of the list (a field of the screen) as the screen shows it.</summary>
+        public string[] Listed(Screens screen, string list)
+        {
+            return Run((f, c, a) => (string[])f.Invoke((Func<string[]>)(() => Labels((FluidPagedList)Control(f, (Screens)a[0], (string)a[1])))), new object[] { screen, list });
+        }
+
+        /// <summary>
+        /// Once the on-screen keyboard is shown with its keys enabled (asking the question, unless
+        /// null), clears its text, taps the keys of the text and its OK key; returns the error it
+        /// then shows, or null once the text is accepted and the keyboard has gone.
+        /// </summary>
+        public string Type(string text, string question = null)
+        {
+            Until((f, c, q) => (bool)f.Invoke((Func<bool>)(() => KeyboardAsks(f, q))), question, "The keyboard did not ask " + (question ?? "for a text"));
+            string error = Run((f, c, t) => (string)f.Invoke((Func<string>)(() => TypeKeys(f, t))), text);
+            if (error == null)
+                Until((f, c) => !(bool)f.Invoke((Func<bool>)(() => f.Controls.Contains((Control)Field(f, "keyboard")))), "The keyboard stayed");
+            return error;
+        }
+
+        /// <summary>On the login screen: six taps on its hidden corner list the built-in technical support account, whose password is 000000.</summary>
+        public void LogInAsTechnicalSupport()
+        {
+            for (int i = 0; i < 6; i++)
+                Tap(Screens.UserLogin, "panelSecret");
+            TapItem(Screens.UserLogin, "userList", "Technical Support");
+            Assert.Null(Type("000000", "Enter password for Technical Support"));
+        }
+
+        public static int FreePort()
+        {
+            using (UdpClient probe = new UdpClient(0))
+                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+        }
+
+        /// <summary>A loopback address of its own (127.x.y.z), so that servers of tests side by side do not share a port.</summary>
+        public static string LoopbackAddress()
+        {
+            Random r = new Random();
+            return string.Format("127.{0}.{1}.{2}", r.Next(1, 255), r.Next(1, 255), r.Next(1, 255));
+        }
+
         public void Dispose()
         {
             try
@@ -102,9 +190,69 @@ namespace Tests.App
 
         // What follows runs in the program's domain.
 
+        /// <summary>The screen's control, or the master mode page's.</summary>
         public static Control Screen(RootForm form, Screens screen)
         {
-            return (Control)((IDictionary)Field(form, "screenControls"))[screen];
+            return (Control)(((IDictionary)Field(form, "screenControls"))[screen] ?? ((IDictionary)Field(form, "masterScreenControls"))[screen]);
+        }
+
+        /// <summary>A control of a screen, or of the form for Screens.None, by its field name.</summary>
+        public static Control Control(RootForm form, Screens screen, string name)
+        {
+            return (Control)Field(screen == Screens.None ? form : Screen(form, screen), name);
+        }
+
+        static bool Shown(RootForm form, Screens screen)
+        {
+            return screen == Screens.None || (Screens)Field(form, "currentScreen") == screen || (Screens)Field(form, "currentMasterScreen") == screen;
+        }
+
+        static bool TapShown(RootForm form, Screens screen, string name, string text)
+        {
+            return (bool)form.Invoke((Func<bool>)delegate
+            {
+                Control control = Control(form, screen, name);
+                if (!Shown(form, screen) || !control.Visible || !control.Enabled || (text != null && control.Text != text))
+                    return false;
+                Tests.MobileUI.Touch.Tap(control, control.Width / 2, control.Height / 2);
+                return true;
+            });
+        }
+
+        static string[] Labels(FluidPagedList list)
+        {
+            List<string> labels = new List<string>();
+            foreach (object item in list.Items)
+                labels.Add(item is CellularProviderInfo ? ((CellularProviderInfo)item).Provider.ToString() : (string)item.GetType().GetProperty("Name").GetValue(item, null));
+            return labels.ToArray();
+        }
+
+        static bool TapListed(RootForm form, Screens screen, string list, string label)
+        {
+            FluidPagedList items = (FluidPagedList)Control(form, screen, list);
+            int slot = (int)form.Invoke((Func<int>)(() => Shown(form, screen) && items.Visible ? Array.IndexOf(Labels(items), label) : -1));
+            return slot >= 0 && TapCell(form, items, slot);
+        }
+
+        static bool KeyboardAsks(RootForm form, string question)
+        {
+            FluidKeyboard keyboard = (FluidKeyboard)Field(form, "keyboard");
+            return form.Controls.Contains(keyboard) && ((Control)Field(keyboard, "okButton")).Enabled && (question == null || (string)Field(keyboard, "message") == question);
+        }
+
+        static string TypeKeys(RootForm form, string text)
+        {
+            FluidKeyboard keyboard = (FluidKeyboard)Field(form, "keyboard");
+            Dictionary<string, Control> keys = new Dictionary<string, Control>();
+            foreach (Control key in keyboard.Controls)
+                if (key.Tag is string)
+                    keys[(string)key.Tag] = key;
+            while (keyboard.EditText.Length > 0)
+                Tests.MobileUI.Touch.Tap(keys["DEL"], 2, 2);
+            foreach (char key in text)
+                Tests.MobileUI.Touch.Tap(keys[key.ToString()], 2, 2);
+            Tests.MobileUI.Touch.Tap((Control)Field(keyboard, "okButton"), 2, 2);
+            return (string)Field(keyboard, "errorText");
         }
 
         /// <summary>Taps the control at x, y on the form's thread.</summary>

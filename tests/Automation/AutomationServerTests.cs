@@ -7,10 +7,39 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
 using Automation;
 using AutomationInterface;
+using Logger;
 using Xunit;
 
 namespace Tests.Automation
 {
+    /// <summary>
+    /// A client of the automation server (IAutomationClient): it keeps the events it receives, each
+    /// as its category, name, message and whether a sender came with it.
+    /// </summary>
+    public class AutomationClient : MarshalByRefObject, IAutomationClient
+    {
+        public readonly ConcurrentQueue<object[]> Events = new ConcurrentQueue<object[]>();
+        public void OnEvent(IAutomationServer sender, string eventCategory, string eventName, object eventMessage)
+        {
+            Events.Enqueue(new object[] { eventCategory, eventName, eventMessage, sender != null });
+        }
+        public void Connect(string serverAddress, int port, string serverRelativeAddress) { }
+        public void Disconnect() { }
+        public string GetAddress() => null;
+        public bool IsAlive => true;
+        public override object InitializeLifetimeService() => null;
+
+        /// <summary>The first event of that name so far (or of a log line of that name, for INTERNAL LOG), waited for.</summary>
+        public object[] WaitFor(string name, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                foreach (object[] e in Events)
+                    if ((string)e[1] == name || (e[2] is RemoteLogEvent && ((RemoteLogEvent)e[2]).Name == name))
+                        return e;
+            throw new TimeoutException("No event " + name);
+        }
+    }
+
     // The automation server over a real loopback TCP channel, reached through the client proxies.
     // Setup registers process-wide channels, so it runs once; port 0 lets the system pick a free port.
     public class AutomationServerTests
@@ -44,26 +73,13 @@ namespace Tests.Automation
             public object Get(string parameter, object[] arguments) => null;
         }
 
-        class Client : MarshalByRefObject, IAutomationClient
-        {
-            public BlockingCollection<string> Events = new BlockingCollection<string>();
-            public void OnEvent(IAutomationServer sender, string eventCategory, string eventName, object eventMessage)
-            {
-                Events.Add(eventCategory + " " + eventName + " " + eventMessage + " " + (sender != null));
-            }
-            public void Connect(string serverAddress, int port, string serverRelativeAddress) { }
-            public void Disconnect() { }
-            public string GetAddress() => null;
-            public bool IsAlive => true;
-        }
-
         [Fact]
         public void OnlyTheLockHolderExecutesUntilItReleases()
         {
             var a = new AutomationServerClient(host + "ifcserver.rem");
             var b = new AutomationServerClient(host + "ifcserver.rem");
-            a.AttachClient("a", "ga", new Client());
-            b.AttachClient("b", "gb", new Client());
+            a.AttachClient("a", "ga", new AutomationClient());
+            b.AttachClient("b", "gb", new AutomationClient());
 
             Assert.True(a.Lock("a", "ga"));
             Assert.False(b.Lock("b", "gb"));
@@ -83,7 +99,7 @@ namespace Tests.Automation
         // (In the server's own domain, Mono would take the server reference OnEvent passes for a client one and lose the service.)
         public class ClientProgram : MarshalByRefObject
         {
-            readonly Client client = new Client();
+            readonly AutomationClient client = new AutomationClient();
             public string Serve()
             {
                 var provider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
@@ -94,9 +110,7 @@ namespace Tests.Automation
             }
             public string NextEvent()
             {
-                string received;
-                client.Events.TryTake(out received, 5000);
-                return received;
+                return string.Join(" ", client.WaitFor("started", 5));
             }
         }
 

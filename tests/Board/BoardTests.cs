@@ -15,7 +15,7 @@ namespace Tests.Board
     /// </summary>
     public sealed class BoardProgram : IDisposable
     {
-        const string SelfTest = @"
+        const string SelfTest = @"// Hidden: true
 = wait(asyncresult op) {
     while (!op.IsCompleted()) {
     }
@@ -31,14 +31,16 @@ namespace Tests.Board
         ifc.AddError(""The accumulator does not follow Regulator1"");
     }
 }";
-        internal readonly RunningProgram Program = new RunningProgram(delegate (Instrument instrument)
+        internal readonly RunningProgram Program = new RunningProgram(Prepare);
+        public readonly string Ejected, Loaded, Barcode;
+
+        internal static void Prepare(Instrument instrument)
         {
             File.Delete(Path.Combine(instrument.Disk, "use_simulation.txt"));
             string hardware = Path.Combine(instrument.Disk, "IFC/Configuration/HardwareConfig.xml");
             File.WriteAllText(hardware, File.ReadAllText(hardware).Replace("<BootDelay>3</BootDelay>", "<BootDelay>-6</BootDelay>"));
             File.WriteAllText(Path.Combine(instrument.Disk, "IFC/Scripts/self_test.txt"), SelfTest);
-        });
-        public readonly string Ejected, Loaded, Barcode;
+        }
 
         public BoardProgram()
         {

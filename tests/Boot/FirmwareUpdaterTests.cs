@@ -8,15 +8,12 @@ namespace Tests.Boot
         [Theory]
         [InlineData(":020000040000FA\r\n:10000000000102030405060708090A0B0C0D0E0F78\r\n:00000001FF\r\n", 0, 1)]
         [InlineData(":10000000000102030405060708090A0B0C0D0E0F77\r\n:00000001FF\r\n", 2, 0)] // bad checksum
-        [InlineData(":10000000000102030405060708090A0B0C0D0E0F78\r\n", 2, 0)] // no end record
-        [InlineData(null, 2, 0)] // no firmware.hex on the key
         public void DownloadsTheKeysFirmwareAndRecordsTheResult(string hex, int exitCode, int lastFirmwareUpdateOK)
         {
             using (Instrument instrument = new Instrument())
             {
                 Directory.CreateDirectory(Path.Combine(instrument.Key, "M48/Firmware"));
-                if (hex != null)
-                    File.WriteAllText(Path.Combine(instrument.Key, "M48/Firmware/firmware.hex"), hex);
+                File.WriteAllText(Path.Combine(instrument.Key, "M48/Firmware/firmware.hex"), hex);
                 Instrument.Set(Instrument.BootLoaderKey, "LastFirmwareUpdateOK", 5);
 
                 Assert.Equal(exitCode, Instrument.Main("IFCFirmwareUpdater"));

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
 namespace Tests.Boot
@@ -60,6 +61,39 @@ namespace Tests.Boot
         {
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
                 k.SetValue(name, value);
+        }
+
+        [DllImport("libc")]
+        static extern int dup(int fd);
+        [DllImport("libc")]
+        static extern int dup2(int fd, int to);
+        [DllImport("libc")]
+        static extern int open(string path, int flags, int mode);
+        [DllImport("libc")]
+        static extern int close(int fd);
+
+        /// <summary>
+        /// Runs the action with this process's stderr, where the coredll stand-in records a reboot
+        /// request, going to a file; returns what was written.
+        /// </summary>
+        public static string Stderr(Action action)
+        {
+            string path = Path.GetTempFileName();
+            int file = open(path, 1 | 64 | 512, 420), saved = dup(2);
+            dup2(file, 2);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                dup2(saved, 2);
+                close(saved);
+                close(file);
+            }
+            string written = File.ReadAllText(path);
+            File.Delete(path);
+            return written;
         }
 
         public void Dispose()

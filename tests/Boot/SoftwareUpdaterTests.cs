@@ -108,13 +108,12 @@ namespace Tests.Boot
         }
 
         [Fact]
-        public void FixbatRebootAndRegflushSucceed()
+        public void FixbatSetsTheBatchFileCommandAndRebootAsksTheSystem()
         {
             Assert.Equal(0, Run("fixbat"));
             using (RegistryKey k = Registry.ClassesRoot.OpenSubKey("cmdfile\\Shell\\Open\\Command"))
                 Assert.Equal("\\Windows\\cmd.exe /c \"%1\"", k.GetValue(""));
-            Assert.Equal(0, Run("reboot"));
-            Assert.Equal(0, Run("regflush"));
+            Assert.Contains("reboot requested", Instrument.Stderr(() => Run("reboot")));
             Assert.Equal(0, Instrument.Get(Instrument.BootLoaderKey, "SoftwareUpdateError"));
         }
     }

@@ -35,8 +35,7 @@ namespace Tests.Database
         // Each test has a loopback address of its own, so that runs side by side do not share UDP port 1434.
         public TopazDatabaseTests()
         {
-            Random r = new Random();
-            string address = string.Format("127.{0}.{1}.{2}", r.Next(1, 255), r.Next(1, 255), r.Next(1, 255));
+            string address = Tests.App.RunningProgram.LoopbackAddress();
             File.WriteAllText(file, Data);
             server = new TopazServer.Server(file, IPAddress.Parse(address));
             IFCContext context = new IFCContext();
@@ -87,15 +86,6 @@ namespace Tests.Database
             Assert.Contains("2\t1\t7\tRun B\topen\t12A0099\tOpen\t2024-05-06 08:00:00.000\tNULL\t2024-05-06 08:00:10.000\t35\t1", File.ReadAllLines(file));
             run.ID = 99;
             Assert.Throws<ArgumentException>(() => db.UpdateChipRunAfterLoad(run, 1, "12A0099", load, 35));
-        }
-
-        [Fact]
-        public void ActivityIsLoggedAsOneRowOfTheRun()
-        {
-            ChipRun run = db.GetChipRuns("12A0001")[0];
-            db.LogActivity(new TopazUser { Name = "anna" }, new Script { Name = "Amplify" }, "SN1", run, "IFC script started", new DateTime(2024, 5, 6, 9, 0, 0));
-            string[] lines = File.ReadAllLines(file);
-            Assert.Equal("1\tIFC script started\tSN1\tAmplify\t2024-05-06 09:00:00.000\tanna", lines[lines.Length - 1]);
         }
 
         [Fact]

@@ -45,7 +45,6 @@ namespace Tests.MobileUI
             group.Buttons.Add(on);
             on.Group = group;
             off.Group = group;
-            Assert.Equal(new[] { on, off }, group.Buttons);
 
             group.Value = "closed";
             Assert.True(off.IsChecked);

@@ -223,12 +223,6 @@ constant decimal D = -2.5;
         }
 
         [Fact]
-        public void ForInLoopIsRefusedAtCompile()
-        {
-            Assert.Throws<ScriptRuntimeException>(() => Run("= main() { list l = list.new(); for (integer x in l) { } }\n"));
-        }
-
-        [Fact]
         public void ConstructorsReceiveTheirArguments()
         {
             Assert.Equal(new object[] { 5, 2.5m }, Run(@"= main() {

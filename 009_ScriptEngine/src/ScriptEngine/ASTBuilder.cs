@@ -466,8 +466,8 @@ namespace ScriptEngine {
                 }
             }
 
-            // An assignment is taken only from a trailing WRITE node, and only if none is set yet;
-            // the value expression is the WRITE node's second child, so its first child is
+            // An assignment is taken only from a trailing ASSIGMENT node, and only if none is set
+            // yet; the value expression is the ASSIGMENT node's second child, so its first child is
             // skipped.
             if (tree.GetChild(tree.ChildCount - 1).Type == fluid_scriptParser.ASSIGMENT && e.Assigment == null)
                 e.Assigment = CreateExpression(tree.GetChild(tree.ChildCount - 1).GetChild(1));
@@ -593,8 +593,7 @@ namespace ScriptEngine {
             switch (tree.Type) {
                 case fluid_scriptParser.INTEGER:
                     literalType = "integer";
-                    // STRING_HEX is parsed as a decimal integer and not as hex; numbers outside
-                    // the Int32 range throw OverflowException.
+                    // Numbers outside the Int32 range throw OverflowException.
                     return Int32.Parse(tree.GetChild(0).Text, CultureInfo.InvariantCulture);
                 case fluid_scriptParser.DECIMAL:
                     literalType = "decimal";

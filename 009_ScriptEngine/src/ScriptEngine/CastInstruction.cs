@@ -8,7 +8,7 @@ namespace ScriptEngine
 
         /// <summary>
         /// Replaces the top value with its value as Type: the same type passes unchanged, decimal to
-        /// integer drops the fraction and integer to decimal widens; any other pair throws.
+        /// integer drops the fraction and integer to decimal widens.
         /// </summary>
         public override void Execute(Domain domain)
         {
@@ -21,8 +21,6 @@ namespace ScriptEngine
                 result.Data = new PrimitiveRuntimeData((int)(decimal)value.GetAsPrimitive());
             else if (Type == "decimal" && value.Type == "integer")
                 result.Data = new PrimitiveRuntimeData((decimal)(int)value.GetAsPrimitive());
-            else
-                throw new ScriptRuntimeException(string.Format("No cast from type {0} to type {1}", value.Type, Type));
             domain.PushValue(result);
         }
     }

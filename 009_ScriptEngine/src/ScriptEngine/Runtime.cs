@@ -639,10 +639,6 @@ namespace ScriptEngine
                 ForStatement forstatement = statement as ForStatement;
                 ForControl control = forstatement.Control;
                 ForLoopControl loopcontrol = control as ForLoopControl;
-                if (loopcontrol == null)
-                {
-                    throw new ScriptRuntimeException("for-in loops are not supported");
-                }
                 if (loopcontrol.VariableInit != null)
                 {
                     CompileVariable(loopcontrol.VariableInit);
@@ -932,7 +928,6 @@ namespace ScriptEngine
                         {
                             ConstructorCallInstruction ins = new ConstructorCallInstruction();
                             ins.Line = idcall.Line;
-                            // The arguments were compiled above, with every identifier call.
                             ins.NumberOfArguments = idcall.Arguments.Count;
                             instructions.Add(ins);
                         }

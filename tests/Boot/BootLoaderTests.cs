@@ -5,16 +5,12 @@ using System.Threading;
 using System.Windows.Forms;
 using IFCBootLoader;
 using Xunit;
+using static Tests.App.RunningProgram;
 
 namespace Tests.Boot
 {
     public class BootLoaderTests
     {
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         /// <summary>Runs the boot loader's Main; returns the form it opened (closed again at once), or null.</summary>
         static Form RunBootLoader(out string text)
         {

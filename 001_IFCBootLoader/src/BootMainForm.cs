@@ -108,10 +108,10 @@ namespace IFCBootLoader
             Application.DoEvents();
             SelectTab(0);
 
-            machineType = (string)Microsoft.Win32.Registry.GetValue
+            machineType = (string)(Microsoft.Win32.Registry.GetValue
                 ("HKEY_LOCAL_MACHINE\\SOFTWARE\\Pelmemex\\IFCApplication",
                         "MachineType",
-                        "M48");
+                        "M48") ?? "M48");
 
             hasSoftwareUpdate = Directory.Exists(@"\Hard Disk2\" + machineType + @"\Software");
             hasFirmwareUpdate = Directory.Exists(@"\Hard Disk2\" + machineType + @"\Firmware");

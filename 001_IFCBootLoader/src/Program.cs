@@ -29,10 +29,10 @@ namespace IFCBootLoader
             //If the USB key is not present, or incorrectly inserted, open
             //the IFC Application            
             Boolean bOpenApplication = true;
-            string machineType = (string)Microsoft.Win32.Registry.GetValue
+            string machineType = (string)(Microsoft.Win32.Registry.GetValue
                 ("HKEY_LOCAL_MACHINE\\SOFTWARE\\Pelmemex\\IFCApplication",
                         "MachineType",
-                        "M48");
+                        "M48") ?? "M48");
 
             if (Directory.Exists(@"\Hard Disk2"))
             {

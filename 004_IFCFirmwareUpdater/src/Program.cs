@@ -13,10 +13,8 @@ namespace IFCFirmwareUpdater
                 CIFCControl loader = CIFCControl.GetSingleton();
                 loader.InitSimple();
 
-                // Falls back to "M48" only when the key exists but the value is missing; if the
-                // key itself is absent GetValue returns null, the path below becomes "\Hard
-                // Disk2\\Firmware\...", and the failure lands in the catch.
-                string MachineType = (string)Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Pelmemex\\IFCApplication", "MachineType", "M48");
+                // Falls back to "M48" when the value, or the key itself, is missing.
+                string MachineType = (string)(Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Pelmemex\\IFCApplication", "MachineType", "M48") ?? "M48");
 
                 Console.WriteLine(MachineType);
                 loader.DownloadFirmware("\\Hard Disk2\\" + MachineType + "\\Firmware\\firmware.hex");

@@ -214,11 +214,14 @@ namespace Automation
 			ClientKey ck = new ClientKey();
 			ck.Address = address;
 			ck.GUID = guid;
-			ClientKey found = FindClientKey(address, guid);
-			if (found != null)
+			lock (clients)
 			{
-				clients.Remove(found);
-				if (ClientDetached != null) ClientDetached(this,new ConnectionEventArgs(ck));
+				ClientKey found = FindClientKey(address, guid);
+				if (found != null)
+				{
+					clients.Remove(found);
+					if (ClientDetached != null) ClientDetached(this,new ConnectionEventArgs(ck));
+				}
 			}
 		}
 

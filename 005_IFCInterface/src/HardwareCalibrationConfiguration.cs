@@ -208,13 +208,16 @@ namespace IFCInterface
 		}
 		
 		/// <summary>
-		/// Uses the same name-or-channel match as FindPressureSensor. A missing sensor throws,
+		/// Matches on name first and falls back to channel only when no name matches. A missing sensor throws,
 		/// unlike a missing regulator.
 		/// </summary>
 		public void ApplyPressureSensorCalibration(IFCInterface.PressureSensor sensor)
 		{
 			PressureSensorCalibration calibration = sensors.Find(
-				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name || r.Channel == (int)sensor.Channel; });
+				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name; });
+			if (calibration == null)
+				calibration = sensors.Find(
+					delegate(PressureSensorCalibration r){ return r.Channel == (int)sensor.Channel; });
 			if (calibration != null)
 			{
 				sensor.Slope = calibration.Slope;

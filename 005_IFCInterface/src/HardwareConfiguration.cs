@@ -450,10 +450,9 @@ namespace IFCInterface
                                 allSensors.Add(ii.Sensor);
                             }
                         }
-                        // This sets the outer isolator's ParentIsolator to each child in turn, so
-                        // it ends up pointing at the last child. The children's own parent links
-                        // are not set here.
-                        i.ParentIsolator = ii;
+                        // Each nested isolator links to its outer isolator and to the regulator.
+                        ii.ParentIsolator = i;
+                        ii.ParentRegulator = pr;
                         allIsolators.Add(ii);
                         foreach (Valve v in ii.Valves)
                         {

@@ -22,10 +22,10 @@ namespace StateMachine
 		}
 
         /// <summary>
-        /// BuildPropertyInfos only fills this map when it is null, and it starts non-null, so it
-        /// stays empty unless a subclass sets it to null first.
+        /// BuildPropertyInfos only fills this map when it is null; it starts null, so it is
+        /// built on first use.
         /// </summary>
-        protected Dictionary<MachineObjectProperty, PropertyInfo> propertyInfos = new Dictionary<MachineObjectProperty,PropertyInfo>();
+        protected Dictionary<MachineObjectProperty, PropertyInfo> propertyInfos = null;
 		
         protected Dictionary<string, MachineObjectProperty> properties = new Dictionary<string,MachineObjectProperty>();
         /// <summary>

@@ -186,19 +186,23 @@ namespace StateMachine
 					// run entry actions from the top down
 					foreach (StateMachine childStateMachine in childMachines)
 					{
+						childStateMachine.IsActive = true;
 						foreach (Action entryAction in childStateMachine.EntryActions)
 						{
 							entryAction.Do(environment, environments);
 							Trace(machine, StateOperations.Entering, childStateMachine, entryAction, ActionType.Entry);
 						}
+						childStateMachine.OnEntered();
 					}
 			
 					// run entry actions for this state
+					target.IsActive = true;
 					foreach (Action entryAction in target.EntryActions)
 					{
 						entryAction.Do(environment, environments);
 						Trace(machine, StateOperations.Entering, target, entryAction, ActionType.Entry);
 					}
+					target.OnEntered();
 
 					return target;
 				}
@@ -437,6 +441,7 @@ namespace StateMachine
 			for (int j = fromStates.Count - 1; j > i; j--)
 			{
 				State oldState = fromStates[j];
+				if (j == fromStates.Count - 1) ExitActiveChildren(rootMachine, oldState, sourceEvent);
 
 				// run exit actions for old states from the inside out
 				foreach (Action exitAction in oldState.ExitActions)
@@ -468,6 +473,23 @@ namespace StateMachine
 			// done entering states
 
 			return newState;
+		}
+
+		/// <summary>
+		/// Exits the active inner states of a composite state, innermost first.
+		/// </summary>
+		private void ExitActiveChildren(StateMachine rootMachine, State state, TriggerEvent sourceEvent)
+		{
+			StateMachine composite = state as StateMachine;
+			if (composite == null || composite.CurrentState == null) return;
+			State inner = composite.CurrentState;
+			ExitActiveChildren(rootMachine, inner, sourceEvent);
+			foreach (Action exitAction in inner.ExitActions)
+			{
+				exitAction.Do(environment, environments, sourceEvent);
+				Trace(rootMachine, StateOperations.Leaving, inner, exitAction, ActionType.Exit);
+			}
+			inner.IsActive = false;
 		}
 
 		/// <summary>

@@ -425,9 +425,9 @@ namespace IFCApplication
                                         {
                                             if (CurrentScript != script)
                                                 CurrentScript = script;
-                                        }
 
-                                        Executor.ExecuteSlaveCommand(msgExecute.Command);
+                                            Executor.ExecuteSlaveCommand(msgExecute.Command);
+                                        }
                                     }
                                 }
                                 else if ( msgExecute.Command == "QuitSlaveMode")

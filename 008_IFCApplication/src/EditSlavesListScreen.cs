@@ -168,13 +168,13 @@ namespace IFCApplication
                 string onlyNumbersA = "";
                 string onlyNumbersB = "";
 
-                for (int i = 0; i < a.Name.Length; i++)
+                for (int i = 0; a.Name != null && i < a.Name.Length; i++)
                 {
                     if (Char.IsDigit(a.Name, i))
                         onlyNumbersA += a.Name[i];
                 }
 
-                for (int i = 0; i < b.Name.Length; i++)
+                for (int i = 0; b.Name != null && i < b.Name.Length; i++)
                 {
                     if (Char.IsDigit(b.Name, i))
                         onlyNumbersB += b.Name[i];

@@ -265,7 +265,7 @@ namespace IFCApplication
 
 
         /// <summary>
-        /// Rebuilds only on script or user change and skips the RFID DisplayOrder filter.
+        /// Rebuilds only on script or user change and applies the RFID DisplayOrder filter.
         /// lastBarcode and lastScriptIndex are left unchanged.
         /// </summary>
         public override void UpdateScreen(bool isSwitching)
@@ -277,7 +277,7 @@ namespace IFCApplication
                     scriptList.Items.Clear();
                     foreach (Script script in context.ScriptManager.Scripts)
                     {
-                        if (!script.Hidden || context.CurrentUser.IsTechnicalSupport)
+                        if ((!script.Hidden || context.CurrentUser.IsTechnicalSupport) && (context.HardwareConfiguration.RFID == null || script.DisplayOrder == context.CurrentChipStatus.ScriptIndex))
                         {
                             if (string.IsNullOrEmpty(context.CurrentBarcode) || script.ChipPrefixes.Count == 0)
                             {

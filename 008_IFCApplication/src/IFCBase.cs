@@ -698,24 +698,24 @@ namespace IFCApplication
                 = (SleepAsyncOperationResult)sourceEvent.Arguments["SleepAsyncOperation"];
             context.CurrentSleepOperation = result;
             result.State = AsyncOperationState.Started;
+            // EndTime is stored so that PauseSleep can work out how much time is left.
+            result.EndTime 
+                = OpenNETCF.WindowsCE.DateTimeHelper.LocalTime.AddSeconds(result.RemainingTime);
             if (sleepTimer == null)
                 sleepTimer = new Timer(OnSleepDone, null, result.RemainingTime * 1000, -1);
             else
                 sleepTimer.Change(result.RemainingTime * 1000, -1);
-            // EndTime is stored so that PauseSleep can work out how much time is left.
-            context.CurrentSleepOperation.EndTime 
-                = OpenNETCF.WindowsCE.DateTimeHelper.LocalTime.AddSeconds(result.RemainingTime);
         }
 
         /// <summary>
-        /// Runs on a timer thread. SleepDone is queued before the operation is marked Done and
-        /// cleared from the context.
+        /// Runs on a timer thread. The operation is marked Done and cleared from the context
+        /// before SleepDone is queued.
         /// </summary>
         public void OnSleepDone(object o)
         {
-            AppendEvent(IFCEvents.SleepDone);
             context.CurrentSleepOperation.State = AsyncOperationState.Done;
             context.CurrentSleepOperation = null;
+            AppendEvent(IFCEvents.SleepDone);
         }
 
         /// <summary>

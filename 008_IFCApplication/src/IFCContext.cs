@@ -528,9 +528,17 @@ namespace IFCApplication
                 errorString = "Temperature setting is empty";
                 return false;
             }
-            // Text that is not a decimal makes Convert.ToDecimal throw instead of returning false
-            // with an error message.
-            decimal temperature = Convert.ToDecimal( text);
+            // Text that is not a decimal is rejected with an error message.
+            decimal temperature;
+            try
+            {
+                temperature = Convert.ToDecimal( text);
+            }
+            catch (FormatException)
+            {
+                errorString = "Temperature setting is not a number";
+                return false;
+            }
             decimal min = context.HardwareConfiguration.Heater.LowerLimit;
             decimal max = context.HardwareConfiguration.Heater.UpperLimit;
             if (temperature < min || temperature > max)

@@ -588,6 +588,19 @@ namespace IFCApplication
       guiOn.Transitions.Add(new Transition(runScriptEnterPassword, runScriptLoginScreen, GUIEvents.Cancel));
 
       Transition H547965751B9147DD8A9435D1A4DD1D04 = new Transition(runScriptEnterPassword, runScriptConfirmScreen, GUIEvents.Acknowledge);
+      H547965751B9147DD8A9435D1A4DD1D04.Condition = new DelegateCondition(delegate()
+      {
+        if (context["ChipRun"] != null)
+        {
+          return true;
+        }
+
+        return context["LoginUser"] as TopazUser == null ||
+          context.CurrentScript.Parameters.Find(delegate(ScriptParameter sp)
+          {
+            return string.Compare(sp.Name, "ChipRun", true) == 0;
+          }) == null;
+      });
       
       H547965751B9147DD8A9435D1A4DD1D04.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {

@@ -289,6 +289,16 @@ namespace Tests.App
                     program.TapItem(Screens.ExperimentSelection, "scriptList", "topaz_run");
                     // The runs waiting for a chip of the barcode's part 16, templates left out.
                     program.Reach(Screens.ChipRunSelection);
+                    // Logged out, the script asks for a user: anna, with her password, then chooses the run.
+                    program.Tap(Screens.ChipRunSelection, "fluidButtonCancel");
+                    program.Tap(Screens.None, "userButton");
+                    program.Tap(Screens.UserLogout, "fluidButtonLogout");
+                    program.Reach(Screens.ExperimentSelection);
+                    program.TapItem(Screens.ExperimentSelection, "scriptList", "topaz_run");
+                    program.Tap(Screens.UserSourceSelection, "fluidButtonTopaz");
+                    program.TapItem(Screens.UserLogin, "userList", "anna");
+                    Assert.Null(program.Type("1234", "Enter password for anna"));
+                    program.Reach(Screens.ChipRunSelection);
                     Assert.Equal(new[] { "Run B", "Run C" }, program.Listed(Screens.ChipRunSelection, "chipRunList"));
                     program.TapItem(Screens.ChipRunSelection, "chipRunList", "Run B");
                     program.Tap(Screens.RunScriptConfirm, "runButton");

@@ -361,7 +361,7 @@ namespace IFCApplication
                                     {
                                         foreach (SlaveIFC slave in context.GroupMaster.Slaves)
                                         {
-                                            if (!errorSlaves.Contains(slave))
+                                            if (slave.RequestLock && !errorSlaves.Contains(slave))
                                             {
                                                 errorSlaves.Add(slave);
                                             }
@@ -381,7 +381,7 @@ namespace IFCApplication
                                         {
                                             foreach (SlaveIFC slave in context.GroupMaster.Slaves)
                                             {
-                                                if (!errorSlaves.Contains(slave))
+                                                if (slave.RequestLock && !errorSlaves.Contains(slave))
                                                 {
                                                     errorSlaves.Add(slave);
                                                 }
@@ -577,12 +577,12 @@ namespace IFCApplication
                                         }
                                     }
                                 }
-                                if (CurrentSlaveStatus == SlaveStatus.Ejected)
+                                if (errorOnMasterOld && CurrentSlaveStatus == SlaveStatus.Ejected)
                                 {
                                     ++ejectedCount;
                                     ++doneCount;
                                 }
-                                else if (CurrentSlaveStatus == SlaveStatus.EjectError || CurrentSlaveStatus == SlaveStatus.MajorError)
+                                else if (errorOnMasterOld && (CurrentSlaveStatus == SlaveStatus.EjectError || CurrentSlaveStatus == SlaveStatus.MajorError))
                                 {
                                     ++doneCount;
                                     errorOnMaster = true;

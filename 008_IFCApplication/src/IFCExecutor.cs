@@ -571,6 +571,7 @@ namespace IFCApplication
             monitorRead = new TriggerEvent(IFCEvents.MonitorRead);
 
             //make sure all new event is added in IFCEvent enums
+            base.Environment.AddEvent(reboot);
             base.Environment.AddEvent(bootDone);
             // Registration puts each event in the executor's environment. An event that is
             // constructed but never added here cannot be raised through that environment, so the

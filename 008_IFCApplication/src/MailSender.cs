@@ -101,7 +101,7 @@ namespace IFCApplication
             }
 
             SmtpServer oldServer = mailer.SmtpServers.Count > 0 ? mailer.SmtpServers[0] : null;
-            if (oldServer == null || oldServer.AccountName != username ||
+            if (oldServer == null || oldServer.Name != serverName || oldServer.AccountName != username ||
                 oldServer.Password != password || oldServer.Port != serverPort)
             {
                 if (oldServer != null)
@@ -134,32 +134,36 @@ namespace IFCApplication
                     if (sendThread == null)
                     {
                         sendThread = new System.Threading.Thread(SendThread);
+                        sendThread.IsBackground = true;
                         sendThread.Start();
                     }
                     return true;
                 }
                 else
                 {
-                    mailer.ResetMessage();
-                    if (String.IsNullOrEmpty(from))
+                    lock (mailer)
                     {
-                        mailer.Message.From = new MailBee.Mime.EmailAddress(username);
-                    }
-                    else
-                    {
-                        mailer.Message.From = new MailBee.Mime.EmailAddress(from);
-                    }
-                    mailer.Message.To.AddFromString(address);
-                    mailer.Message.Subject = subject;
-                    mailer.Message.BodyPlainText = message;
-                    if (mailer.Send())
-                    {
-                        return true;
-                    }
-                    else
-                    {
-                        lastError = mailer.GetErrorDescription();
-                        return false;
+                        mailer.ResetMessage();
+                        if (String.IsNullOrEmpty(from))
+                        {
+                            mailer.Message.From = new MailBee.Mime.EmailAddress(username);
+                        }
+                        else
+                        {
+                            mailer.Message.From = new MailBee.Mime.EmailAddress(from);
+                        }
+                        mailer.Message.To.AddFromString(address);
+                        mailer.Message.Subject = subject;
+                        mailer.Message.BodyPlainText = message;
+                        if (mailer.Send())
+                        {
+                            return true;
+                        }
+                        else
+                        {
+                            lastError = mailer.GetErrorDescription();
+                            return false;
+                        }
                     }
                 }
             }
@@ -173,9 +177,9 @@ namespace IFCApplication
         public void SendThread()
         {
             lastSendSuccess = false;
-            try
+            while (true)
             {
-                while (true)
+                try
                 {
                     Email email = null;
                     lock (toSend)
@@ -187,28 +191,31 @@ namespace IFCApplication
                     {
                         while (mailer.IsBusy)
                             System.Threading.Thread.Sleep(1000);
-                        mailer.ResetMessage();
-                        if (String.IsNullOrEmpty(email.From))
-                            mailer.Message.From = new MailBee.Mime.EmailAddress(username);
-                        else
-                            mailer.Message.From = new MailBee.Mime.EmailAddress(email.From);
-                        mailer.Message.To.AddFromString(email.To);
-                        mailer.Message.Subject = email.Subject;
-                        mailer.Message.BodyPlainText = email.Body;
-                        lastSendSuccess = mailer.Send();
-                        if (!lastSendSuccess)
-                            lastError = mailer.GetErrorDescription();
+                        lock (mailer)
+                        {
+                            mailer.ResetMessage();
+                            if (String.IsNullOrEmpty(email.From))
+                                mailer.Message.From = new MailBee.Mime.EmailAddress(username);
+                            else
+                                mailer.Message.From = new MailBee.Mime.EmailAddress(email.From);
+                            mailer.Message.To.AddFromString(email.To);
+                            mailer.Message.Subject = email.Subject;
+                            mailer.Message.BodyPlainText = email.Body;
+                            lastSendSuccess = mailer.Send();
+                            if (!lastSendSuccess)
+                                lastError = mailer.GetErrorDescription();
+                        }
                     }
                     else
                     {
                         System.Threading.Thread.Sleep(5000);
                     }
                 }
-            }
-            catch (Exception)
-            {
-                lastError = mailer.GetErrorDescription();
-                lastSendSuccess = false;
+                catch (Exception)
+                {
+                    lastError = mailer.GetErrorDescription();
+                    lastSendSuccess = false;
+                }
             }
         }
 

@@ -66,6 +66,8 @@ namespace IFCApplication
                 {
                     networkSetting.dns = null;
                 }
+                string[] dhcpGateways = (string[])Registry.GetValue(RegistryRoot, "DhcpDefaultGateway", new string[] { });
+                networkSetting.gateway = dhcpGateways.Length > 0 ? IPAddress.Parse(dhcpGateways[0]) : null;
             }
             else
             {
@@ -97,6 +99,8 @@ namespace IFCApplication
                 {
                     networkSetting.dns = null;
                 }
+                string[] gateways = (string[])Registry.GetValue(RegistryRoot, "DefaultGateway", new string[] { });
+                networkSetting.gateway = gateways.Length > 0 ? IPAddress.Parse(gateways[0]) : null;
             }
             return networkSetting;
         }
@@ -128,6 +132,10 @@ namespace IFCApplication
                 else
                 {
                     Registry.SetValue(RegistryRoot, "DNS", new string[] {}, RegistryValueKind.MultiString);
+                }
+                if (gateway != null)
+                {
+                    Registry.SetValue(RegistryRoot, "DefaultGateway", new string[] { gateway.ToString() }, RegistryValueKind.MultiString);
                 }
             }
             if (!User32.SaveRegistry())

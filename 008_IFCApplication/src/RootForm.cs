@@ -576,7 +576,7 @@ namespace IFCApplication
                 if (currentMasterIScreen != null)
                 {
                     currentMasterIScreen.UpdateScreen(true);
-                    currentIScreen.EnableActionButtons();
+                    currentMasterIScreen.EnableActionButtons();
                 }
                 return;
             }

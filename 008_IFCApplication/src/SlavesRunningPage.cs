@@ -94,6 +94,8 @@ namespace IFCApplication
                         running = true;
                         // Each slave's end is projected from the shared start plus that slave's
                         // script length. Start 10:00 and slave run 10:02 to 10:32 gives 10:30.
+                        if (startTime == DateTime.MaxValue)
+                            startTime = ifc.ScriptStartTime;
                         DateTime endTimeTemp = startTime + (ifc.ScriptEndTime - ifc.ScriptStartTime);
                         if (endTimeTemp > endTime)
                             endTime = endTimeTemp;

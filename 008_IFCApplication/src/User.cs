@@ -246,6 +246,7 @@ namespace IFCApplication
 		public User(UserType type)
 		{
 			this.type = type;
+			encryptedType = Encrypt(randomizer.Next(10000).ToString() + ";" + ((int)type).ToString());
 			name = null;
 			encyptedPassword = null;
 		}

@@ -62,7 +62,7 @@ namespace ScriptEngine
 				else if (t == typeof(System.Double))
 				{
 					r.Type = "decimal";
-					r.Data = new PrimitiveRuntimeData((double)obj);
+					r.Data = new PrimitiveRuntimeData((decimal)(double)obj);
 				}
 				else if (t == typeof(System.Decimal))
 				{
@@ -974,7 +974,7 @@ namespace ScriptEngine
 		public override bool Call(Domain domain, string name, RuntimeValue self, List<RuntimeValue> arguments, List<RuntimeValue> returnValues)
 		{
 			// All arguments are converted to host objects before dispatch. A null argument
-			// contributes a null entry to the type list used for overload lookup.
+			// contributes an object entry to the type list used for overload lookup.
 			List<object> args = new List<object>();
 			List<Type> argTypes = new List<Type>();
 			foreach (RuntimeValue v in arguments)
@@ -987,7 +987,7 @@ namespace ScriptEngine
 				}
 				else
 				{
-					argTypes.Add(null);
+					argTypes.Add(typeof(object));
 				}
 			}
 

@@ -248,7 +248,8 @@ namespace ScriptEngine
                                 {
                                     args.Insert(0, domain.PopValue());                                    
                                 }
-                                RuntimeValue lhs = domain.PopValue();
+                                domain.PopValue();
+                                RuntimeValue lhs = obj;
                                 List<RuntimeValue> result = new List<RuntimeValue>();
 
                                 // The indexer throws KeyNotFoundException if lhs.Type is not a

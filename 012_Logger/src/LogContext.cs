@@ -21,8 +21,8 @@ namespace Logger
 		}
 
 		/// <summary>
-		/// Mutated by Add and Remove without a lock, while Write reads it under the log's contexts
-		/// lock only.
+		/// Replaced by Add and Remove with a changed copy under the contexts lock, so a list that
+		/// Write is enumerating is never modified.
 		/// </summary>
 		private List<LogThreadID> threadIDs = new List<LogThreadID>();
 		/// <summary>
@@ -139,8 +139,7 @@ namespace Logger
 		{
 			// An id-only entry with a null name matches only by id.
 			LogThreadID tid = new LogThreadID(threadID, null);
-			if ( !threadIDs.Contains(tid) )
-				threadIDs.Add(tid);
+			ChangeThreadIDs(tid, true);
 		}
 
 		/// <summary>
@@ -150,8 +149,22 @@ namespace Logger
 		public void Remove(int threadID)
 		{
 			LogThreadID tid = new LogThreadID(threadID, null);
-			if ( threadIDs.Contains(tid) )
-				threadIDs.Remove(tid);
+			ChangeThreadIDs(tid, false);
+		}
+
+		private void ChangeThreadIDs(LogThreadID tid, bool add)
+		{
+			lock (contexts)
+			{
+				if (threadIDs.Contains(tid) == add)
+					return;
+				List<LogThreadID> copy = new List<LogThreadID>(threadIDs);
+				if (add)
+					copy.Add(tid);
+				else
+					copy.Remove(tid);
+				threadIDs = copy;
+			}
 		}
 		
 		/// <summary>
@@ -163,8 +176,7 @@ namespace Logger
 			// A named entry gets ID -1, which Equals never treats as matching by id, so it matches
 			// only by name.
 			LogThreadID tid = name == "*" ? LogThreadID.Any : new LogThreadID(-1, name);
-			if ( !threadIDs.Contains(tid) )
-				threadIDs.Add(tid);
+			ChangeThreadIDs(tid, true);
 		}
 		
 		/// <summary>
@@ -174,8 +186,7 @@ namespace Logger
 		public void Remove(string name)
 		{
 			LogThreadID tid = name == "*" ? LogThreadID.Any : new LogThreadID(-1, name);
-			if ( threadIDs.Contains(tid) )
-				threadIDs.Remove(tid);
+			ChangeThreadIDs(tid, false);
 		}
 	}
 	

@@ -535,7 +535,9 @@ namespace Logger
             string path = s;
             // This creates every missing folder on the way to the file. Because the file is shared
             // for Read, other processes can read the log while it is still open.
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            string directory = Path.GetDirectoryName(path);
+            if (!string.IsNullOrEmpty(directory))
+                Directory.CreateDirectory(directory);
             if (!File.Exists(path) || !append)
             {
                 sw = new StreamWriter(File.Open(path, FileMode.Create, FileAccess.Write, FileShare.Read));
@@ -552,6 +554,7 @@ namespace Logger
         {
             // The stream is closed even when the writer was never marked open, so a stream that
             // was created before Open failed is still released.
+            Flush();
             if (IsOpen) base.Close();
             if (sw != null) sw.Close();
         }

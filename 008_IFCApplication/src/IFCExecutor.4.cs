@@ -195,12 +195,12 @@ namespace IFCApplication
       // Two transitions leave startupScreen on IFCStateSaved and differ only by HasSelfTestErrors.
       // Because their conditions are exact opposites, exactly one of them is taken: closedScreen
       // when self-test was clean, selfTestErrorScreen otherwise.
-      Transition HCE67E6F6DF348E5896151564D3DB83C3 = new Transition(startupScreen, closedScreen, IFCEvents.IFCStateSaved);
-      HCE67E6F6DF348E5896151564D3DB83C3.Condition = new DelegateCondition(delegate()
+      Transition startupToClosed = new Transition(startupScreen, closedScreen, IFCEvents.IFCStateSaved);
+      startupToClosed.Condition = new DelegateCondition(delegate()
       {
         return !context.HasSelfTestErrors;
       });
-      gui.Transitions.Add(HCE67E6F6DF348E5896151564D3DB83C3);
+      gui.Transitions.Add(startupToClosed);
 
       // When boot reports a missing interface plate or a plate still inside, the user is asked to
       // eject first. After EjectDone and a Close, the flow returns to startupScreen, which then
@@ -210,12 +210,12 @@ namespace IFCApplication
 
       gui.Transitions.Add(new Transition(startupEjectedScreen, startupScreen, IFCEvents.Close));
 
-      Transition H3D64319038E248FE9A877186CC78A53A = new Transition(startupScreen, selfTestErrorScreen, IFCEvents.IFCStateSaved);
-      H3D64319038E248FE9A877186CC78A53A.Condition = new DelegateCondition(delegate()
+      Transition startupToSelfTestError = new Transition(startupScreen, selfTestErrorScreen, IFCEvents.IFCStateSaved);
+      startupToSelfTestError.Condition = new DelegateCondition(delegate()
       {
         return context.HasSelfTestErrors;
       });
-      gui.Transitions.Add(H3D64319038E248FE9A877186CC78A53A);
+      gui.Transitions.Add(startupToSelfTestError);
 
 
       // Ignore and Acknowledge both lead on to the closed screen, so a self-test error never
@@ -230,8 +230,8 @@ namespace IFCApplication
       gui.Transitions.Add(new Transition(startupEjectedScreen, errorScreen, majorError));
       // A single transition on the parent guiOn sends any post-startup screen to the major error
       // screen. Screens added under guiOn inherit it without further wiring.
-      Transition HD123AD4E6A8E43F19457E957B8D8DFC2 = new Transition(guiOn, errorScreen, majorError);
-      gui.Transitions.Add(HD123AD4E6A8E43F19457E957B8D8DFC2);
+      Transition guiOnToError = new Transition(guiOn, errorScreen, majorError);
+      gui.Transitions.Add(guiOnToError);
 
 
 
@@ -242,37 +242,37 @@ namespace IFCApplication
       // RFID reader. With no reader the user goes straight to script selection; with a reader the
       // chip status screen is shown first. This same pair of complementary conditions is repeated
       // for every screen that can receive loadDone.
-      Transition H19AE1F5D06EF42B6B68FC5BF6CE52E32 = new Transition(closedScreen, experimentScreen, loadDone);
-      H19AE1F5D06EF42B6B68FC5BF6CE52E32.Condition = new DelegateCondition(delegate()
+      Transition closedToExperiment = new Transition(closedScreen, experimentScreen, loadDone);
+      closedToExperiment.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID == null;
       });
-      guiOn.Transitions.Add(H19AE1F5D06EF42B6B68FC5BF6CE52E32);
+      guiOn.Transitions.Add(closedToExperiment);
 
-      Transition HC6B159AFBB1246A089F17774317CD3A9 = new Transition(closedScreen, loadChipStatusScreen, loadDone);
-      HC6B159AFBB1246A089F17774317CD3A9.Condition = new DelegateCondition(delegate()
+      Transition closedToLoadChipStatus = new Transition(closedScreen, loadChipStatusScreen, loadDone);
+      closedToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID != null;
       });
-      guiOn.Transitions.Add(HC6B159AFBB1246A089F17774317CD3A9);
+      guiOn.Transitions.Add(closedToLoadChipStatus);
 
 
       guiOn.Transitions.Add(new Transition(closedScreen, loadErrorScreen, loadError));
       guiOn.Transitions.Add(new Transition(closedScreen, loadBarcodeErrorScreen, loadBarcodeError));
 
-      Transition HA5BFD2A11809450385B38E0553462C74 = new Transition(ejectedScreen, experimentScreen, loadDone);
-      HA5BFD2A11809450385B38E0553462C74.Condition = new DelegateCondition(delegate()
+      Transition ejectedToExperiment = new Transition(ejectedScreen, experimentScreen, loadDone);
+      ejectedToExperiment.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID == null;
       });
-      guiOn.Transitions.Add(HA5BFD2A11809450385B38E0553462C74);
+      guiOn.Transitions.Add(ejectedToExperiment);
 
-      Transition HF89AE074A302483D8A12E27936E1FF40 = new Transition(ejectedScreen, loadChipStatusScreen, loadDone);
-      HF89AE074A302483D8A12E27936E1FF40.Condition = new DelegateCondition(delegate()
+      Transition ejectedToLoadChipStatus = new Transition(ejectedScreen, loadChipStatusScreen, loadDone);
+      ejectedToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID != null;
       });
-      guiOn.Transitions.Add(HF89AE074A302483D8A12E27936E1FF40);
+      guiOn.Transitions.Add(ejectedToLoadChipStatus);
 
       guiOn.Transitions.Add(new Transition(ejectedScreen, loadErrorScreen, loadError));
       guiOn.Transitions.Add(new Transition(ejectedScreen, loadBarcodeErrorScreen, loadBarcodeError));
@@ -287,37 +287,37 @@ namespace IFCApplication
       guiOn.Transitions.Add(new Transition(ejectErrorScreen, closedScreen, closeDone));
       guiOn.Transitions.Add(new Transition(ejectErrorScreen, closeErrorScreen, closeError));
 
-      Transition H27217C66166644AF9592DBA265F7E47F = new Transition(loadErrorScreen, experimentScreen, loadDone);
-      H27217C66166644AF9592DBA265F7E47F.Condition = new DelegateCondition(delegate()
+      Transition loadErrorToExperiment = new Transition(loadErrorScreen, experimentScreen, loadDone);
+      loadErrorToExperiment.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID == null;
       });
-      guiOn.Transitions.Add(H27217C66166644AF9592DBA265F7E47F);
+      guiOn.Transitions.Add(loadErrorToExperiment);
 
-      Transition H3E08FB1BBBB446D186D904ACBEAC428C = new Transition(loadErrorScreen, loadChipStatusScreen, loadDone);
-      H3E08FB1BBBB446D186D904ACBEAC428C.Condition = new DelegateCondition(delegate()
+      Transition loadErrorToLoadChipStatus = new Transition(loadErrorScreen, loadChipStatusScreen, loadDone);
+      loadErrorToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID != null;
       });
-      guiOn.Transitions.Add(H3E08FB1BBBB446D186D904ACBEAC428C);
+      guiOn.Transitions.Add(loadErrorToLoadChipStatus);
 
       // A repeated load failure keeps the user on the load error screen.
       guiOn.Transitions.Add(new Transition(loadErrorScreen, loadErrorScreen, loadError));
 
 
-      Transition HF10ED907E1D64ED58D032E6446755153 = new Transition(loadBarcodeErrorScreen, experimentScreen, loadDone);
-      HF10ED907E1D64ED58D032E6446755153.Condition = new DelegateCondition(delegate()
+      Transition loadBarcodeErrorToExperiment = new Transition(loadBarcodeErrorScreen, experimentScreen, loadDone);
+      loadBarcodeErrorToExperiment.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID == null;
       });
-      guiOn.Transitions.Add(HF10ED907E1D64ED58D032E6446755153);
+      guiOn.Transitions.Add(loadBarcodeErrorToExperiment);
 
-      Transition H1CC61E0FECA042DA9C6A817106474926 = new Transition(loadBarcodeErrorScreen, loadChipStatusScreen, loadDone);
-      H1CC61E0FECA042DA9C6A817106474926.Condition = new DelegateCondition(delegate()
+      Transition loadBarcodeErrorToLoadChipStatus = new Transition(loadBarcodeErrorScreen, loadChipStatusScreen, loadDone);
+      loadBarcodeErrorToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID != null;
       });
-      guiOn.Transitions.Add(H1CC61E0FECA042DA9C6A817106474926);
+      guiOn.Transitions.Add(loadBarcodeErrorToLoadChipStatus);
 
       guiOn.Transitions.Add(new Transition(loadBarcodeErrorScreen, loadErrorScreen, loadError));
       guiOn.Transitions.Add(new Transition(loadErrorScreen, loadBarcodeErrorScreen, loadBarcodeError));
@@ -345,19 +345,19 @@ namespace IFCApplication
         QueueEvent(IFCEvents.Load);
       })));
 
-      Transition H60DCA056ED61428E944034B6BCC0C06E = new Transition(loadEnterBarcodeScreen, experimentScreen, loadDone);
-      H60DCA056ED61428E944034B6BCC0C06E.Condition = new DelegateCondition(delegate()
+      Transition enterBarcodeToExperiment = new Transition(loadEnterBarcodeScreen, experimentScreen, loadDone);
+      enterBarcodeToExperiment.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID == null;
       });
-      guiOn.Transitions.Add(H60DCA056ED61428E944034B6BCC0C06E);
+      guiOn.Transitions.Add(enterBarcodeToExperiment);
 
-      Transition H9A47EDB2F7584CA9A01ACC48CA422713 = new Transition(loadEnterBarcodeScreen, loadChipStatusScreen, loadDone);
-      H9A47EDB2F7584CA9A01ACC48CA422713.Condition = new DelegateCondition(delegate()
+      Transition enterBarcodeToLoadChipStatus = new Transition(loadEnterBarcodeScreen, loadChipStatusScreen, loadDone);
+      enterBarcodeToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return context.HardwareConfiguration.RFID != null;
       });
-      guiOn.Transitions.Add(H9A47EDB2F7584CA9A01ACC48CA422713);
+      guiOn.Transitions.Add(enterBarcodeToLoadChipStatus);
       guiOn.Transitions.Add(new Transition(loadEnterBarcodeScreen, loadErrorScreen, loadError));
       guiOn.Transitions.Add(new Transition(loadEnterBarcodeScreen, loadBarcodeErrorScreen, loadBarcodeError));
 
@@ -380,12 +380,12 @@ namespace IFCApplication
 
       // Leaving the chip status screen resolves the script index from the chip status, so the
       // selection screen starts from the script tied to the chip.
-      Transition HE2E125D88D754EB3B24C9DB461985464 = new Transition(loadChipStatusScreen, experimentScreen, ack);
-      HE2E125D88D754EB3B24C9DB461985464.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Get script index", delegate()
+      Transition loadChipStatusToExperiment = new Transition(loadChipStatusScreen, experimentScreen, ack);
+      loadChipStatusToExperiment.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Get script index", delegate()
       {
         context.CurrentChipStatus.GetScriptIndex();
       })));
-      guiOn.Transitions.Add(HE2E125D88D754EB3B24C9DB461985464);
+      guiOn.Transitions.Add(loadChipStatusToExperiment);
 
       guiOn.Transitions.Add(new Transition(loadChipStatusScreen, enterUserScreenJunction, GUIEvents.Users));
       guiOn.Transitions.Add(new Transition(loadChipStatusScreen, toolScreen, GUIEvents.Tools));
@@ -396,8 +396,8 @@ namespace IFCApplication
       // parameter; the parameter name is compared case-insensitively. Example: a logged-in Topaz
       // user picks a script with a "chiprun" parameter while context["ChipRun"] is null. This
       // condition is then false, and the chip run selection transition below applies instead.
-      Transition H7ACAC0DDEF284FDD842B44DB0FBCB7C0 = new Transition(experimentScreen, runScriptConfirmScreen, GUIEvents.ScriptSelected);
-      H7ACAC0DDEF284FDD842B44DB0FBCB7C0.Condition = new DelegateCondition(delegate()
+      Transition experimentToConfirm = new Transition(experimentScreen, runScriptConfirmScreen, GUIEvents.ScriptSelected);
+      experimentToConfirm.Condition = new DelegateCondition(delegate()
       {
         bool condChip = (context.CurrentScript.Parameters.Find(delegate(ScriptParameter sp)
         {
@@ -425,18 +425,18 @@ namespace IFCApplication
         }
         return true;
       });
-      guiOn.Transitions.Add(H7ACAC0DDEF284FDD842B44DB0FBCB7C0);
+      guiOn.Transitions.Add(experimentToConfirm);
 
       // Topaz is usable but nobody is logged in: ask whether to log in as a local or a Topaz user
       // before running.
-      Transition HF31BBED86719453A824FC5CC764E9A3F = new Transition(experimentScreen, runScriptChooseUserSourceScreen, GUIEvents.ScriptSelected);
-      HF31BBED86719453A824FC5CC764E9A3F.Condition = new DelegateCondition(delegate()
+      Transition experimentToChooseUserSource = new Transition(experimentScreen, runScriptChooseUserSourceScreen, GUIEvents.ScriptSelected);
+      experimentToChooseUserSource.Condition = new DelegateCondition(delegate()
       {
         return !context.IsLoggedIn &&
           context.SoftwareConfiguration.IsTopazEnabled &&
           !String.IsNullOrEmpty(context.NetworkConfiguration.TopazDatabaseAddress);
       });
-      guiOn.Transitions.Add(HF31BBED86719453A824FC5CC764E9A3F);
+      guiOn.Transitions.Add(experimentToChooseUserSource);
 
       guiOn.Transitions.Add(new Transition(runScriptChooseUserSourceScreen, experimentScreen, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(runScriptChooseUserSourceScreen, runScriptLoginScreen, GUIEvents.LocalUsers));
@@ -470,19 +470,19 @@ namespace IFCApplication
       // After the user ignores the chip run database error, the two Acknowledge exits split on
       // login. Login is still asked for when it is required and missing; otherwise the flow goes
       // straight to run confirmation. The two conditions are exact opposites.
-      Transition HF87ED287C4BE4A0C80C55FA57CF64631 = new Transition(runScriptGetChipRunErrorScreen, runScriptLoginScreen, GUIEvents.Acknowledge);
-      HF87ED287C4BE4A0C80C55FA57CF64631.Condition = new DelegateCondition(delegate()
+      Transition chipRunErrorToLogin = new Transition(runScriptGetChipRunErrorScreen, runScriptLoginScreen, GUIEvents.Acknowledge);
+      chipRunErrorToLogin.Condition = new DelegateCondition(delegate()
       {
         return context.UserManager.LoginRequired && !context.IsLoggedIn;
       });
-      guiOn.Transitions.Add(HF87ED287C4BE4A0C80C55FA57CF64631);
+      guiOn.Transitions.Add(chipRunErrorToLogin);
 
-      Transition H53A165BC2E4245F287710A0E69916176 = new Transition(runScriptGetChipRunErrorScreen, runScriptConfirmScreen, GUIEvents.Acknowledge);
-      H53A165BC2E4245F287710A0E69916176.Condition = new DelegateCondition(delegate()
+      Transition chipRunErrorToConfirm = new Transition(runScriptGetChipRunErrorScreen, runScriptConfirmScreen, GUIEvents.Acknowledge);
+      chipRunErrorToConfirm.Condition = new DelegateCondition(delegate()
       {
         return !context.UserManager.LoginRequired || context.IsLoggedIn;
       });
-      guiOn.Transitions.Add(H53A165BC2E4245F287710A0E69916176);
+      guiOn.Transitions.Add(chipRunErrorToConfirm);
 
       runScriptGetChipRunErrorScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("db error", delegate()
       {
@@ -495,32 +495,32 @@ namespace IFCApplication
 
       // The login-without-source-choice path. It applies when login is required and Topaz cannot
       // be used, either because it is disabled or because its address is empty.
-      Transition H3B16852D75354B0BB487CNG4AE2170048 = new Transition(experimentScreen, runScriptLoginScreen, GUIEvents.ScriptSelected);
-      H3B16852D75354B0BB487CNG4AE2170048.Condition = new DelegateCondition(delegate()
+      Transition experimentToLogin = new Transition(experimentScreen, runScriptLoginScreen, GUIEvents.ScriptSelected);
+      experimentToLogin.Condition = new DelegateCondition(delegate()
       {
         return context.UserManager.LoginRequired && !context.IsLoggedIn &&
           ( !context.SoftwareConfiguration.IsTopazEnabled ||
             String.IsNullOrEmpty(context.NetworkConfiguration.TopazDatabaseAddress)
           );
       });
-      guiOn.Transitions.Add(H3B16852D75354B0BB487CNG4AE2170048);
+      guiOn.Transitions.Add(experimentToLogin);
 
 
       guiOn.Transitions.Add(new Transition(runScriptLoginScreen, experimentScreen, GUIEvents.Cancel));
 
       // Users with a password must type it first. Users with an empty password are logged in
       // directly by the transitions below.
-      Transition H40092GJ526B740EE970G12ABBE37e2c0 = new Transition(runScriptLoginScreen, runScriptEnterPassword, GUIEvents.LoginUser);
-      H40092GJ526B740EE970G12ABBE37e2c0.Condition = new DelegateCondition(delegate()
+      Transition loginToEnterPassword = new Transition(runScriptLoginScreen, runScriptEnterPassword, GUIEvents.LoginUser);
+      loginToEnterPassword.Condition = new DelegateCondition(delegate()
       {
         return !((User)context["LoginUser"]).IsPasswordEmpty;
       });
-      guiOn.Transitions.Add(H40092GJ526B740EE970G12ABBE37e2c0);
+      guiOn.Transitions.Add(loginToEnterPassword);
 
       // A logged-in Topaz user must choose a chip run when the script declares a ChipRun parameter
       // and none is set yet. If a ChipRun is already present, this path is skipped.
-      Transition H2B16852D7535XY0BB487CNG4AE2170047 = new Transition(experimentScreen, runScriptChooseChipRun, GUIEvents.ScriptSelected);
-      H2B16852D7535XY0BB487CNG4AE2170047.Condition = new DelegateCondition(delegate()
+      Transition experimentToChooseChipRun = new Transition(experimentScreen, runScriptChooseChipRun, GUIEvents.ScriptSelected);
+      experimentToChooseChipRun.Condition = new DelegateCondition(delegate()
       {
         if (context["ChipRun"] != null)
         {
@@ -534,13 +534,13 @@ namespace IFCApplication
             return string.Compare(sp.Name, "ChipRun", true) == 0;
           }) != null;
       });
-      guiOn.Transitions.Add(H2B16852D7535XY0BB487CNG4AE2170047);
+      guiOn.Transitions.Add(experimentToChooseChipRun);
 
       // A Topaz user with an empty password logs in and then goes straight to chip run selection,
       // under the same ChipRun rules as above. Login runs as a transition action, so the user is
       // logged in before the selection screen is entered.
-      Transition H40092GJ526B740EE9SRC70G12ABBE31e3a4 = new Transition(runScriptLoginScreen, runScriptChooseChipRun, GUIEvents.LoginUser);
-      H40092GJ526B740EE9SRC70G12ABBE31e3a4.Condition = new DelegateCondition(delegate()
+      Transition loginToChooseChipRun = new Transition(runScriptLoginScreen, runScriptChooseChipRun, GUIEvents.LoginUser);
+      loginToChooseChipRun.Condition = new DelegateCondition(delegate()
       {
         if (context["ChipRun"] != null)
         {
@@ -554,11 +554,11 @@ namespace IFCApplication
             return string.Compare(sp.Name, "ChipRun", true) == 0;
           }) != null;
       });
-      H40092GJ526B740EE9SRC70G12ABBE31e3a4.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      loginToChooseChipRun.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(H40092GJ526B740EE9SRC70G12ABBE31e3a4);
+      guiOn.Transitions.Add(loginToChooseChipRun);
 
       runScriptChooseChipRun.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Show chip run select", delegate()
       {
@@ -573,22 +573,22 @@ namespace IFCApplication
 
       // Empty-password login that leads straight to run confirmation. context["LoginPassword"] is
       // passed as it stands.
-      Transition H547965751B9147DD8A9435D1A4DD1D03 = new Transition(runScriptLoginScreen, runScriptConfirmScreen, GUIEvents.LoginUser);
-      H547965751B9147DD8A9435D1A4DD1D03.Condition = new DelegateCondition(delegate()
+      Transition loginToConfirm = new Transition(runScriptLoginScreen, runScriptConfirmScreen, GUIEvents.LoginUser);
+      loginToConfirm.Condition = new DelegateCondition(delegate()
       {
         return ((User)context["LoginUser"]).IsPasswordEmpty;
       });
-      H547965751B9147DD8A9435D1A4DD1D03.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      loginToConfirm.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(H547965751B9147DD8A9435D1A4DD1D03);
+      guiOn.Transitions.Add(loginToConfirm);
 
 
       guiOn.Transitions.Add(new Transition(runScriptEnterPassword, runScriptLoginScreen, GUIEvents.Cancel));
 
-      Transition H547965751B9147DD8A9435D1A4DD1D04 = new Transition(runScriptEnterPassword, runScriptConfirmScreen, GUIEvents.Acknowledge);
-      H547965751B9147DD8A9435D1A4DD1D04.Condition = new DelegateCondition(delegate()
+      Transition enterPasswordToConfirm = new Transition(runScriptEnterPassword, runScriptConfirmScreen, GUIEvents.Acknowledge);
+      enterPasswordToConfirm.Condition = new DelegateCondition(delegate()
       {
         if (context["ChipRun"] != null)
         {
@@ -602,16 +602,16 @@ namespace IFCApplication
           }) == null;
       });
       
-      H547965751B9147DD8A9435D1A4DD1D04.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      enterPasswordToConfirm.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(H547965751B9147DD8A9435D1A4DD1D04);
+      guiOn.Transitions.Add(enterPasswordToConfirm);
 
       // Password entered for a Topaz user whose script still needs a chip run. The user is logged
       // in and then sent to chip run selection.
-      Transition H547965751B9147DD8A9435D1A4DD1D05 = new Transition(runScriptEnterPassword, runScriptChooseChipRun, GUIEvents.Acknowledge);
-      H547965751B9147DD8A9435D1A4DD1D05.Condition = new DelegateCondition(delegate()
+      Transition enterPasswordToChooseChipRun = new Transition(runScriptEnterPassword, runScriptChooseChipRun, GUIEvents.Acknowledge);
+      enterPasswordToChooseChipRun.Condition = new DelegateCondition(delegate()
       {
         if (context["ChipRun"] != null)
         {
@@ -624,11 +624,11 @@ namespace IFCApplication
             return string.Compare(sp.Name, "ChipRun", true) == 0;
           }) != null;
       });
-      H547965751B9147DD8A9435D1A4DD1D05.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      enterPasswordToChooseChipRun.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(H547965751B9147DD8A9435D1A4DD1D05);
+      guiOn.Transitions.Add(enterPasswordToChooseChipRun);
 
       guiOn.Transitions.Add(new Transition(runScriptConfirmScreen, experimentScreen, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(runScriptConfirmScreen, loadingScriptScreen, GUIEvents.LoadScript));
@@ -638,25 +638,25 @@ namespace IFCApplication
 
       // The pause and abort flags are cleared before the script loads. Flags left over from the
       // previous run would otherwise pause or abort the new run as soon as it starts.
-      DelegateCommandHandler G7108C5BB698A494E8F966AACBF00E180 = delegate()
+      DelegateCommandHandler loadScript = delegate()
       {
         context.IsPauseRequested = false;
         context.IsAbortRequested = false;
         env.LoadScript();
       };
-      loadingScriptScreen.AddEntryCommandAction(env, "Load script", G7108C5BB698A494E8F966AACBF00E180);
+      loadingScriptScreen.AddEntryCommandAction(env, "Load script", loadScript);
 
 
       // Start sequence: entering startingRunScreen clears the flags again and triggers
       // LoadIFCState. The Ready event then moves to runningScreen, whose entry triggers StepNext
       // to execute the first step. Resume from pause goes through the same screen.
       guiOn.Transitions.Add(new Transition(loadingScriptScreen, startingRunScreen, GUIEvents.ScriptLoaded));
-      DelegateCommandHandler GBB0FA3FA33D4489DB0C876DDD672D99D = delegate()
+      DelegateCommandHandler disablePauseAbort = delegate()
       {
         context.IsPauseRequested = false;
         context.IsAbortRequested = false;
       };
-      startingRunScreen.AddEntryCommandAction(env, "Disable pause/abort", GBB0FA3FA33D4489DB0C876DDD672D99D);
+      startingRunScreen.AddEntryCommandAction(env, "Disable pause/abort", disablePauseAbort);
 
       guiOn.Transitions.Add(new Transition(startingRunScreen, runningScreen, IFCEvents.Ready));
 
@@ -670,21 +670,21 @@ namespace IFCApplication
       // Pausing is cooperative. This only raises the request flag. The script reports ScriptIdle
       // when it stops, which triggers SaveIFCState, and the resulting IFCStateSaved completes the
       // move to pausedScreen.
-      DelegateCommandHandler G25323D76F39F422799A9FF47210A57A7 = delegate()
+      DelegateCommandHandler requestPauseScript = delegate()
       {
         context.IsPauseRequested = true;
       };
-      pausingScreen.AddEntryCommandAction(guiEnv, "Request pause script", G25323D76F39F422799A9FF47210A57A7);
+      pausingScreen.AddEntryCommandAction(guiEnv, "Request pause script", requestPauseScript);
 
       pausingScreen.AddEventAction(ScriptEvents.ScriptIdle, new TriggerEventAction(IFCEvents.SaveIFCState));
 
       // Abort from the running screen also pauses first. The state is saved on ScriptIdle, and
       // IFCStateSaved then returns to script selection.
-      DelegateCommandHandler GE6AD2D608336488EBBDE6B4E6F948791 = delegate()
+      DelegateCommandHandler requestPauseForAbortScript = delegate()
       {
         context.IsPauseRequested = true;
       };
-      pausingAndAbortingScriptScreen.AddEntryCommandAction(guiEnv, "Request pause for abort script", GE6AD2D608336488EBBDE6B4E6F948791);
+      pausingAndAbortingScriptScreen.AddEntryCommandAction(guiEnv, "Request pause for abort script", requestPauseForAbortScript);
 
       pausingAndAbortingScriptScreen.AddEventAction(ScriptEvents.ScriptIdle, new TriggerEventAction(IFCEvents.SaveIFCState));
 
@@ -695,7 +695,7 @@ namespace IFCApplication
       // then shows the runtime error screen.
       endingRunOnScriptRuntimeErrorScreen.EntryActions.Add(new TriggerEventAction(IFCEvents.SaveIFCState));
 
-      DelegateCommandHandler G2475D2FA09EB47EDA1620E6482EA84C8 = delegate()
+      DelegateCommandHandler requestAbortOnRuntimeError = delegate()
       {
         context.IsAbortRequested = true;
 
@@ -708,7 +708,7 @@ namespace IFCApplication
           context.ScriptIFCServer.LogChipRunAbort();
         }
       };
-      endingRunOnScriptRuntimeErrorScreen.AddEntryCommandAction(guiEnv, "Request abort script", G2475D2FA09EB47EDA1620E6482EA84C8);
+      endingRunOnScriptRuntimeErrorScreen.AddEntryCommandAction(guiEnv, "Request abort script", requestAbortOnRuntimeError);
 
       guiOn.Transitions.Add(new Transition(endingRunOnScriptRuntimeErrorScreen, scriptRuntimeErrorScreen, IFCEvents.IFCStateSaved));
       guiOn.Transitions.Add(new Transition(scriptRuntimeErrorScreen, experimentScreen, GUIEvents.Acknowledge));
@@ -718,11 +718,11 @@ namespace IFCApplication
       // the eject error screen instead.
       endingRunScreen.EntryActions.Add(new TriggerEventAction(IFCEvents.SaveIFCState));
 
-      DelegateCommandHandler G2475D2FA09EB47EDA1620E6482EA84C7 = delegate()
+      DelegateCommandHandler requestAbortOnRunEnd = delegate()
       {
         context.IsAbortRequested = true;
       };
-      endingRunScreen.AddEntryCommandAction(guiEnv, "Request abort script", G2475D2FA09EB47EDA1620E6482EA84C7);
+      endingRunScreen.AddEntryCommandAction(guiEnv, "Request abort script", requestAbortOnRunEnd);
 
       endingRunScreen.AddEventAction(IFCEvents.IFCStateSaved, new TriggerEventAction(IFCEvents.LowerTray));
 
@@ -779,48 +779,48 @@ namespace IFCApplication
       // because the interface condition also requires that no purge is pending. When neither is
       // required, StartCleaningWizard from these screens matches no transition and is ignored.
       // From the tools screen the purge path is taken unconditionally.
-      Transition H7cf3d18a82854cdf8dee4578a256c4f5 = new Transition(ejectedScreen, waitingForPurgePlateScreen, GUIEvents.StartCleaningWizard);
-      H7cf3d18a82854cdf8dee4578a256c4f5.Condition = new DelegateCondition(delegate()
+      Transition ejectedToWaitingForPurgePlate = new Transition(ejectedScreen, waitingForPurgePlateScreen, GUIEvents.StartCleaningWizard);
+      ejectedToWaitingForPurgePlate.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return context.SystemPurgeRequired;
                                                                           });
-      guiOn.Transitions.Add(H7cf3d18a82854cdf8dee4578a256c4f5);
+      guiOn.Transitions.Add(ejectedToWaitingForPurgePlate);
       // Interface plate cleaning only: the plate is already out, so the instructions are shown
       // directly.
-      Transition H67e1e1aa436245b7b1ffc8292f14b9da = new Transition(ejectedScreen, interfaceCleaningScreen, GUIEvents.StartCleaningWizard);
-      H67e1e1aa436245b7b1ffc8292f14b9da.Condition = new DelegateCondition(delegate()
+      Transition ejectedToInterfaceCleaning = new Transition(ejectedScreen, interfaceCleaningScreen, GUIEvents.StartCleaningWizard);
+      ejectedToInterfaceCleaning.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return !context.SystemPurgeRequired && context.InterfacePlateCleaningRequired;
                                                                           });
-      guiOn.Transitions.Add(H67e1e1aa436245b7b1ffc8292f14b9da);
+      guiOn.Transitions.Add(ejectedToInterfaceCleaning);
       // Closed and experiment screens eject first, then continue with purging or interface
       // cleaning once EjectDone arrives.
-      Transition Hf7fda24c2f0b488d95fb99e34c233af3 = new Transition(closedScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
-      Hf7fda24c2f0b488d95fb99e34c233af3.Condition = new DelegateCondition(delegate()
+      Transition closedToEjectingForCleaning = new Transition(closedScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
+      closedToEjectingForCleaning.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return context.SystemPurgeRequired;
                                                                           });
-      guiOn.Transitions.Add(Hf7fda24c2f0b488d95fb99e34c233af3);
-      Transition H37d8b39ee57f4331b257fd97fd830072 = new Transition(closedScreen, ejectingForInterfaceScreen, GUIEvents.StartCleaningWizard);
-      H37d8b39ee57f4331b257fd97fd830072.Condition = new DelegateCondition(delegate()
+      guiOn.Transitions.Add(closedToEjectingForCleaning);
+      Transition closedToEjectingForInterface = new Transition(closedScreen, ejectingForInterfaceScreen, GUIEvents.StartCleaningWizard);
+      closedToEjectingForInterface.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return !context.SystemPurgeRequired && context.InterfacePlateCleaningRequired;
                                                                           });
-      guiOn.Transitions.Add(H37d8b39ee57f4331b257fd97fd830072);
-      Transition He49db27b85ae4ada82dd4dd3e7866ea8 = new Transition(experimentScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
-      He49db27b85ae4ada82dd4dd3e7866ea8.Condition = new DelegateCondition(delegate()
+      guiOn.Transitions.Add(closedToEjectingForInterface);
+      Transition experimentToEjectingForCleaning = new Transition(experimentScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
+      experimentToEjectingForCleaning.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return context.SystemPurgeRequired;
                                                                           });
-      guiOn.Transitions.Add(He49db27b85ae4ada82dd4dd3e7866ea8);
-      Transition H54b5e6cd20f9438a8f79b422e41f8598 = new Transition(experimentScreen, ejectingForInterfaceScreen, GUIEvents.StartCleaningWizard);
-      H54b5e6cd20f9438a8f79b422e41f8598.Condition = new DelegateCondition(delegate()
+      guiOn.Transitions.Add(experimentToEjectingForCleaning);
+      Transition experimentToEjectingForInterface = new Transition(experimentScreen, ejectingForInterfaceScreen, GUIEvents.StartCleaningWizard);
+      experimentToEjectingForInterface.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return !context.SystemPurgeRequired && context.InterfacePlateCleaningRequired;
                                                                           });
-      guiOn.Transitions.Add(H54b5e6cd20f9438a8f79b422e41f8598);
-      Transition H6466c86089ad420cb15c6738b101e46d = new Transition(toolScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
-      guiOn.Transitions.Add(H6466c86089ad420cb15c6738b101e46d);
+      guiOn.Transitions.Add(experimentToEjectingForInterface);
+      Transition toolToEjectingForCleaning = new Transition(toolScreen, ejectingForCleaningScreen, GUIEvents.StartCleaningWizard);
+      guiOn.Transitions.Add(toolToEjectingForCleaning);
       guiOn.Transitions.Add(new Transition(interfaceCleaningScreen, ejectedScreen, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(interfaceCleaningScreen, ejectedScreen, GUIEvents.WizardNextStep));
       guiOn.Transitions.Add(new Transition(waitingForPurgePlateScreen, ejectedScreen, GUIEvents.Cancel));
@@ -829,27 +829,27 @@ namespace IFCApplication
       // After the eject that precedes interface cleaning, the instructions are only shown if
       // cleaning is still required. Otherwise the user lands on the ejected screen. Purging also
       // ends through this screen, so the plate can be cleaned after a purge.
-      Transition H1191498d4745427aa29a59e906113172 = new Transition(ejectingForInterfaceScreen, interfaceCleaningScreen, IFCEvents.EjectDone);
-      H1191498d4745427aa29a59e906113172.Condition = new DelegateCondition(delegate()
+      Transition ejectingForInterfaceToInterfaceCleaning = new Transition(ejectingForInterfaceScreen, interfaceCleaningScreen, IFCEvents.EjectDone);
+      ejectingForInterfaceToInterfaceCleaning.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return context.InterfacePlateCleaningRequired;
                                                                           });
-      guiOn.Transitions.Add(H1191498d4745427aa29a59e906113172);
-      Transition Hdede2bb03e5241d2abfb34adec49ddd4 = new Transition(ejectingForInterfaceScreen, ejectedScreen, IFCEvents.EjectDone);
-      Hdede2bb03e5241d2abfb34adec49ddd4.Condition = new DelegateCondition(delegate()
+      guiOn.Transitions.Add(ejectingForInterfaceToInterfaceCleaning);
+      Transition ejectingForInterfaceToEjected = new Transition(ejectingForInterfaceScreen, ejectedScreen, IFCEvents.EjectDone);
+      ejectingForInterfaceToEjected.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return !context.InterfacePlateCleaningRequired;
                                                                           });
-      guiOn.Transitions.Add(Hdede2bb03e5241d2abfb34adec49ddd4);
+      guiOn.Transitions.Add(ejectingForInterfaceToEjected);
       guiOn.Transitions.Add(new Transition(ejectingForCleaningScreen, waitingForPurgePlateScreen, IFCEvents.EjectDone));
       // The purge can only start once a plate is detected inside. WizardNextStep is ignored
       // otherwise, and the user stays on the instructions.
-      Transition H38ff47b5ab6b4126bc44f585c1c3086a = new Transition(waitingForPurgePlateScreen, closingForPurgingScreen, GUIEvents.WizardNextStep);
-      H38ff47b5ab6b4126bc44f585c1c3086a.Condition = new DelegateCondition(delegate()
+      Transition waitingForPurgePlateToClosing = new Transition(waitingForPurgePlateScreen, closingForPurgingScreen, GUIEvents.WizardNextStep);
+      waitingForPurgePlateToClosing.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return context.IsPlateIn;
                                                                           });
-      guiOn.Transitions.Add(H38ff47b5ab6b4126bc44f585c1c3086a);
+      guiOn.Transitions.Add(waitingForPurgePlateToClosing);
       // Purge sequence: close the tray, then on CloseDone enter purgingScreen. Its entry prepares
       // the cleaning script; IFCStateLoaded switches the display to the running view, and Ready
       // triggers the first step.
@@ -870,11 +870,11 @@ namespace IFCApplication
       // A purge runtime error saves the state and requests an abort before the purge error screen
       // is shown.
       endingPurgeOnRuntimeErrorScreen.EntryActions.Add(new TriggerEventAction(IFCEvents.SaveIFCState));
-      DelegateCommandHandler G2475D2FA09EB47EDA1620E6482EA84X1 = delegate()
+      DelegateCommandHandler requestAbortOnPurgeError = delegate()
       {
         context.IsAbortRequested = true;
       };
-      endingPurgeOnRuntimeErrorScreen.AddEntryCommandAction(guiEnv, "Request abort script", G2475D2FA09EB47EDA1620E6482EA84X1);
+      endingPurgeOnRuntimeErrorScreen.AddEntryCommandAction(guiEnv, "Request abort script", requestAbortOnPurgeError);
 
       // On a finished purge the run counter since purging is reset to 0, and the registry is saved
       // so the reset persists across a reboot. SaveIFCState is queued here, and its IFCStateSaved
@@ -923,27 +923,27 @@ namespace IFCApplication
         context.ForceSystemPurge = false;
         env.PrepareSystemCleaning();
       })));
-      CommandAction HfcfcbE0a3b694515a4ed9d82725c155e = new CommandAction(guiEnv, new DelegateCommand("Run purging sequence", delegate()
+      CommandAction showPurgeRunning = new CommandAction(guiEnv, new DelegateCommand("Run purging sequence", delegate()
       {
         guiEnv.SwitchScreen(Screens.ExperimentRunning);
       }));
-      purgingScreen.AddEventAction(IFCEvents.IFCStateLoaded, HfcfcbE0a3b694515a4ed9d82725c155e);
+      purgingScreen.AddEventAction(IFCEvents.IFCStateLoaded, showPurgeRunning);
       purgingScreen.AddEventAction(IFCEvents.Ready, new TriggerEventAction(ScriptEvents.StepNext));
 
 
-      CommandAction H49d8aa51f9eb43b0a27233f23f50d898 = new CommandAction(guiEnv, new DelegateCommand("system cleaning error", delegate()
+      CommandAction showSystemCleaningError = new CommandAction(guiEnv, new DelegateCommand("system cleaning error", delegate()
       {
         guiEnv.SwitchScreen(Screens.GenericError);
       }));
-      purgingErrorScreen.EntryActions.Add(H49d8aa51f9eb43b0a27233f23f50d898);
+      purgingErrorScreen.EntryActions.Add(showSystemCleaningError);
       // The abort screen shows the interface cleaning instructions while it waits for the script
       // to go idle.
-      CommandAction H20dd68f768ad4e0fa03422b682e0af3c = new CommandAction(guiEnv, new DelegateCommand("request pause", delegate()
+      CommandAction requestPurgePause = new CommandAction(guiEnv, new DelegateCommand("request pause", delegate()
       {
         guiEnv.SwitchScreen(Screens.InterfacePlateCleaningInstructions);
         context.IsPauseRequested = true;
       }));
-      purgingAbortScreen.EntryActions.Add(H20dd68f768ad4e0fa03422b682e0af3c);
+      purgingAbortScreen.EntryActions.Add(requestPurgePause);
       purgingAbortScreen.AddEventAction(ScriptEvents.ScriptIdle, new TriggerEventAction(IFCEvents.SaveIFCState));
 
       guiOn.Transitions.Add(new Transition(closedScreen, requireSelfCalInfoScreen, GUIEvents.DisplayInfo));
@@ -970,18 +970,18 @@ namespace IFCApplication
       // "Reboot Later" returns to whichever screen matches the IFC mechanism state: closed or
       // ejecting leads to closedScreen, ejected or loading leads to ejectedScreen. In any other
       // IFC state, Cancel matches neither transition.
-      Transition Hd3f8ea2c473349c682817650e7de1f6b = new Transition(requireSelfCalInfoScreen, closedScreen, GUIEvents.Cancel);
-      Hd3f8ea2c473349c682817650e7de1f6b.Condition = new DelegateCondition(delegate()
+      Transition selfCalInfoToClosed = new Transition(requireSelfCalInfoScreen, closedScreen, GUIEvents.Cancel);
+      selfCalInfoToClosed.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return currentActiveStates[ifc] == closed || currentActiveStates[ifc] == ejecting;
                                                                           });
-      guiOn.Transitions.Add(Hd3f8ea2c473349c682817650e7de1f6b);
-      Transition H76cbecdafc2745e3ab6e13544ba1eb11 = new Transition(requireSelfCalInfoScreen, ejectedScreen, GUIEvents.Cancel);
-      H76cbecdafc2745e3ab6e13544ba1eb11.Condition = new DelegateCondition(delegate()
+      guiOn.Transitions.Add(selfCalInfoToClosed);
+      Transition selfCalInfoToEjected = new Transition(requireSelfCalInfoScreen, ejectedScreen, GUIEvents.Cancel);
+      selfCalInfoToEjected.Condition = new DelegateCondition(delegate()
                                                                           {
                                                                             return currentActiveStates[ifc] == ejected || currentActiveStates[ifc] == loading;
                                                                           });
-      guiOn.Transitions.Add(H76cbecdafc2745e3ab6e13544ba1eb11);
+      guiOn.Transitions.Add(selfCalInfoToEjected);
 
       guiOn.Transitions.Add(new Transition(closedScreen, enterUserScreenJunction, GUIEvents.Users));
       guiOn.Transitions.Add(new Transition(ejectedScreen, enterUserScreenJunction, GUIEvents.Users));
@@ -992,21 +992,21 @@ namespace IFCApplication
       // The users junction has no event. It is resolved on entry by its conditions. A logged-in
       // user goes to logout; a logged-out user goes to plain login when Topaz cannot be used, or
       // to the user source choice when it can. These three cases do not overlap.
-      Transition H55A0093618D34D62A9E6C28CC9F847B3 = new Transition(enterUserScreenJunction, loginUserScreen);
-      H55A0093618D34D62A9E6C28CC9F847B3.Condition = new DelegateCondition(delegate()
+      Transition enterUserToLoginUser = new Transition(enterUserScreenJunction, loginUserScreen);
+      enterUserToLoginUser.Condition = new DelegateCondition(delegate()
       {
         return !context.IsLoggedIn && (!context.SoftwareConfiguration.IsTopazEnabled || String.IsNullOrEmpty(context.NetworkConfiguration.TopazDatabaseAddress));
       });
-      guiOn.Transitions.Add(H55A0093618D34D62A9E6C28CC9F847B3);
+      guiOn.Transitions.Add(enterUserToLoginUser);
 
-      Transition H12deb7d9173146faa1da841942a7916d = new Transition(enterUserScreenJunction, chooseUserSourceScreen);
-      H12deb7d9173146faa1da841942a7916d.Condition = new DelegateCondition(delegate()
+      Transition enterUserToChooseUserSource = new Transition(enterUserScreenJunction, chooseUserSourceScreen);
+      enterUserToChooseUserSource.Condition = new DelegateCondition(delegate()
       {
         return !context.IsLoggedIn &&
           context.SoftwareConfiguration.IsTopazEnabled &&
           !String.IsNullOrEmpty(context.NetworkConfiguration.TopazDatabaseAddress);
       });
-      guiOn.Transitions.Add(H12deb7d9173146faa1da841942a7916d);
+      guiOn.Transitions.Add(enterUserToChooseUserSource);
 
       chooseUserSourceScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Show user source selector", delegate()
       {
@@ -1028,12 +1028,12 @@ namespace IFCApplication
       guiOn.Transitions.Add(new Transition(loginUserScreen, exitUserScreenJunction, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(chooseUserSourceScreen, exitUserScreenJunction, GUIEvents.Cancel));
 
-      Transition H209d5f72600f476a800110b996332c15 = new Transition(enterUserScreenJunction, logoutUserScreen);
-      H209d5f72600f476a800110b996332c15.Condition = new DelegateCondition(delegate()
+      Transition enterUserToLogoutUser = new Transition(enterUserScreenJunction, logoutUserScreen);
+      enterUserToLogoutUser.Condition = new DelegateCondition(delegate()
       {
         return context.IsLoggedIn;
       });
-      guiOn.Transitions.Add(H209d5f72600f476a800110b996332c15);
+      guiOn.Transitions.Add(enterUserToLogoutUser);
 
       // Buttons are disabled as soon as any mechanical or run command is raised, so a second press
       // cannot queue a conflicting command. They are re-enabled by the screens, for example on
@@ -1053,119 +1053,119 @@ namespace IFCApplication
       // so leaving users or tools never shows a screen that contradicts the hardware. Each branch
       // re-queues EnterMasterMode when a login just completed with wasGoingIntoMasterMode set, so
       // the master mode request survives the detour through login.
-      Transition tKHosTDmMpYd = new Transition(exitUserScreenJunction, closedScreen);
-      tKHosTDmMpYd.Condition = new DelegateCondition(delegate()
+      Transition exitUserToClosed = new Transition(exitUserScreenJunction, closedScreen);
+      exitUserToClosed.Condition = new DelegateCondition(delegate()
       {
         return currentActiveStates[ifc] == closed || currentActiveStates[ifc] == ejecting;
       });
-      tKHosTDmMpYd.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToClosed.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(tKHosTDmMpYd);
+      guiOn.Transitions.Add(exitUserToClosed);
 
-      Transition hVhdQmtSUoCK = new Transition(exitUserScreenJunction, ejectedScreen);
-      hVhdQmtSUoCK.Condition = new DelegateCondition(delegate()
+      Transition exitUserToEjected = new Transition(exitUserScreenJunction, ejectedScreen);
+      exitUserToEjected.Condition = new DelegateCondition(delegate()
       {
         return currentActiveStates[ifc] == ejected || currentActiveStates[ifc] == loading;
       });
-      hVhdQmtSUoCK.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToEjected.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(hVhdQmtSUoCK);
+      guiOn.Transitions.Add(exitUserToEjected);
 
-      Transition HDGEPCstNewGA = new Transition(exitUserScreenJunction, ejectErrorScreen);
-      HDGEPCstNewGA.Condition = new DelegateCondition(delegate()
+      Transition exitUserToEjectError = new Transition(exitUserScreenJunction, ejectErrorScreen);
+      exitUserToEjectError.Condition = new DelegateCondition(delegate()
       {
         return currentActiveStates[ifc] == ejectingError;
       });
-      HDGEPCstNewGA.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToEjectError.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(HDGEPCstNewGA);
+      guiOn.Transitions.Add(exitUserToEjectError);
 
-      Transition HDxDecLNg1pFA = new Transition(exitUserScreenJunction, loadErrorScreen);
-      HDxDecLNg1pFA.Condition = new DelegateCondition(delegate()
+      Transition exitUserToLoadError = new Transition(exitUserScreenJunction, loadErrorScreen);
+      exitUserToLoadError.Condition = new DelegateCondition(delegate()
       {
         return currentActiveStates[ifc] == loadingError;
       });
-      HDxDecLNg1pFA.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToLoadError.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(HDxDecLNg1pFA);
+      guiOn.Transitions.Add(exitUserToLoadError);
 
-      Transition HFvkuJgOJ4Fm = new Transition(exitUserScreenJunction, experimentScreen);
-      HFvkuJgOJ4Fm.Condition = new DelegateCondition(delegate()
+      Transition exitUserToExperiment = new Transition(exitUserScreenJunction, experimentScreen);
+      exitUserToExperiment.Condition = new DelegateCondition(delegate()
       {
         // With a chip loaded, ChipLoadedScreen decides the screen to return to. It is written by
         // the entry actions of experimentScreen and loadChipStatusScreen, so the user returns to
         // whichever of the two was shown last.
         return currentActiveStates[ifc] == loaded && (State)context["ChipLoadedScreen"] == experimentScreen;
       });
-      HFvkuJgOJ4Fm.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToExperiment.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(HFvkuJgOJ4Fm);
+      guiOn.Transitions.Add(exitUserToExperiment);
 
 
-      Transition HKx0IuwYiBs3 = new Transition(exitUserScreenJunction, loadChipStatusScreen);
-      HKx0IuwYiBs3.Condition = new DelegateCondition(delegate()
+      Transition exitUserToLoadChipStatus = new Transition(exitUserScreenJunction, loadChipStatusScreen);
+      exitUserToLoadChipStatus.Condition = new DelegateCondition(delegate()
       {
         return currentActiveStates[ifc] == loaded && (State)context["ChipLoadedScreen"] == loadChipStatusScreen;
       });
-      HKx0IuwYiBs3.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
+      exitUserToLoadChipStatus.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("active master mode", delegate()
       {
         if (context.IsLoggedIn && wasGoingIntoMasterMode)
           QueueEvent(GUIEvents.EnterMasterMode);
       })));
-      guiOn.Transitions.Add(HKx0IuwYiBs3);
+      guiOn.Transitions.Add(exitUserToLoadChipStatus);
 
 
       guiOn.Transitions.Add(new Transition(logoutUserScreen, exitUserScreenJunction, GUIEvents.Cancel));
-      Transition HaFd1AZDOvGt = new Transition(loginUserScreen, enterPasswordScreen, GUIEvents.LoginUser);
-      HaFd1AZDOvGt.Condition = new DelegateCondition(delegate()
+      Transition loginUserToEnterPassword = new Transition(loginUserScreen, enterPasswordScreen, GUIEvents.LoginUser);
+      loginUserToEnterPassword.Condition = new DelegateCondition(delegate()
       {
         return !((User)context["LoginUser"]).IsPasswordEmpty;
       });
-      guiOn.Transitions.Add(HaFd1AZDOvGt);
+      guiOn.Transitions.Add(loginUserToEnterPassword);
 
       // Users with an empty password are logged in on selection, without the password prompt.
-      Transition tvXQEpCpOJYa = new Transition(loginUserScreen, exitUserScreenJunction, GUIEvents.LoginUser);
-      tvXQEpCpOJYa.Condition = new DelegateCondition(delegate()
+      Transition loginUserToExitUser = new Transition(loginUserScreen, exitUserScreenJunction, GUIEvents.LoginUser);
+      loginUserToExitUser.Condition = new DelegateCondition(delegate()
       {
         return ((User)context["LoginUser"]).IsPasswordEmpty;
       });
-      tvXQEpCpOJYa.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      loginUserToExitUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(tvXQEpCpOJYa);
+      guiOn.Transitions.Add(loginUserToExitUser);
 
       guiOn.Transitions.Add(new Transition(loginUserScreen, enterPasswordScreen, GUIEvents.LoginUser));
       guiOn.Transitions.Add(new Transition(enterPasswordScreen, loginUserScreen, GUIEvents.Cancel));
 
-      Transition ViZjvjL4FsSL = new Transition(enterPasswordScreen, exitUserScreenJunction, GUIEvents.Acknowledge);
-      ViZjvjL4FsSL.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      Transition enterPasswordToExitUser = new Transition(enterPasswordScreen, exitUserScreenJunction, GUIEvents.Acknowledge);
+      enterPasswordToExitUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
       })));
-      guiOn.Transitions.Add(ViZjvjL4FsSL);
+      guiOn.Transitions.Add(enterPasswordToExitUser);
 
-      Transition tXQEpCpOJYe = new Transition(logoutUserScreen, exitUserScreenJunction, GUIEvents.LogoutUser);
-      tXQEpCpOJYe.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Logout user", delegate()
+      Transition logoutUserToExitUser = new Transition(logoutUserScreen, exitUserScreenJunction, GUIEvents.LogoutUser);
+      logoutUserToExitUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Logout user", delegate()
       {
         context.Logout();
       })));
-      guiOn.Transitions.Add(tXQEpCpOJYe);
+      guiOn.Transitions.Add(logoutUserToExitUser);
 
       guiOn.Transitions.Add(new Transition(closedScreen, toolScreen, GUIEvents.Tools));
       guiOn.Transitions.Add(new Transition(ejectedScreen, toolScreen, GUIEvents.Tools));
@@ -1178,38 +1178,38 @@ namespace IFCApplication
       // account from the tools screen, and Cancel or Save then returns to tools. A null value
       // counts as not the owner, which routes the exits to the user manager instead. The
       // conditions on the two SaveUser exits are exact opposites.
-      Transition Hd504a30cbb3648c4bae328c4d7fd95e8 = new Transition(editUserScreen, toolScreen, GUIEvents.Cancel);
-      Hd504a30cbb3648c4bae328c4d7fd95e8.Condition = new DelegateCondition(delegate()
+      Transition editUserToToolOnCancel = new Transition(editUserScreen, toolScreen, GUIEvents.Cancel);
+      editUserToToolOnCancel.Condition = new DelegateCondition(delegate()
       {
         object editUserOwnerVar = context["EditUserOwner"];
         if (editUserOwnerVar == null)
           return false;
         return (bool)editUserOwnerVar;
       });
-      guiOn.Transitions.Add(Hd504a30cbb3648c4bae328c4d7fd95e8);
+      guiOn.Transitions.Add(editUserToToolOnCancel);
 
-      Transition Hf09cd16ed61143009b62ff0681f7075e = new Transition(editUserScreen, toolScreen, GUIEvents.SaveUser);
-      Hf09cd16ed61143009b62ff0681f7075e.Condition = new DelegateCondition(delegate()
+      Transition editUserToToolOnSave = new Transition(editUserScreen, toolScreen, GUIEvents.SaveUser);
+      editUserToToolOnSave.Condition = new DelegateCondition(delegate()
       {
         object editUserOwnerVar = context["EditUserOwner"];
         if (editUserOwnerVar == null)
           return false;
         return (bool)editUserOwnerVar;
       });
-      Hf09cd16ed61143009b62ff0681f7075e.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update user", delegate()
+      editUserToToolOnSave.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update user", delegate()
       {
         context.UserManager.UpdateUser((User)context["EditUser"]);
       })));
-      guiOn.Transitions.Add(Hf09cd16ed61143009b62ff0681f7075e);
+      guiOn.Transitions.Add(editUserToToolOnSave);
 
       // Marks the edit as a personal one before the editor opens, so the exit conditions above can
       // route back to tools.
-      Transition HgURsAE8Hia4Y = new Transition(toolScreen, editUserScreen, GUIEvents.EditPassword);
-      HgURsAE8Hia4Y.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set personal edit", delegate()
+      Transition toolToEditUser = new Transition(toolScreen, editUserScreen, GUIEvents.EditPassword);
+      toolToEditUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set personal edit", delegate()
       {
         context["EditUserOwner"] = true;
       })));
-      guiOn.Transitions.Add(HgURsAE8Hia4Y);
+      guiOn.Transitions.Add(toolToEditUser);
 
       guiOn.Transitions.Add(new Transition(toolScreen, exitUserScreenJunction, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(toolScreen, dateTimeScreen, GUIEvents.EditDateTime));
@@ -1224,67 +1224,67 @@ namespace IFCApplication
 
       // The typed name is stored as EditUserName. The new user screen is expected to build
       // EditUser from these edit values.
-      Transition Hc067367850fe49e19d50af35b5fc53b5 = new Transition(editNewUserNameScreen, editNewUserScreen, GUIEvents.Acknowledge);
-      Hc067367850fe49e19d50af35b5fc53b5.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update name", delegate()
+      Transition newUserNameToNewUser = new Transition(editNewUserNameScreen, editNewUserScreen, GUIEvents.Acknowledge);
+      newUserNameToNewUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update name", delegate()
       {
         context["EditUserName"] = context["EditText"];
       })));
-      guiOn.Transitions.Add(Hc067367850fe49e19d50af35b5fc53b5);
+      guiOn.Transitions.Add(newUserNameToNewUser);
 
       guiOn.Transitions.Add(new Transition(editNewUserScreen, manageUsersScreen, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(editNewUserScreen, editNewUserPassword, GUIEvents.EditPassword));
       guiOn.Transitions.Add(new Transition(editNewUserPassword, editNewUserScreen, GUIEvents.Cancel));
 
-      Transition He4d3adea55e44b79a75da1e5a4540fb0 = new Transition(editNewUserPassword, editNewUserScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb0.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update password", delegate()
+      Transition newUserPasswordToNewUser = new Transition(editNewUserPassword, editNewUserScreen, GUIEvents.Acknowledge);
+      newUserPasswordToNewUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update password", delegate()
       {
         // The new password is read from context["Password"] here, whereas the existing-user
         // password edit reads context["EditText"].
         context["EditUserPassword"] = (string)context["Password"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb0);
+      guiOn.Transitions.Add(newUserPasswordToNewUser);
 
-      Transition He95d49dd6af34bdd8a5d5d4d55e6e0e2 = new Transition(editNewUserScreen, manageUsersScreen, GUIEvents.SaveUser);
-      He95d49dd6af34bdd8a5d5d4d55e6e0e2.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Save new user", delegate()
+      Transition editNewUserToManageUsers = new Transition(editNewUserScreen, manageUsersScreen, GUIEvents.SaveUser);
+      editNewUserToManageUsers.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Save new user", delegate()
       {
         context.UserManager.AddUser((User)context["EditUser"]);
       })));
-      guiOn.Transitions.Add(He95d49dd6af34bdd8a5d5d4d55e6e0e2);
+      guiOn.Transitions.Add(editNewUserToManageUsers);
 
       guiOn.Transitions.Add(new Transition(manageUsersScreen, editUserScreen, GUIEvents.EditUser));
       guiOn.Transitions.Add(new Transition(editUserScreen, manageUsersScreen, GUIEvents.Cancel));
 
-      Transition He95d49dd6af34bdd8a5d5d4d55e6e0e3 = new Transition(editUserScreen, manageUsersScreen, GUIEvents.SaveUser);
-      He95d49dd6af34bdd8a5d5d4d55e6e0e3.Condition = new DelegateCondition(delegate()
+      Transition editUserToManageUsers = new Transition(editUserScreen, manageUsersScreen, GUIEvents.SaveUser);
+      editUserToManageUsers.Condition = new DelegateCondition(delegate()
       {
         object editUserOwnerVar = context["EditUserOwner"];
         if (editUserOwnerVar == null)
           return true;
         return !(bool)editUserOwnerVar;
       });
-      He95d49dd6af34bdd8a5d5d4d55e6e0e3.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update user", delegate()
+      editUserToManageUsers.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update user", delegate()
       {
         context.UserManager.UpdateUser((User)context["EditUser"]);
       })));
-      guiOn.Transitions.Add(He95d49dd6af34bdd8a5d5d4d55e6e0e3);
+      guiOn.Transitions.Add(editUserToManageUsers);
 
       guiOn.Transitions.Add(new Transition(editUserScreen, editUserPassword, GUIEvents.EditPassword));
       guiOn.Transitions.Add(new Transition(editUserPassword, editUserScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb1 = new Transition(editUserPassword, editUserScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb1.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update pasword", delegate()
+      Transition userPasswordToEditUser = new Transition(editUserPassword, editUserScreen, GUIEvents.Acknowledge);
+      userPasswordToEditUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update pasword", delegate()
       {
         context["EditUserPassword"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb1);
+      guiOn.Transitions.Add(userPasswordToEditUser);
 
       guiOn.Transitions.Add(new Transition(editUserScreen, editUserName, GUIEvents.EditUserName));
       guiOn.Transitions.Add(new Transition(editUserName, editUserScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb2 = new Transition(editUserName, editUserScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb2.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update name", delegate()
+      Transition userNameToEditUser = new Transition(editUserName, editUserScreen, GUIEvents.Acknowledge);
+      userNameToEditUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update name", delegate()
       {
         context["EditUserName"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb2);
+      guiOn.Transitions.Add(userNameToEditUser);
 
       guiOn.Transitions.Add(new Transition(editUserScreen, chooseEditUserEmailNotification, GUIEvents.EditEmailNotification));
       guiOn.Transitions.Add(new Transition(chooseEditUserEmailNotification, editUserScreen, GUIEvents.Cancel));
@@ -1317,22 +1317,22 @@ namespace IFCApplication
       {
         context.RootForm.HideKeyboard();
       })));
-      Transition He4d3adea55e44b79a75da1e5a4540fb4 = new Transition(editUserCarrierNotification, editUserScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb4.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update email notification", delegate()
+      Transition carrierNotificationToEditUser = new Transition(editUserCarrierNotification, editUserScreen, GUIEvents.Acknowledge);
+      carrierNotificationToEditUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update email notification", delegate()
       {
         // this is an sms address
         context["EditUserEmailNotification"] = context.MailSender.FormatSMSAddress((string)context["EditText"], (CellularProviders)context["EditCellularProvider"]);
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb4);
+      guiOn.Transitions.Add(carrierNotificationToEditUser);
 
       guiOn.Transitions.Add(new Transition(chooseEditUserEmailNotification, editUserEmailNotification, GUIEvents.EditEmailNotification));
       guiOn.Transitions.Add(new Transition(editUserEmailNotification, editUserScreen, GUIEvents.Cancel));
-      Transition H051b7f1c2e3e449d8f36e8dd422e73e7 = new Transition(editUserEmailNotification, editUserScreen, GUIEvents.Acknowledge);
-      H051b7f1c2e3e449d8f36e8dd422e73e7.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update email notification", delegate()
+      Transition emailNotificationToEditUser = new Transition(editUserEmailNotification, editUserScreen, GUIEvents.Acknowledge);
+      emailNotificationToEditUser.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update email notification", delegate()
       {
         context["EditUserEmailNotification"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(H051b7f1c2e3e449d8f36e8dd422e73e7);
+      guiOn.Transitions.Add(emailNotificationToEditUser);
 
       editUserEmailNotification.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("edit email notification", delegate()
       {
@@ -1347,12 +1347,12 @@ namespace IFCApplication
 
       guiOn.Transitions.Add(new Transition(editUserScreen, confirmDeleteUserScreen, GUIEvents.DeleteUser));
       guiOn.Transitions.Add(new Transition(confirmDeleteUserScreen, editUserScreen, GUIEvents.Cancel));
-      Transition Hb3d37cc001024bedb6ed41706dba0762 = new Transition(confirmDeleteUserScreen, manageUsersScreen, GUIEvents.Acknowledge);
-      Hb3d37cc001024bedb6ed41706dba0762.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Delete user", delegate()
+      Transition confirmDeleteUserToManageUsers = new Transition(confirmDeleteUserScreen, manageUsersScreen, GUIEvents.Acknowledge);
+      confirmDeleteUserToManageUsers.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Delete user", delegate()
       {
         context.UserManager.DeleteUser((User)context["EditUser"]);
       })));
-      guiOn.Transitions.Add(Hb3d37cc001024bedb6ed41706dba0762);
+      guiOn.Transitions.Add(confirmDeleteUserToManageUsers);
 
 
       guiOn.Transitions.Add(new Transition(toolScreen, editGroupModeScreen, GUIEvents.EditGroupMode));
@@ -1392,8 +1392,8 @@ namespace IFCApplication
 
 
       guiOn.Transitions.Add(new Transition(editSettingScreen, toolScreen, GUIEvents.Cancel));
-      Transition H39caf667b3d740dbb6f02af81c9c9c7d = new Transition(editSettingScreen, toolScreen, GUIEvents.Acknowledge);
-      guiOn.Transitions.Add(H39caf667b3d740dbb6f02af81c9c9c7d);
+      Transition editSettingToTool = new Transition(editSettingScreen, toolScreen, GUIEvents.Acknowledge);
+      guiOn.Transitions.Add(editSettingToTool);
 
       editSettingScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Show settings", delegate()
       {
@@ -1501,62 +1501,62 @@ namespace IFCApplication
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editNetworkErrorScreen, GUIEvents.EditNetworkError));
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editNetworkIPAddressScreen, GUIEvents.EditNetworkIPAddress));
       guiOn.Transitions.Add(new Transition(editNetworkIPAddressScreen, editNetworkScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb6 = new Transition(editNetworkIPAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb6.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update ip address", delegate()
+      Transition ipAddressToEditNetwork = new Transition(editNetworkIPAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
+      ipAddressToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update ip address", delegate()
       {
         context["EditIPAddress"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb6);
+      guiOn.Transitions.Add(ipAddressToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editNetworkMaskAddressScreen, GUIEvents.EditNetworkMaskAddress));
       guiOn.Transitions.Add(new Transition(editNetworkMaskAddressScreen, editNetworkScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb7 = new Transition(editNetworkMaskAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb7.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mask address", delegate()
+      Transition maskAddressToEditNetwork = new Transition(editNetworkMaskAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
+      maskAddressToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mask address", delegate()
       {
         context["EditMaskAddress"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb7);
+      guiOn.Transitions.Add(maskAddressToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editNetworkDNSAddressScreen, GUIEvents.EditNetworkDNSAddress));
       guiOn.Transitions.Add(new Transition(editNetworkDNSAddressScreen, editNetworkScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb8 = new Transition(editNetworkDNSAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb8.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update dns address", delegate()
+      Transition dnsAddressToEditNetwork = new Transition(editNetworkDNSAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
+      dnsAddressToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update dns address", delegate()
       {
         context["EditDNSAddress"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb8);
+      guiOn.Transitions.Add(dnsAddressToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editTopazAddressScreen, GUIEvents.EditTopazAddress));
       guiOn.Transitions.Add(new Transition(editTopazAddressScreen, editNetworkScreen, GUIEvents.Cancel));
-      Transition He4d3adea55e44b79a75da1e5a4540fb9 = new Transition(editTopazAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
-      He4d3adea55e44b79a75da1e5a4540fb9.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update topaz address", delegate()
+      Transition topazAddressToEditNetwork = new Transition(editTopazAddressScreen, editNetworkScreen, GUIEvents.Acknowledge);
+      topazAddressToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update topaz address", delegate()
       {
         context["EditTopazAddress"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(He4d3adea55e44b79a75da1e5a4540fb9);
+      guiOn.Transitions.Add(topazAddressToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editNetworkNameScreen, GUIEvents.EditNetworkName));
       guiOn.Transitions.Add(new Transition(editNetworkNameScreen, editNetworkScreen, GUIEvents.Cancel));
-      Transition Hf8c9b483bb1f47f1baf1f2213dfa2411 = new Transition(editNetworkNameScreen, editNetworkScreen, GUIEvents.Acknowledge);
-      Hf8c9b483bb1f47f1baf1f2213dfa2411.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update network name", delegate()
+      Transition networkNameToEditNetwork = new Transition(editNetworkNameScreen, editNetworkScreen, GUIEvents.Acknowledge);
+      networkNameToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update network name", delegate()
       {
         context["EditNetworkName"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(Hf8c9b483bb1f47f1baf1f2213dfa2411);
+      guiOn.Transitions.Add(networkNameToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editMailServerAddress, GUIEvents.EditMailServerAddress));
       guiOn.Transitions.Add(new Transition(editMailServerAddress, editNetworkScreen, GUIEvents.Cancel));
-      Transition Hd8b3fb8e6c5e4073befd7c0c8e04d949 = new Transition(editMailServerAddress, editNetworkScreen, GUIEvents.Acknowledge);
-      Hd8b3fb8e6c5e4073befd7c0c8e04d949.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server address", delegate()
+      Transition mailServerAddressToEditNetwork = new Transition(editMailServerAddress, editNetworkScreen, GUIEvents.Acknowledge);
+      mailServerAddressToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server address", delegate()
       {
         context["EditMailServerAddress"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(Hd8b3fb8e6c5e4073befd7c0c8e04d949);
+      guiOn.Transitions.Add(mailServerAddressToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editMailServerPort, GUIEvents.EditMailServerPort));
       guiOn.Transitions.Add(new Transition(editMailServerPort, editNetworkScreen, GUIEvents.Cancel));
-      Transition Ha6a196a766bb464e9f005e5b0821cb7b = new Transition(editMailServerPort, editNetworkScreen, GUIEvents.Acknowledge);
-      Ha6a196a766bb464e9f005e5b0821cb7b.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server port", delegate()
+      Transition mailServerPortToEditNetwork = new Transition(editMailServerPort, editNetworkScreen, GUIEvents.Acknowledge);
+      mailServerPortToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server port", delegate()
       {
         // Any text that fails Int32.Parse falls back to port 465, including null or an empty
         // entry. Example: "25" gives 25, and "abc" gives 465. The value is stored boxed as int,
@@ -1572,34 +1572,34 @@ namespace IFCApplication
           context["EditMailServerPort"] = 465;
         }
       })));
-      guiOn.Transitions.Add(Ha6a196a766bb464e9f005e5b0821cb7b);
+      guiOn.Transitions.Add(mailServerPortToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editMailServerUsername, GUIEvents.EditMailServerUsername));
       guiOn.Transitions.Add(new Transition(editMailServerUsername, editNetworkScreen, GUIEvents.Cancel));
-      Transition H912bbdd834f948018a035a0d3789c044 = new Transition(editMailServerUsername, editNetworkScreen, GUIEvents.Acknowledge);
-      H912bbdd834f948018a035a0d3789c044.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server username", delegate()
+      Transition mailServerUsernameToEditNetwork = new Transition(editMailServerUsername, editNetworkScreen, GUIEvents.Acknowledge);
+      mailServerUsernameToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server username", delegate()
       {
         context["EditMailServerUsername"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(H912bbdd834f948018a035a0d3789c044);
+      guiOn.Transitions.Add(mailServerUsernameToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editMailServerPassword, GUIEvents.EditMailServerPassword));
       guiOn.Transitions.Add(new Transition(editMailServerPassword, editNetworkScreen, GUIEvents.Cancel));
-      Transition Hc900e2b720cf4710a07299eb5e59bfb7 = new Transition(editMailServerPassword, editNetworkScreen, GUIEvents.Acknowledge);
-      Hc900e2b720cf4710a07299eb5e59bfb7.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server password", delegate()
+      Transition mailServerPasswordToEditNetwork = new Transition(editMailServerPassword, editNetworkScreen, GUIEvents.Acknowledge);
+      mailServerPasswordToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server password", delegate()
       {
         context["EditMailServerPassword"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(Hc900e2b720cf4710a07299eb5e59bfb7);
+      guiOn.Transitions.Add(mailServerPasswordToEditNetwork);
 
       guiOn.Transitions.Add(new Transition(editNetworkScreen, editMailServerFrom, GUIEvents.EditMailServerFrom));
       guiOn.Transitions.Add(new Transition(editMailServerFrom, editNetworkScreen, GUIEvents.Cancel));
-      Transition H0929568ae5d6422f9e9fec02ccb4b7d3 = new Transition(editMailServerFrom, editNetworkScreen, GUIEvents.Acknowledge);
-      H0929568ae5d6422f9e9fec02ccb4b7d3.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server from", delegate()
+      Transition mailServerFromToEditNetwork = new Transition(editMailServerFrom, editNetworkScreen, GUIEvents.Acknowledge);
+      mailServerFromToEditNetwork.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Update mail server from", delegate()
       {
         context["EditMailServerFrom"] = (string)context["EditText"];
       })));
-      guiOn.Transitions.Add(H0929568ae5d6422f9e9fec02ccb4b7d3);
+      guiOn.Transitions.Add(mailServerFromToEditNetwork);
 
 
       editNetworkIPAddressScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("edit ip address", delegate()
@@ -1797,14 +1797,14 @@ namespace IFCApplication
       // Leaving manual control restarts monitoring and forces both the on-state and the tracked
       // IFC state to closed. The screen and the mechanism state then agree again after manual
       // moves.
-      Transition H949a4e0a125146bda163d4589b3bca4f = new Transition(manualControlScreen, closedScreen, GUIEvents.ExitManualControl);
-      H949a4e0a125146bda163d4589b3bca4f.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Restart monitoring", delegate()
+      Transition manualControlToClosed = new Transition(manualControlScreen, closedScreen, GUIEvents.ExitManualControl);
+      manualControlToClosed.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Restart monitoring", delegate()
       {
         QueueEvent(IFCEvents.StartMonitor);
         on.CurrentState = closed;
         currentActiveStates[ifc] = closed;
       })));
-      guiOn.Transitions.Add(H949a4e0a125146bda163d4589b3bca4f);
+      guiOn.Transitions.Add(manualControlToClosed);
 
       // Monitoring is stopped on entry so that automatic monitoring does not override manual
       // pressure and temperature settings.
@@ -1831,8 +1831,8 @@ namespace IFCApplication
         context.RootForm.HideKeyboard();
       })));
 
-      Transition H056c23b0cd2b42eea959fd30f3882f54 = new Transition(editManualPressureScreen, manualControlScreen, GUIEvents.Acknowledge);
-      H056c23b0cd2b42eea959fd30f3882f54.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set pressure", delegate()
+      Transition manualPressureToManualControl = new Transition(editManualPressureScreen, manualControlScreen, GUIEvents.Acknowledge);
+      manualPressureToManualControl.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set pressure", delegate()
       {
         // The entry is parsed before anything is written. Non-numeric input shows the error screen
         // without touching the hardware.
@@ -1882,7 +1882,7 @@ namespace IFCApplication
           pc.Pressure = newPressure;
         }));
       })));
-      guiOn.Transitions.Add(H056c23b0cd2b42eea959fd30f3882f54);
+      guiOn.Transitions.Add(manualPressureToManualControl);
 
 
 
@@ -1903,8 +1903,8 @@ namespace IFCApplication
         context.RootForm.HideKeyboard();
       })));
 
-      Transition H056c23b0cd2b42eea959fd30f3882f55 = new Transition(editManualTemperatureScreen, manualControlScreen, GUIEvents.Acknowledge);
-      H056c23b0cd2b42eea959fd30f3882f55.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set Temperature", delegate()
+      Transition manualTemperatureToManualControl = new Transition(editManualTemperatureScreen, manualControlScreen, GUIEvents.Acknowledge);
+      manualTemperatureToManualControl.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Set Temperature", delegate()
       {
         SingleTemperatureControl tc = (SingleTemperatureControl)context["SingleTemperatureControl"];
 
@@ -1948,7 +1948,7 @@ namespace IFCApplication
           tc.Temprature = newTemperature;
         }));
       })));
-      guiOn.Transitions.Add(H056c23b0cd2b42eea959fd30f3882f55);
+      guiOn.Transitions.Add(manualTemperatureToManualControl);
 
       manualControlErrorScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Manual control error", delegate()
       {
@@ -2133,12 +2133,12 @@ namespace IFCApplication
 
       guiOn.Transitions.Add(new Transition(addScriptScreen, confirmScriptAdd, GUIEvents.AddScript));
       guiOn.Transitions.Add(new Transition(confirmScriptAdd, addScriptScreen, GUIEvents.Cancel));
-      Transition Hacca25859bf544bdb70c1bef40b061da = new Transition(confirmScriptAdd, manageScriptsScreen, GUIEvents.Acknowledge);
-      Hacca25859bf544bdb70c1bef40b061da.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Add script", delegate()
+      Transition confirmScriptAddToManageScripts = new Transition(confirmScriptAdd, manageScriptsScreen, GUIEvents.Acknowledge);
+      confirmScriptAddToManageScripts.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Add script", delegate()
       {
         context.ScriptManager.AddScript((Script)context["EditScript"]);
       })));
-      guiOn.Transitions.Add(Hacca25859bf544bdb70c1bef40b061da);
+      guiOn.Transitions.Add(confirmScriptAddToManageScripts);
 
       manageScriptsScreen.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Manage scripts", delegate()
       {
@@ -2190,21 +2190,21 @@ namespace IFCApplication
       guiOn.Transitions.Add(new Transition(editLocalScriptScreen, manageScriptsScreen, GUIEvents.Cancel));
       guiOn.Transitions.Add(new Transition(editLocalScriptScreen, confirmScriptDelete, GUIEvents.DeleteScript));
       guiOn.Transitions.Add(new Transition(confirmScriptDelete, editLocalScriptScreen, GUIEvents.Cancel));
-      Transition Hacca25859bf544bdb70c1bef40b061db = new Transition(confirmScriptDelete, manageScriptsScreen, GUIEvents.Acknowledge);
-      Hacca25859bf544bdb70c1bef40b061db.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Delete script", delegate()
+      Transition confirmScriptDeleteToManageScripts = new Transition(confirmScriptDelete, manageScriptsScreen, GUIEvents.Acknowledge);
+      confirmScriptDeleteToManageScripts.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Delete script", delegate()
       {
         context.ScriptManager.DeleteScript((Script)context["EditScript"]);
       })));
-      guiOn.Transitions.Add(Hacca25859bf544bdb70c1bef40b061db);
+      guiOn.Transitions.Add(confirmScriptDeleteToManageScripts);
 
       guiOn.Transitions.Add(new Transition(editLocalScriptScreen, editScriptName, GUIEvents.EditScriptName));
       guiOn.Transitions.Add(new Transition(editScriptName, editLocalScriptScreen, GUIEvents.Cancel));
-      Transition Hacca25859bf544bdb70c1bef40b061dc = new Transition(editScriptName, editLocalScriptScreen, GUIEvents.Acknowledge);
-      Hacca25859bf544bdb70c1bef40b061dc.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Rename script", delegate()
+      Transition scriptNameToEditLocalScript = new Transition(editScriptName, editLocalScriptScreen, GUIEvents.Acknowledge);
+      scriptNameToEditLocalScript.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Rename script", delegate()
       {
         context.ScriptManager.RenameScript((Script)context["EditScript"], (String)context["EditText"]);
       })));
-      guiOn.Transitions.Add(Hacca25859bf544bdb70c1bef40b061dc);
+      guiOn.Transitions.Add(scriptNameToEditLocalScript);
 
       editScriptName.EntryActions.Add(new CommandAction(guiEnv, new DelegateCommand("Ask password", delegate()
       {

@@ -196,14 +196,14 @@ namespace IFCInterface
 		public PressureSensorCalibration FindPressureSensor(IFCInterface.PressureSensor sensor)
 		{
 			PressureSensorCalibration calibration = sensors.Find(
-				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name || r.Channel == (int)sensor.Channel; });
+				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name || r.Channel == sensor.Channel; });
 			return calibration;
 		}
 		
 		public PressureRegulatorCalibration FindPressureRegulator(PressureRegulator reg)
 		{
 			PressureRegulatorCalibration calibration = regulators.Find(
-				delegate(PressureRegulatorCalibration r){ return r.Name == reg.Name || r.Channel == (int)reg.Channel; });
+				delegate(PressureRegulatorCalibration r){ return r.Name == reg.Name || r.Channel == reg.Channel; });
 			return calibration;
 		}
 		
@@ -217,7 +217,7 @@ namespace IFCInterface
 				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name; });
 			if (calibration == null)
 				calibration = sensors.Find(
-					delegate(PressureSensorCalibration r){ return r.Channel == (int)sensor.Channel; });
+					delegate(PressureSensorCalibration r){ return r.Channel == sensor.Channel; });
 			if (calibration != null)
 			{
 				sensor.Slope = calibration.Slope;
@@ -232,7 +232,7 @@ namespace IFCInterface
 		public void ApplyPressureRegulatorCalibration(IFCInterface.PressureRegulator reg)
 		{
 			PressureRegulatorCalibration calibration = regulators.Find(
-				delegate(PressureRegulatorCalibration r){ return r.Name == reg.Name || r.Channel == (int)reg.Channel; });
+				delegate(PressureRegulatorCalibration r){ return r.Name == reg.Name || r.Channel == reg.Channel; });
 			if (calibration != null)
 			{
 				reg.Slope = calibration.Slope;

@@ -405,7 +405,7 @@ namespace IFCApplication
                                 {
                                     // It is for me and i'm locked, then I could request to run an event
                                     if (msgExecute.RequesterAddress == currentLockRequesterAddress)
-                                        Executor.QueueEvent((string)msgExecute.Arguments[0]);
+                                        Executor.QueueEvent(msgExecute.Arguments[0]);
                                 }
                                 else if (msgExecute.Command == "RunScript")
                                 {
@@ -414,7 +414,7 @@ namespace IFCApplication
                                         Script script=null;
                                         foreach (Script s in this.ScriptManager.Scripts)
                                         {
-                                            if (s.Name == (string)msgExecute.Arguments[0])
+                                            if (s.Name == msgExecute.Arguments[0])
                                             {
                                                 script = s;
                                                 break;

@@ -371,7 +371,7 @@ namespace IFCApplication
                                         context["SlavesErrorListIncludesMaster"] = true;
                                         msg.Append("The loaded chips are not compatible with each other");
                                         context["SlavesErrorDescription"] = msg.ToString();
-                                        ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLoadError);
+                                        guiEnv.AppendEvent(MasterGUIEvents.SlavesLoadError);
                                     }
                                     else if (context.HardwareConfiguration.RFID != null)
                                     {
@@ -391,17 +391,17 @@ namespace IFCApplication
                                             context["SlavesErrorListIncludesMaster"] = true;
                                             msg.Append("Scripts for the loaded chips are different");
                                             context["SlavesErrorDescription"] = msg.ToString();
-                                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLoadError);
+                                            guiEnv.AppendEvent(MasterGUIEvents.SlavesLoadError);
                                         }
                                         else
                                         {
-                                            ((StateMachineEnvironment)guiEnv).AppendEvent(GUIEvents.Acknowledge);
-                                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLoaded);
+                                            guiEnv.AppendEvent(GUIEvents.Acknowledge);
+                                            guiEnv.AppendEvent(MasterGUIEvents.SlavesLoaded);
                                         }
                                     }
                                     else
                                     {
-                                        ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLoaded);
+                                        guiEnv.AppendEvent(MasterGUIEvents.SlavesLoaded);
                                     }
                                     return;
                                 }
@@ -418,7 +418,7 @@ namespace IFCApplication
                             context["SlavesErrorList"] = errorSlaves;
                             context["SlavesErrorListIncludesMaster"] = errorOnMaster;
                             context["SlavesErrorDescription"] = BuildSlavesError(errorSlaves, errorOnMaster);
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLoadError);
+                            guiEnv.AppendEvent(MasterGUIEvents.SlavesLoadError);
                         })));
             verifyingSlavesEjectedState.EntryActions.Add(new CommandAction(slaveEnv, 
                         new DelegateCommand("Verify loaded states", () =>
@@ -490,7 +490,7 @@ namespace IFCApplication
                                 // failed in the same poll.
                                 if (ejectedCount >= chipCount)
                                 {
-                                    ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesEjected);
+                                    guiEnv.AppendEvent(MasterGUIEvents.SlavesEjected);
                                     return;
                                 }
                                 if (doneCount >= chipCount)
@@ -502,7 +502,7 @@ namespace IFCApplication
                             context["SlavesErrorList"] = errorSlaves;
                             context["SlavesErrorListIncludesMaster"] = errorOnMaster;
                             context["SlavesErrorDescription"] = BuildSlavesError(errorSlaves, errorOnMaster);
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesEjectError);
+                            guiEnv.AppendEvent(MasterGUIEvents.SlavesEjectError);
                         })));
             // This is used after a failed load or eject. It waits only on the units from the
             // previous error list, not on the whole group.
@@ -595,7 +595,7 @@ namespace IFCApplication
                                     // failures.
                                     context["SlavesErrorList"] = null;
                                     context["SlavesErrorListIncludesMaster"] = false;
-                                    ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesEjected);
+                                    guiEnv.AppendEvent(MasterGUIEvents.SlavesEjected);
                                     return;
                                 }
                                 if (doneCount >= chipCount)
@@ -609,7 +609,7 @@ namespace IFCApplication
                             context["SlavesErrorList"] = errorSlaves;
                             context["SlavesErrorListIncludesMaster"] = errorOnMaster;
                             context["SlavesErrorDescription"] = BuildSlavesError(errorSlaves, errorOnMaster);
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesEjectError);
+                            guiEnv.AppendEvent(MasterGUIEvents.SlavesEjectError);
                         })));
             slavesConfirmScreen.EntryActions.Add(new CommandAction(guiEnv, 
                         new DelegateCommand("Show running page", () =>
@@ -622,7 +622,7 @@ namespace IFCApplication
                         new DelegateCommand("Show running page", () =>
                         {
                             guiEnv.SwitchMasterScreen(Screens.SlavesRunning);
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.RefreshSlavesScriptStatus);
+                            guiEnv.AppendEvent(MasterGUIEvents.RefreshSlavesScriptStatus);
                         })));
             slavesDoneScreen.EntryActions.Add(new CommandAction(guiEnv, 
                         new DelegateCommand("Show script done page", () =>
@@ -702,7 +702,7 @@ namespace IFCApplication
                             }
                             if (doneCount >= chipCount)
                             {
-                                ((StateMachineEnvironment)guiEnv).AppendEvent(GUIEvents.AllSlavesDone);
+                                guiEnv.AppendEvent(GUIEvents.AllSlavesDone);
                                 return;
                             }
                             Thread.Sleep(1000);
@@ -733,12 +733,12 @@ namespace IFCApplication
                                 // locked workers.
                                 if (count >= chipCount - 1)
                                 {
-                                    ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLocked);
+                                    guiEnv.AppendEvent(MasterGUIEvents.SlavesLocked);
                                     return;
                                 }
                                 Thread.Sleep(500);
                             }
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesLockError);
+                            guiEnv.AppendEvent(MasterGUIEvents.SlavesLockError);
                         })));
             // This starts the chosen script on every unit. The run request goes to all units at
             // once ("*") and is resent on each of up to 10 one-second passes, so late workers
@@ -779,7 +779,7 @@ namespace IFCApplication
                                 // running for an early exit.
                                 if (count >= chipCount)
                                 {
-                                    ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesScriptSelected);
+                                    guiEnv.AppendEvent(MasterGUIEvents.SlavesScriptSelected);
                                     return;
                                 }
                                 // After all passes, SlavesScriptSelected is still raised. The
@@ -787,7 +787,7 @@ namespace IFCApplication
                                 // count as finished there.
                                 Thread.Sleep(1000);
                             }
-                            ((StateMachineEnvironment)guiEnv).AppendEvent(MasterGUIEvents.SlavesScriptSelected);
+                            guiEnv.AppendEvent(MasterGUIEvents.SlavesScriptSelected);
                         })));
             slavesLockError.EntryActions.Add(new CommandAction(guiEnv, 
                         new DelegateCommand("Show chip count selector", () =>

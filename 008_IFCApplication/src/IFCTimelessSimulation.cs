@@ -44,7 +44,7 @@ namespace IFCApplication
         public override void Sleep(int commandID, TriggerEvent sourceEvent)
         {
             SleepAsyncOperationResult dosleep =
-                (SleepAsyncOperationResult)((Dictionary<string, object>)sourceEvent.Arguments)["SleepAsyncOperation"];
+                (SleepAsyncOperationResult)sourceEvent.Arguments["SleepAsyncOperation"];
 
             // Adds the remaining time instead of waiting, then completes at once, so an estimate
             // run sums every sleep without real delay.
@@ -62,15 +62,15 @@ namespace IFCApplication
 
         public override void SetPressure(int commandID, TriggerEvent sourceEvent)
         {
-            string name = (string)((Dictionary<string, object>)sourceEvent.Arguments)["Name"];
-            decimal pressure = (decimal)((Dictionary<string, object>)sourceEvent.Arguments)["Value"];
+            string name = (string)sourceEvent.Arguments["Name"];
+            decimal pressure = (decimal)sourceEvent.Arguments["Value"];
             decimal currentRampRate = context.RegulatorRampRate;
             
             // The ramp rate is taken from the arguments only when "Rate" is present; otherwise the
             // context's regulator ramp rate stands.
-            if (((Dictionary<string, object>)sourceEvent.Arguments).ContainsKey("Rate"))
+            if (sourceEvent.Arguments.ContainsKey("Rate"))
             {
-                currentRampRate = (decimal)((Dictionary<string, object>)sourceEvent.Arguments)["Rate"];
+                currentRampRate = (decimal)sourceEvent.Arguments["Rate"];
             }
             
             // Every regulator whose name matches gets the pressure and a simulation update; with
@@ -85,7 +85,7 @@ namespace IFCApplication
                 }
             }
 
-            AsyncOperationResult op = (AsyncOperationResult)((Dictionary<string, object>)sourceEvent.Arguments)["AsyncOperation"];
+            AsyncOperationResult op = (AsyncOperationResult)sourceEvent.Arguments["AsyncOperation"];
             op.State = AsyncOperationState.EXECUTING;
 
             // Goes through SimulatedSleep, so this 200 ms step adds 0 to AccumulatedTime.

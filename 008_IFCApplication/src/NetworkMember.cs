@@ -53,7 +53,7 @@ namespace IFCApplication
 
 		public bool IsPresent
 		{
-			get { return (((TimeSpan)(DateTime.Now - lastSeenAt)).TotalSeconds < 10); }
+			get { return ((DateTime.Now - lastSeenAt).TotalSeconds < 10); }
 		}
 
 		public bool LastIsPresent

@@ -749,9 +749,8 @@ namespace IFCApplication
 
         public static bool SaveRegistry()
         {
-            // 0x80000002 is HKEY_LOCAL_MACHINE, and RegFlushKey returns 0 on success. The
-            // unchecked cast is required because the constant exceeds int.
-            return RegFlushKey(unchecked( (uint)0x80000002 ) ) == 0;
+            // 0x80000002 is HKEY_LOCAL_MACHINE, and RegFlushKey returns 0 on success.
+            return RegFlushKey(0x80000002) == 0;
         }
         #endregion
         #region Slave Mode codes

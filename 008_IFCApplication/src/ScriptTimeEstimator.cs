@@ -332,8 +332,8 @@ namespace IFCApplication
 								// values themselves are shared.
 								AsyncOperationResult aor1 = prd.Data as AsyncOperationResult;
 								AsyncOperationResult aor2	= new AsyncOperationResult();
-								foreach (KeyValuePair<string, object> i in (Dictionary<string, object>)aor1.ReturnValues)
-									((Dictionary<string, object>)aor2.ReturnValues).Add(i.Key, i.Value);		// need to cast here
+								foreach (KeyValuePair<string, object> i in aor1.ReturnValues)
+									aor2.ReturnValues.Add(i.Key, i.Value);
 								aor2.ID			= aor1.ID;
 								aor2.State		= aor1.State;
 								newPrd.Data		= aor2;

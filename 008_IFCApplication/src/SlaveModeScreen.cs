@@ -72,7 +72,7 @@ namespace IFCApplication
         /// </summary>
         private void exitModeButton_Click(object sender, EventArgs e)
         {
-            ((StateMachineEnvironment)context.GUI).AppendEvent(GUIEvents.ExitSlaveMode);
+            context.GUI.AppendEvent(GUIEvents.ExitSlaveMode);
         }
 
         protected override void Dispose(bool disposing)

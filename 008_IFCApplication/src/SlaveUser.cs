@@ -38,7 +38,7 @@ namespace IFCApplication
                 }
                 else
                 {
-                    return (UserType)type.Value;
+                    return type.Value;
                 }
             }
             set

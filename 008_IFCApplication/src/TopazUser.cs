@@ -35,7 +35,7 @@ namespace IFCApplication
                 }
                 else
                 {
-                    return (UserType)type.Value;
+                    return type.Value;
                 }
             }
             set

@@ -35,7 +35,7 @@ namespace IFCApplication
         #region generic
         private void fluidButtonCancel_Click(object sender, EventArgs e)
         {
-            ((StateMachineEnvironment)context.GUI).AppendEvent(GUIEvents.Cancel);
+            context.GUI.AppendEvent(GUIEvents.Cancel);
         }
 
         private void fluidButtonTopaz_Click(object sender, EventArgs e)
@@ -54,7 +54,7 @@ namespace IFCApplication
                 // screen can show them.
                 context.LastError = ex.Message;
                 context.LastErrorTitle = "Unable to get users from Topaz database";
-                ((StateMachineEnvironment)context.GUI).AppendEvent(IFCEvents.DatabaseError);
+                context.GUI.AppendEvent(IFCEvents.DatabaseError);
                 // Returning keeps the user source and update flag unchanged when the database
                 // cannot be read.
                 return;
@@ -62,7 +62,7 @@ namespace IFCApplication
             // The source is recorded only after the users have loaded.
             context["UserSource"] = "Topaz";
             context.UserManager.WasUpdated = true;
-            ((StateMachineEnvironment)context.GUI).AppendEvent(GUIEvents.TopazUsers);
+            context.GUI.AppendEvent(GUIEvents.TopazUsers);
         }
 
         private void fluidButtonLocal_Click(object sender, EventArgs e)
@@ -70,7 +70,7 @@ namespace IFCApplication
             // A null user source stands for local users.
             context["UserSource"] = null;
             context.UserManager.WasUpdated = true;
-            ((StateMachineEnvironment)context.GUI).AppendEvent(GUIEvents.LocalUsers);
+            context.GUI.AppendEvent(GUIEvents.LocalUsers);
         }
         #endregion   
     }

@@ -334,7 +334,7 @@ namespace Logger
 		/// <param name="eventName">Error string to store in database</param>
 		public static void AppendError(string eventName)
 		{
-			activeLog.Write(null, LogEventLevel.Error, (string)null, eventName, emptyArgs);
+			activeLog.Write(null, LogEventLevel.Error, null, eventName, emptyArgs);
 		}
 
 		/// <summary>
@@ -344,7 +344,7 @@ namespace Logger
 		/// <param name="content">Error parameters to store in XML</param>
 		public static void AppendError(string eventName, params object[] content)
 		{
-			activeLog.Write(null, LogEventLevel.Error, (string)null, eventName, content);
+			activeLog.Write(null, LogEventLevel.Error, null, eventName, content);
 		}
 
 		/// <summary>
@@ -353,7 +353,7 @@ namespace Logger
 		/// <param name="eventName">String to store in database</param>
 		public static void Append(LogEventLevel level, string eventName)
 		{
-			activeLog.Write(null, level, (string)null, eventName, emptyArgs);
+			activeLog.Write(null, level, null, eventName, emptyArgs);
 		}
 
 		/// <summary>
@@ -363,7 +363,7 @@ namespace Logger
 		/// <param name="content">String to store in XML</param>
 		public static void Append(LogEventLevel level, string eventName, params object[] content)
 		{
-			activeLog.Write(null, level, (string)null, eventName, content);
+			activeLog.Write(null, level, null, eventName, content);
 		}
 
 		/// <summary>

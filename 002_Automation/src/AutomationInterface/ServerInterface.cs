@@ -98,7 +98,7 @@ namespace AutomationInterface
 			{
 				parameter};
 			object[] results = base.Invoke(methodName, args);
-			return ((object)results[0]);
+			return results[0];
 		}
 
 
@@ -109,7 +109,7 @@ namespace AutomationInterface
 			{
 				parameter, arguments};
 			object[] results = base.Invoke(methodName, args);
-			return ((object)results[0]);
+			return results[0];
 		}
 
 

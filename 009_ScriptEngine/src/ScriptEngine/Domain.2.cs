@@ -144,7 +144,7 @@ namespace ScriptEngine
         {
             if (String.Compare(type, "integer", true) == 0)
             {
-                return (int)0;
+                return 0;
             }
             else if (String.Compare(type, "decimal", true) == 0)
             {

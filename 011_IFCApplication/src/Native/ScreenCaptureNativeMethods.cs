@@ -52,7 +52,7 @@ namespace IFCApplication.Native
 		/// </summary>
 		public static bool SaveRegistry()
 		{
-			return RegFlushKey(unchecked((uint)0x80000002)) == 0;
+			return RegFlushKey(0x80000002) == 0;
 		}
 	}
 }

@@ -956,7 +956,7 @@ namespace BraroNex
 			{
 				int unmanagedRetVal;
 				bool state;
-				if ((int)direction == 0)
+				if (direction == IFCShuttleMotion.In)
 			   	   state = false;
 				else
 				   state = true;

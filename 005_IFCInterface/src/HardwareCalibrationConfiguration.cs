@@ -195,16 +195,14 @@ namespace IFCInterface
 		/// </summary>
 		public PressureSensorCalibration FindPressureSensor(IFCInterface.PressureSensor sensor)
 		{
-			PressureSensorCalibration calibration = sensors.Find(
+			return sensors.Find(
 				delegate(PressureSensorCalibration r){ return r.Name == sensor.Name || r.Channel == sensor.Channel; });
-			return calibration;
 		}
 		
 		public PressureRegulatorCalibration FindPressureRegulator(PressureRegulator reg)
 		{
-			PressureRegulatorCalibration calibration = regulators.Find(
+			return regulators.Find(
 				delegate(PressureRegulatorCalibration r){ return r.Name == reg.Name || r.Channel == reg.Channel; });
-			return calibration;
 		}
 		
 		/// <summary>

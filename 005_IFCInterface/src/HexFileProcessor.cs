@@ -177,8 +177,7 @@ namespace IFCInterface
                     DataRecord dr = r as DataRecord;
                     if(dr.ActualAddress == 0)
                     {
-                        int addr = dr.Data[1]*256 + dr.Data[0];
-                        return addr;
+                        return dr.Data[1]*256 + dr.Data[0];
                     }
                 }
             }

@@ -73,8 +73,7 @@ namespace StateMachine
 		{
 			String prefixString = Prefixes[prefix];
 			String unitString = Symbols[unit];
-			String ret = prefixString + unitString;
-			return ret;
+			return prefixString + unitString;
 		}
 	}
 }

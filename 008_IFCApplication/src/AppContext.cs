@@ -1027,8 +1027,7 @@ namespace IFCApplication
         { 
             if(parameter == "MONITOR_READ_PRESSURE")
             {
-                bool read = (bool)value;
-                MonitorReadPressure = read;
+                MonitorReadPressure = (bool)value;
             }
         }
 

@@ -147,8 +147,7 @@ namespace IFCApplication
 
         public UInt16 CalculateRFIDCRC16(UInt16 record)
         {
-            UInt16 computedCRC = CRC16.ComputeChecksum(record);
-            return computedCRC;
+            return CRC16.ComputeChecksum(record);
         }
         #endregion
 
@@ -170,8 +169,7 @@ namespace IFCApplication
                 // The length here is everything after the dash. A suffix longer than six
                 // characters is kept whole and not truncated.
                 instSerials = fullString.Substring(lastIndex + 1, fullString.Length - lastIndex - 1);
-                int instuSerialLength = instSerials.Length;
-                int i = instuSerialLength; int position = 0;
+                int i = instSerials.Length; int position = 0;
                 // Each pass inserts a '0' at the next position, so "123" becomes "0123", then
                 // "00123", then "000123".
                 while (i < 6)

@@ -542,8 +542,7 @@ namespace IFCApplication
 
         public bool ReadSwitch(IFCInterface.ThermalSwitch ts)
         {
-            bool value = board.ReadDigitalInput(ts.Port, ts.Channel);
-            return value;
+            return board.ReadDigitalInput(ts.Port, ts.Channel);
         }
         #endregion
 
@@ -803,8 +802,7 @@ namespace IFCApplication
                 for (int i = 0; i < charData.Length; i++)
                     charData[i] += 0x30;
 
-                string value = Encoding.ASCII.GetString(charData, 0, charsInBlock);
-                return value;
+                return Encoding.ASCII.GetString(charData, 0, charsInBlock);
             }
             catch (Exception ex)
             { throw new Exception(ex.Message); }

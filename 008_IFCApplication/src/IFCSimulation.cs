@@ -747,8 +747,7 @@ namespace IFCApplication
 				for (int i = 0; i < intBuffer.Length; ++i)
 					intBuffer[i] = (byte)(intBuffer[i] + '0');
 				// Always returns exactly NumOfUnits characters, even when fewer were written.
-				string value = Encoding.ASCII.GetString(intBuffer, 0, unitCount);
-				return value;
+				return Encoding.ASCII.GetString(intBuffer, 0, unitCount);
 			}
 			catch (Exception ex)
 			{

@@ -3,5 +3,5 @@ namespace StateMachine
     /// <summary>
     /// Receives the environment and the event that started the action.
     /// </summary>
-    public delegate void AsyncDelegateActionHandler(AsynchronousEnvironment environment, TriggerEvent sourceEvent);   
+    public delegate void DelegateActionHandler(StateMachineEnvironment environment, TriggerEvent sourceEvent);
 }

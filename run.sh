@@ -20,17 +20,17 @@ for disk in "Hard Disk" "Hard Disk2"; do
 	fi
 	ln -sfn "$run/$disk" "/$disk"
 done
-for exe in "$root"/[0-9]*/bin/Debug/*.exe; do
+for exe in "$root"/IFC*/bin/Debug/*.exe; do
 	[ -f "$exe" ] || continue
 	mkdir -p "$run/Hard Disk/IFC/$(basename "$exe" .exe)"
 	cp -ru "$(dirname "$exe")/." "$run/Hard Disk/IFC/$(basename "$exe" .exe)/"
 done
-# The main program's shipped data, 008_IFCApplication/data, becomes \Hard Disk\IFC on the run's first
+# The main program's shipped data, IFCApplication/data, becomes \Hard Disk\IFC on the run's first
 # start, with use_simulation.txt (the main program runs its simulation); the registry values of
-# 008_IFCApplication/registry.txt (name, Mono's type, value) are seeded where the run has none. Later
+# IFCApplication/registry.txt (name, Mono's type, value) are seeded where the run has none. Later
 # starts keep the run's own changes.
 if [ ! -d "$run/Hard Disk/IFC/Configuration" ]; then
-	cp -r "$root/008_IFCApplication/data/." "$run/Hard Disk/IFC/"
+	cp -r "$root/IFCApplication/data/." "$run/Hard Disk/IFC/"
 	mkdir -p "$run/Hard Disk/IFC/Scripts/Library" "$run/Hard Disk/IFC/Bitmaps"
 	touch "$run/Hard Disk/use_simulation.txt"
 fi
@@ -42,7 +42,7 @@ mkdir -p "$key"
 while read -r name type value; do
 	grep -q "name=\"$name\"" "$key/values.xml" ||
 		sed -i "s|</values>|<value name=\"$name\" type=\"$type\">$value</value>\n&|" "$key/values.xml"
-done <"$root/008_IFCApplication/registry.txt"
+done <"$root/IFCApplication/registry.txt"
 # As the instrument's shell, a window manager (matchbox, when installed) shows each program's form
 # full-screen at 0,0; without one Mono places it at 22,22. One already running keeps the display.
 if [ -n "$DISPLAY" ] && command -v matchbox-window-manager >/dev/null; then

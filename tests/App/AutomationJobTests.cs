@@ -34,7 +34,7 @@ namespace Tests.App
 
     /// <summary>
     /// A remote client of the program's automation server over loopback, through the proxies of
-    /// 002: it serves its client object on a channel of the test's domain and keeps the events.
+    /// Automation: it serves its client object on a channel of the test's domain and keeps the events.
     /// </summary>
     public class AutomationJobTests : IClassFixture<AutomationProgram>
     {

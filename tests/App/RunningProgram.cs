@@ -38,7 +38,7 @@ namespace Tests.App
         /// <param name="prepare">Changes the disk or registry before the start.</param>
         public RunningProgram(Action<Instrument> prepare)
         {
-            string main = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../008_IFCApplication"));
+            string main = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../IFCApplication"));
             Process.Start("cp", "-r \"" + main + "/data\" \"" + Instrument.Disk + "/IFC\"").WaitForExit();
             File.WriteAllText(Path.Combine(Instrument.Disk, "use_simulation.txt"), "");
             foreach (string line in File.ReadAllLines(Path.Combine(main, "registry.txt")))

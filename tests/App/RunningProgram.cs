@@ -326,6 +326,10 @@ namespace Tests.App
             {
                 if (form == null)
                     return;
+                // The executor re-arms the monitor's timer every second. Stopped first, it leaves the
+                // domain's timer thread waiting, not sorting its timers, when the unload aborts that
+                // thread: an abort that lands in the sort is an unhandled exception, which ends the run.
+                ((IFCApplication.AppContext)Field(form, "context")).Executor.Stop();
                 form.Invoke((Action)delegate
                 {
                     foreach (Control screen in ((IDictionary)Field(form, "screenControls")).Values)

@@ -437,11 +437,16 @@ namespace StateMachine
 				}
 			}
 
+			// A composite source is left from its active inner states outward.
+			for (StateMachine composite = srcState as StateMachine; composite != null && composite.CurrentState != null; composite = composite.CurrentState as StateMachine)
+			{
+				fromStates.Add(composite.CurrentState);
+			}
+
             // start exiting from the old states at the lowest level of common machine
 			for (int j = fromStates.Count - 1; j > i; j--)
 			{
 				State oldState = fromStates[j];
-				if (j == fromStates.Count - 1) ExitActiveChildren(rootMachine, oldState, sourceEvent);
 
 				// run exit actions for old states from the inside out
 				foreach (Action exitAction in oldState.ExitActions)
@@ -473,23 +478,6 @@ namespace StateMachine
 			// done entering states
 
 			return newState;
-		}
-
-		/// <summary>
-		/// Exits the active inner states of a composite state, innermost first.
-		/// </summary>
-		private void ExitActiveChildren(StateMachine rootMachine, State state, TriggerEvent sourceEvent)
-		{
-			StateMachine composite = state as StateMachine;
-			if (composite == null || composite.CurrentState == null) return;
-			State inner = composite.CurrentState;
-			ExitActiveChildren(rootMachine, inner, sourceEvent);
-			foreach (Action exitAction in inner.ExitActions)
-			{
-				exitAction.Do(environment, environments, sourceEvent);
-				Trace(rootMachine, StateOperations.Leaving, inner, exitAction, ActionType.Exit);
-			}
-			inner.IsActive = false;
 		}
 
 		/// <summary>

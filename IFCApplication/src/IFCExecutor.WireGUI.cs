@@ -587,31 +587,9 @@ namespace IFCApplication
 
       guiOn.Transitions.Add(new Transition(runScriptEnterPassword, runScriptLoginScreen, GUIEvents.Cancel));
 
-      Transition enterPasswordToConfirm = new Transition(runScriptEnterPassword, runScriptConfirmScreen, GUIEvents.Acknowledge);
-      enterPasswordToConfirm.Condition = new DelegateCondition(delegate()
-      {
-        if (context["ChipRun"] != null)
-        {
-          return true;
-        }
-
-        return context["LoginUser"] as TopazUser == null ||
-          context.CurrentScript.Parameters.Find(delegate(ScriptParameter sp)
-          {
-            return string.Compare(sp.Name, "ChipRun", true) == 0;
-          }) == null;
-      });
-      
-      enterPasswordToConfirm.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
-      {
-        context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
-      })));
-      guiOn.Transitions.Add(enterPasswordToConfirm);
-
-      // Password entered for a Topaz user whose script still needs a chip run. The user is logged
-      // in and then sent to chip run selection.
-      Transition enterPasswordToChooseChipRun = new Transition(runScriptEnterPassword, runScriptChooseChipRun, GUIEvents.Acknowledge);
-      enterPasswordToChooseChipRun.Condition = new DelegateCondition(delegate()
+      // A Topaz user whose script still needs a chip run goes to chip run selection (below);
+      // everyone else goes straight to run confirmation.
+      DelegateConditionHandler needsChipRun = delegate()
       {
         if (context["ChipRun"] != null)
         {
@@ -623,7 +601,21 @@ namespace IFCApplication
           {
             return string.Compare(sp.Name, "ChipRun", true) == 0;
           }) != null;
-      });
+      };
+
+      Transition enterPasswordToConfirm = new Transition(runScriptEnterPassword, runScriptConfirmScreen, GUIEvents.Acknowledge);
+      enterPasswordToConfirm.Condition = new DelegateCondition(delegate() { return !needsChipRun(); });
+      
+      enterPasswordToConfirm.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
+      {
+        context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);
+      })));
+      guiOn.Transitions.Add(enterPasswordToConfirm);
+
+      // Password entered for a Topaz user whose script still needs a chip run. The user is logged
+      // in and then sent to chip run selection.
+      Transition enterPasswordToChooseChipRun = new Transition(runScriptEnterPassword, runScriptChooseChipRun, GUIEvents.Acknowledge);
+      enterPasswordToChooseChipRun.Condition = new DelegateCondition(needsChipRun);
       enterPasswordToChooseChipRun.TransitionActions.Add(new CommandAction(guiEnv, new DelegateCommand("Login user", delegate()
       {
         context.Login((User)context["LoginUser"], (string)context["LoginPassword"]);

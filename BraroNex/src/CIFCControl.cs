@@ -317,16 +317,20 @@ namespace BraroNex
 			}
 
 			/// <summary>
-			/// This nulls syncLock as well as instance. After it runs, any lock(syncLock) in
-			/// GetSingleton, Init, FinishInit or InitSimple throws ArgumentNullException, because
-			/// lock rejects a null reference.
+			/// Drops the instance, so the next GetSingleton creates a new one. Its native handle is
+			/// disposed here and its finalizer suppressed, because the finalizer would dispose the
+			/// static handle that the next instance holds.
 			/// </summary>
 			public static void ReleaseSingleton()
 			{
 				lock(syncLock)
 				{
+					if (instance != null)
+					{
+						DisposeCustCmdClass(m_pNativeCtrl);
+						GC.SuppressFinalize(instance);
+					}
 					instance = null;
-					syncLock = null;
 				}
 			}
 		
@@ -342,8 +346,8 @@ namespace BraroNex
 			}
 			
 			/// <summary>
-			/// The finalizer disposes the static native handle, which a newer instance may be
-			/// sharing. Close only calls CallClose and does not dispose the handle.
+			/// The finalizer disposes the static native handle; a released instance has no
+			/// finalizer left to run. Close only calls CallClose and does not dispose the handle.
 			/// </summary>
 			~CIFCControl()
 			{

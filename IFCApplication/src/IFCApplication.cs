@@ -515,10 +515,8 @@ namespace IFCApplication {
 
                     numChips--;
                 }
-                // Acknowledge is queued only for a group master; on any other membership the
-                // buttons stay disabled after NEXT.
-                context.GUI.AppendEvent( MasterGUIEvents.Acknowledge );
             }
+            context.GUI.AppendEvent( MasterGUIEvents.Acknowledge );
         }
 
         private void plus1Button_Click( object sender, EventArgs e ) {

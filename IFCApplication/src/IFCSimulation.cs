@@ -1197,36 +1197,34 @@ namespace IFCApplication
 			{
 				foreach (PressureRegulator regulator in currentState.MainTank.Regulators)
 				{
+					// The dictionaries are indexed directly, so any element missing from the
+					// saved state throws. A state saved on a different configuration cannot be
+					// restored.
 					if (String.Compare(regulator.Name, "Compression", true) != 0)
-					{
-						// The dictionaries are indexed directly, so any element missing from the
-						// saved state throws. A state saved on a different configuration cannot be
-						// restored.
 						regulator.Pressure = context.IFCState.RegulatorPressures[regulator.Name];
-						foreach (Valve valve in regulator.Valves)
+					foreach (Valve valve in regulator.Valves)
+					{
+						valve.State = context.IFCState.ValveStates[valve.Name];
+						if (valve.Actuator != null)
+							valve.Actuator.State = context.IFCState.PinStates[valve.Actuator.Name];
+					}
+					foreach (Isolator isolator in regulator.Isolators)
+					{
+						isolator.State = context.IFCState.IsolatorStates[isolator.Name];
+						foreach (Valve valve in isolator.Valves)
 						{
 							valve.State = context.IFCState.ValveStates[valve.Name];
 							if (valve.Actuator != null)
 								valve.Actuator.State = context.IFCState.PinStates[valve.Actuator.Name];
 						}
-						foreach (Isolator isolator in regulator.Isolators)
+						foreach (Isolator subIsolator in isolator.Isolators)
 						{
-							isolator.State = context.IFCState.IsolatorStates[isolator.Name];
-							foreach (Valve valve in isolator.Valves)
+							subIsolator.State = context.IFCState.IsolatorStates[subIsolator.Name];
+							foreach (Valve valve in subIsolator.Valves)
 							{
 								valve.State = context.IFCState.ValveStates[valve.Name];
 								if (valve.Actuator != null)
 									valve.Actuator.State = context.IFCState.PinStates[valve.Actuator.Name];
-							}
-							foreach (Isolator subIsolator in isolator.Isolators)
-							{
-								subIsolator.State = context.IFCState.IsolatorStates[subIsolator.Name];
-								foreach (Valve valve in subIsolator.Valves)
-								{
-									valve.State = context.IFCState.ValveStates[valve.Name];
-									if (valve.Actuator != null)
-										valve.Actuator.State = context.IFCState.PinStates[valve.Actuator.Name];
-								}
 							}
 						}
 					}

@@ -398,9 +398,10 @@ namespace IFCApplication
         }
 
         /// <summary>
-        /// Shows the panel for a tab index. Index 2 is the heater tab when a heater is configured
-        /// and the tray tab otherwise. Index 3 exists only with a heater. Any other index changes
-        /// nothing except the selection. Items[index] throws if the index is outside the tab list.
+        /// Shows the panel for a tab index. Index 2 is the heater tab when a heater with temperature
+        /// sensors is configured and the tray tab otherwise. Index 3 exists only with such a heater.
+        /// Any other index changes nothing except the selection. Items[index] throws if the index is
+        /// outside the tab list.
         /// </summary>
         void SelectTab(int index)
         {
@@ -424,7 +425,7 @@ namespace IFCApplication
             }
             else if (index == 2)
             {
-                if (context.HardwareConfiguration.Heater != null)
+                if (context.HardwareConfiguration.Heater != null && context.HardwareConfiguration.Heater.TemperatureSensors != null)
                 {
                     panelPressureSystem.Visible = false;
                     panelTray.Visible = false;
@@ -437,7 +438,7 @@ namespace IFCApplication
                     panelTemperature.Visible = false;
                 }
             }
-            else if (index == 3 && context.HardwareConfiguration.Heater != null)
+            else if (index == 3 && context.HardwareConfiguration.Heater != null && context.HardwareConfiguration.Heater.TemperatureSensors != null)
             {
                 panelPressureSystem.Visible = false;
                 panelTray.Visible = true;

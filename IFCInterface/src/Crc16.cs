@@ -31,9 +31,7 @@ namespace IFCInterface
 
 			byte[] bytes = new byte[2];
 			bytes[0] = (byte)(data & 0xff);
-			// The second byte takes bits 4 to 11, not the high byte, so the checksum differs from
-			// one over the little-endian bytes of data.
-			bytes[1] = (byte)((data>>4) & 0xff);
+			bytes[1] = (byte)((data>>8) & 0xff);
 
 			crc = ComputeChecksum(bytes);
 			return crc;

@@ -63,7 +63,7 @@ namespace Logger
 		public void LoadConfiguration(string path)
 		{
 			// FileMode.Open throws if the file does not exist.
-			using (FileStream input = new FileStream(path, FileMode.Open))
+			using (FileStream input = new FileStream(path, FileMode.Open, FileAccess.Read))
 			{
 				LoadConfiguration(input);
 			}

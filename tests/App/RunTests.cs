@@ -152,7 +152,12 @@ namespace Tests.App
         [Fact]
         public void TechnicalSupportPausesResumesAndAbortsARunButCannotPauseAScriptThatDisablesIt()
         {
-            using (program = new RunningProgram())
+            // The run's regulator is the compression one: a pause closes its valves and the resume opens them again.
+            using (program = new RunningProgram(instrument =>
+            {
+                foreach (string file in new[] { "IFC/Configuration/HardwareConfig.xml", "IFC/Scripts/chip_run.txt", "IFC/Scripts/hold_run.txt" })
+                    File.WriteAllText(Path.Combine(instrument.Disk, file), File.ReadAllText(Path.Combine(instrument.Disk, file)).Replace("Regulator2", "Compression"));
+            }))
             {
                 EjectAndLoad();
                 program.TapItem(Screens.ExperimentSelection, "scriptList", "chip_run");
@@ -161,10 +166,12 @@ namespace Tests.App
                 program.Tap(Screens.RunScriptConfirm, "runButton");
 
                 Shows(ScriptRunStatus.Running);
+                program.Until((f, c) => Port1IsOpen(c), "Port1 did not open");
                 program.Tap(Screens.ExperimentRunning, "fluidButtonPause", "PAUSE");
                 Shows(ScriptRunStatus.Paused);
                 program.Tap(Screens.ExperimentRunning, "fluidButtonPause", "RESUME");
                 Shows(ScriptRunStatus.Running);
+                program.Until((f, c) => Port1IsOpen(c), "Port1 was not opened again");
                 program.Tap(Screens.ExperimentRunning, "fluidButtonAbort", "ABORT");
                 program.Tap(Screens.GenericConfirm, "runButton", "ABORT");
                 program.Reach(Screens.ExperimentSelection);
@@ -182,6 +189,11 @@ namespace Tests.App
                 Assert.Equal(new[] { "The chip was held for 3 seconds" }, program.Run((f, c) => c.ScriptMessages.ToArray()));
                 Assert.Equal(2, Instrument.Get(RunningProgram.Key, "ScriptRunCount"));
             }
+        }
+
+        static bool Port1IsOpen(IFCApplication.AppContext context)
+        {
+            return ((global::IFCInterface.HardwareConfiguration)RunningProgram.Field(context.IFC, "currentState")).FindValve("Port1").State;
         }
 
         /// <summary>On the real controller, whose simulated board's barcode reader reads no label.</summary>

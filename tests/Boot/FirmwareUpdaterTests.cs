@@ -1,4 +1,5 @@
 using System.IO;
+using BraroNex;
 using Xunit;
 
 namespace Tests.Boot
@@ -19,6 +20,14 @@ namespace Tests.Boot
                 Assert.Equal(exitCode, Instrument.Main("IFCFirmwareUpdater"));
                 Assert.Equal(lastFirmwareUpdateOK, Instrument.Get(Instrument.BootLoaderKey, "LastFirmwareUpdateOK"));
             }
+        }
+
+        [Fact]
+        public void AReleasedLoaderIsCreatedAgain()
+        {
+            CIFCControl first = CIFCControl.GetSingleton();
+            CIFCControl.ReleaseSingleton();
+            Assert.NotSame(first, CIFCControl.GetSingleton());
         }
     }
 }

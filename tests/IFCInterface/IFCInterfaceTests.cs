@@ -79,6 +79,13 @@ namespace Tests.IFCInterface
         }
 
         [Fact]
+        public void TheChecksumOfAWordIsTheChecksumOfItsTwoBytes()
+        {
+            Crc16 crc = new Crc16();
+            Assert.Equal(crc.ComputeChecksum(new byte[] { 0x34, 0x12 }), crc.ComputeChecksum((ushort)0x1234));
+        }
+
+        [Fact]
         public void CalibrationEepromBytesRoundTrip()
         {
             HardwareCalibrationConfiguration calibration = HardwareCalibrationConfiguration.CreateDefaultConfiguration();

@@ -247,6 +247,22 @@ constant decimal D = -2.5;
         }
 
         [Fact]
+        public void LogicalNotOfANumberIsTrueOnlyForZero()
+        {
+            Assert.Equal(new object[] { 2, 4 }, Run(@"= main() {
+    integer five = 5;
+    integer zero = 0;
+    decimal half = 0.5;
+    decimal none = 0.0;
+    if (!five) { ifc.Report(1); }
+    if (!zero) { ifc.Report(2); }
+    if (!half) { ifc.Report(3); }
+    if (!none) { ifc.Report(4); }
+}
+"));
+        }
+
+        [Fact]
         public void IncrementLeavesCopiesAlone()
         {
             Assert.Equal(new object[] { 1, 2, 2 }, Run(@"= bump(integer a) { a++; }

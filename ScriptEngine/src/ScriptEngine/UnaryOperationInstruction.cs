@@ -61,9 +61,9 @@ namespace ScriptEngine
                                 result.Data = new PrimitiveRuntimeData(~(int)primitive.Data);
                                 break;
                             case UnaryOperator.LogicalInverse:
-                                // LogicalInverse on numbers yields a bool that is true for any
-                                // non-zero value, e.g. 5 gives true and 0 gives false.
-                                result.Data = new PrimitiveRuntimeData((int)primitive.Data != 0);
+                                // LogicalInverse on numbers yields a bool that is true only for
+                                // zero, e.g. 5 gives false and 0 gives true.
+                                result.Data = new PrimitiveRuntimeData((int)primitive.Data == 0);
                                 result.Type = "bool";
                                 break;
                             default:
@@ -91,7 +91,7 @@ namespace ScriptEngine
                                 result = value;
                                 break;
                             case UnaryOperator.LogicalInverse:
-                                result.Data = new PrimitiveRuntimeData((decimal)primitive.Data != (decimal)0);
+                                result.Data = new PrimitiveRuntimeData((decimal)primitive.Data == (decimal)0);
                                 result.Type = "bool";
                                 break;
                             default:
